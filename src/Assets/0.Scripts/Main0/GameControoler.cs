@@ -104,8 +104,8 @@ public class GameControoler : MonoBehaviour
             GlobalParam.getItemCount = 0;
             GlobalParam.getSkillCount = 0;
             GlobalParam.koCount = 0;
-            GetState.GetSkillDataList();
-            GetState.GetMaterialDataList(-1);
+            GetState.GetSkillDataList(0);
+            GetState.GetMaterialDataList(-1, false);
         }
         else
         {
@@ -544,7 +544,7 @@ public class GameControoler : MonoBehaviour
 				saveParam[14] = GetState.getMaterialDataList[i].rearty;
 				saveParam[15] = GetState.getMaterialDataList[i].Level;
 				saveParam[16] = GetState.getMaterialDataList[i].getNum;
-				GetState.SetSkillData(saveParam);
+				GetState.SetSkillData(saveParam, -1);
 			}
 			else
 			{
@@ -564,7 +564,7 @@ public class GameControoler : MonoBehaviour
 				saveParam[13] = GetState.getMaterialDataList[i].Level;
 				saveParam[14] = GetState.getMaterialDataList[i].getNum;
 				saveParam[16] = 0;
-				GetState.SetItemData(saveParam);
+				GetState.SetItemData(saveParam, -1);
 			}
 		}
 	}

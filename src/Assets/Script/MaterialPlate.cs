@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using DG;
 using DG.Tweening;
 
-public class SkillPlate : EnhancedScrollerCellView
+public class MaterialPlate : EnhancedScrollerCellView
 {
 	public int skillIndex;
 	public int posIndex;
@@ -17,6 +17,11 @@ public class SkillPlate : EnhancedScrollerCellView
 	public Text[] text;
 	int type;
 	public Text recastTime;
+	public SettingManerger setting;
+	public bool skillFlg;
+	//一覧の種類 0:装備 1:売却 2:リザルト 3:鍛冶屋
+	public int windowType { get { return type; } set { type = value; BuyFlg = value == 1; } }
+	public int equipPos { get { return parkEquipPos; } set { parkEquipPos = value; } }
 
 	public void InstancePlate(int _skillIndex,int _posIndex)
 	{

@@ -1,0 +1,118 @@
+// The start: the host's part of Unity. Registers the scenes and prefabs, loads "Home",
+// runs frames at 60 a second and takes a player's typed commands (see README).
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Program
+{
+	public static void Main(string[] args)
+	{
+		Scenes.Start(Path.Combine(Directory.GetCurrentDirectory(), "player.prefs"));
+		Console.WriteLine("Home loaded. Commands: tap, wait, load, key, touch, texts, prefs, quit");
+		string line;
+		while ((line = Console.ReadLine()) != null)
+		{
+			string[] w = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+			if (w.Length == 0 || w[0].StartsWith("#"))
+			{
+				continue;
+			}
+			if (w[0] == "quit")
+			{
+				break;
+			}
+			try
+			{
+				Console.Write(Command(w));
+			}
+			catch (Exception e)
+			{
+				Console.WriteLine("! " + (e.InnerException ?? e).Message);
+			}
+		}
+	}
+
+	// Runs one typed command and returns what it prints.
+	public static string Command(string[] w)
+	{
+		switch (w[0])
+		{
+		case "tap":
+			Tap(w[1], w[2], w.Skip(3).Select(int.Parse).ToArray());
+			EngineHost.Frame();
+			return "";
+		case "wait":
+			EngineHost.Run(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture));
+			return "";
+		case "load":
+			EngineHost.LoadScene(w[1]);
+			EngineHost.Frame();
+			return "";
+		case "key":
+			EngineHost.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1]));
+			EngineHost.Frame();
+			return "";
+		case "touch":
+			EngineHost.Touch(Find(w[1]), Find(w[2]));
+			EngineHost.Frame();
+			return "";
+		case "texts":
+			return Texts();
+		case "prefs":
+			return string.Concat(EngineHost.Prefs.Select(p => p.Key + " = " + p.Value + "\n"));
+		}
+		throw new ArgumentException("unknown command " + w[0]);
+	}
+
+	// A tap on a button wired to a public method of the n-th active component of that name.
+	public static void Tap(string target, string method, int[] args)
+	{
+		Component c = FindComponent(target);
+		MethodInfo m = c.GetType().GetMethods().FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length);
+		if (m == null)
+		{
+			throw new ArgumentException(c.GetType().Name + " has no " + method + "/" + args.Length);
+		}
+		object[] p = m.GetParameters().Select((x, i) => x.ParameterType == typeof(bool) ? (object)(args[i] != 0) : Convert.ChangeType(args[i], x.ParameterType)).ToArray();
+		m.Invoke(c, p);
+	}
+
+	// "Name" or "Name#n": the n-th active scene component of that type name (first when n is left out).
+	public static Component FindComponent(string target)
+	{
+		string[] t = target.Split('#');
+		int n = t.Length > 1 ? int.Parse(t[1]) : 0;
+		Component c = EngineHost.SceneObjects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Component>())
+			.Where(x => x.GetType().Name == t[0]).Skip(n).FirstOrDefault();
+		if (c == null)
+		{
+			throw new ArgumentException("no active " + target);
+		}
+		return c;
+	}
+
+	// A component type name, else a tag.
+	public static GameObject Find(string target)
+	{
+		string[] t = target.Split('#');
+		int n = t.Length > 1 ? int.Parse(t[1]) : 0;
+		GameObject tagged = EngineHost.SceneObjects.Where(g => g.activeInHierarchy && g.tag == t[0]).Skip(n).FirstOrDefault();
+		return tagged ?? FindComponent(target).gameObject;
+	}
+
+	public static string Texts()
+	{
+		return string.Concat(EngineHost.SceneObjects.Where(g => g.activeInHierarchy)
+			.SelectMany(g => g.GetComponents<Text>()).Where(x => x.enabled && !string.IsNullOrEmpty(x.text))
+			.Select(x => Path(x.transform) + ": " + x.text.Replace("\n", " / ") + "\n"));
+	}
+
+	static string Path(Transform t)
+	{
+		return t.parent == null ? t.gameObject.name : Path(t.parent) + "/" + t.gameObject.name;
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+//床のひとかたまり
+public class ObjGrupe : MonoBehaviour {
+
+	public SettingManerger setting;
+}

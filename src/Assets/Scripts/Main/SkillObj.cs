@@ -1,0 +1,9 @@
+using UnityEngine;
+
+//スキルの当たり判定
+public class SkillObj : MonoBehaviour {
+
+	public SettingManerger setting;
+	public int[,] skillData;
+	public int skillIndex;
+}
