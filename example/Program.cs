@@ -11,7 +11,9 @@ public static class Program
 {
 	public static void Main(string[] args)
 	{
-		Scenes.Start(Path.Combine(Directory.GetCurrentDirectory(), "player.prefs"));
+		Scenes.Start(System.IO.Path.Combine(Directory.GetCurrentDirectory(), "player.prefs"));
+		EngineHost.OnException = e => Console.WriteLine("Exception: " + e.GetType().Name + ": " + e.Message + " " + e.StackTrace?.Split('\n')[0].Trim());
+		EngineHost.Frame();
 		Console.WriteLine("Home loaded. Commands: tap, wait, load, key, touch, texts, prefs, quit");
 		string line;
 		while ((line = Console.ReadLine()) != null)
@@ -81,16 +83,17 @@ public static class Program
 		m.Invoke(c, p);
 	}
 
-	// "Name" or "Name#n": the n-th active scene component of that type name (first when n is left out).
+	// "Name" or "Name#n": the n-th scene component of that type name (first when n is left out),
+	// the active ones first: a button may call a method of a hidden window, as OpenDungeonWindow does.
 	public static Component FindComponent(string target)
 	{
 		string[] t = target.Split('#');
 		int n = t.Length > 1 ? int.Parse(t[1]) : 0;
-		Component c = EngineHost.SceneObjects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Component>())
+		Component c = EngineHost.SceneObjects.OrderBy(g => g.activeInHierarchy ? 0 : 1).SelectMany(g => g.GetComponents<Component>())
 			.Where(x => x.GetType().Name == t[0]).Skip(n).FirstOrDefault();
 		if (c == null)
 		{
-			throw new ArgumentException("no active " + target);
+			throw new ArgumentException("no " + target);
 		}
 		return c;
 	}

@@ -88,6 +88,12 @@ public static class Wiring
 		{
 			return null;
 		}
+		if (t == typeof(Atlas))
+		{
+			Atlas atlas = Obj(name, owner.gameObject).AddComponent<Atlas>();
+			atlas.sprite = Enumerable.Range(0, 100).Select(i => new Sprite()).ToArray();
+			return atlas;
+		}
 		if (t.Assembly == game)
 		{
 			return all.FirstOrDefault(x => t.IsInstanceOfType(x));
@@ -114,7 +120,7 @@ public static class Wiring
 		Array r = Array.CreateInstance(e, n);
 		for (int i = 0; i < n; i++)
 		{
-			object x = e == typeof(Color) ? Color.white : e == typeof(Vector3) ? (object)Vector3.zero : Leaf(owner, name + i, e, all);
+			object x = e == typeof(Color) ? Color.white : e == typeof(Vector3) ? Vector3.zero : e == typeof(Vector2) ? (object)Vector2.zero : Leaf(owner, name + i, e, all);
 			if (x == null)
 			{
 				return null;

@@ -1,0 +1,162 @@
+// The scenes "Home", "Main" and "Battle_goldSrvive_test", built in code as their scene files
+// would be: the game's real components on GameObjects, their fields set, blank UI leaves.
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using DG.Tweening;
+using static Wiring;
+
+public static class Scenes
+{
+	static GameObject canvas;
+	static YesNoButtonControoler yn;
+
+	// Registers the scenes and prefabs, keeps PlayerPrefs in `prefsFile` (null: memory only), loads "Home".
+	public static void Start(string prefsFile)
+	{
+		EngineHost.Reset();
+		EngineHost.PrefsFile = prefsFile;
+		EngineHost.RegisterScene("Home", Home);
+		EngineHost.RegisterScene("Main", () => Main(false));
+		EngineHost.RegisterScene("Battle_goldSrvive_test", () => Main(true));
+		Prefabs.Register();
+		EngineHost.LoadScene("Home");
+	}
+
+	// What both scenes hold: the hub tagged "Setting" and the controllers every screen reaches.
+	static SettingManerger Common()
+	{
+		GlobalParam.audioFlg = true;
+		SettingManerger s = Add<SettingManerger>("Setting");
+		s.gameObject.tag = "Setting";
+		s.reartyText = new[] { "N", "R", "SR", "SSR", "UR" };
+		Add<Camera>("Main Camera").gameObject.tag = "MainCamera";
+		canvas = Obj("Canvas");
+		Add<SoundController>("SoundController");
+		TyutorealControoler t = Add<TyutorealControoler>("Tyutoreal", canvas);
+		t.textWindow = Obj("textWindow", t.gameObject, false);
+		yn = Add<YesNoButtonControoler>("YesNoWindow", canvas);
+		yn.gameObject.SetActive(false);
+		yn.backFeedObj = new[] { Add<DOTweenAnimation>("backFeed0", canvas), Add<DOTweenAnimation>("backFeed1", canvas) };
+		yn.backFeedObj[0].gameObject.SetActive(false);
+		ArarrtControoler a = Add<ArarrtControoler>("Ararrt", canvas);
+		a.arrartWindow = Add<DOTweenAnimation>("arrartWindow", a.gameObject).gameObject;
+		Add<Text>("text", a.arrartWindow);
+		a.arrartWindow.SetActive(false);
+		ADController ad = Add<ADController>("AD", canvas);
+		ad.gameObject.AddComponent<UnityAdsButton>();
+		ad.gameObject.AddComponent<GoogleMobileAdBanner>();
+		BattleViwe bv = Add<BattleViwe>("BattleViwe", canvas);
+		bv.colorString = new[] { "<color=#ffffff>", "<color=#88ff88>", "<color=#88ccff>", "<color=#ff88ff>", "<color=#ffdd00>" };
+		bv.gametext = new[] { Add<Text>("gametext0", canvas).gameObject, Add<Text>("gametext1", canvas).gameObject };
+		bv.GetMaterialInfoPlate = Add<DOTweenAnimation>("GetMaterialInfoPlate", canvas);
+		bv.GetMaterialInfoPlate.gameObject.SetActive(false);
+		bv.recoverHPText = Prefabs.Leaf<Text>("recoverHPText", typeof(Rigidbody2D));
+		bv.levelUpText = Prefabs.Leaf<Text>("levelUpText", typeof(Rigidbody2D));
+		s.blackFeed = Add<DOTweenAnimation>("blackFeed", canvas).gameObject;
+		s.blackFeed.SetActive(false);
+		s.backSeet = Obj("backSeet", canvas, false);
+		DungeonControoler d = Add<DungeonControoler>("DungeonWindow", canvas);
+		d.m_scroller = Add<EnhancedUI.EnhancedScroller.EnhancedScroller>("scroller", d.gameObject);
+		d.m_cellPrefab = Prefabs.Cell<DungeonPlate>("DungeonPlate");
+		d.m_cellPrefab.color = new[] { Color.white, Color.white };
+		d.gameObject.SetActive(false);
+		MaterialWindow mw = Add<MaterialWindow>("MaterialWindow", canvas);
+		mw.gameObject.SetActive(false);
+		return s;
+	}
+
+	static void Home()
+	{
+		SettingManerger s = Common();
+		HomeControoler h = Add<HomeControoler>("HomeControoler", canvas);
+		h.meinMenuButton = Obj("meinMenuButton", canvas);
+		h.rankerWindow = Obj("rankerWindow", canvas, false);
+		h.areaMoveEff = Obj("areaMoveEff", canvas, false);
+		yn.torejyarObj = Prefabs.Make("TreasureBox", typeof(DestroyObj), typeof(Rigidbody2D), typeof(BoxCollider2D));
+		Add<GoldCounter>("GoldCounter", canvas);
+		Add<GoldCounter>("BloodCounter", canvas).demonPointFlg = true;
+		WeaponLevelUpWindow w = Add<WeaponLevelUpWindow>("WeaponLevelUpWindow", canvas);
+		w.gameObject.SetActive(false);
+		w.levelUpNumObj = Prefabs.Leaf<Text>("levelUpNum", typeof(Rigidbody2D));
+		SkillWindow sw = Add<SkillWindow>("SkillWindow", canvas);
+		sw.scrollerController = sw.gameObject.AddComponent<SkillScrollerController>();
+		sw.scrollerController.m_scroller = Add<EnhancedUI.EnhancedScroller.EnhancedScroller>("scroller", sw.gameObject);
+		sw.scrollerController.m_cellPrefab = Prefabs.Cell<MaterialPlate>("MaterialPlate");
+		sw.equipSkillPlate = Add<MaterialPlate>("equipSkillPlate", sw.gameObject);
+		sw.gameObject.SetActive(false);
+		UnitAbrityWindow uw = Add<UnitAbrityWindow>("UnitAbrityWindow", canvas);
+		uw.m_scroller = Add<EnhancedUI.EnhancedScroller.EnhancedScroller>("scroller", uw.gameObject);
+		uw.m_cellPrefab = Prefabs.Cell<UnitAbrityPlate>("UnitAbrityPlate");
+		uw.gameObject.SetActive(false);
+		UnitListWindow ul = Add<UnitListWindow>("UnitListWindow", canvas);
+		ul.m_scroller = Add<EnhancedUI.EnhancedScroller.EnhancedScroller>("scroller", ul.gameObject);
+		ul.m_cellPrefab = Prefabs.Cell<UnitChoicePlate>("UnitChoicePlate");
+		ul.gameObject.SetActive(false);
+		Add<KyoukaWindow>("KyoukaWindow", canvas).gameObject.SetActive(false);
+		Add<EpuipeYesNoWindow>("EpuipeYesNoWindow", canvas).gameObject.SetActive(false);
+		GameObject altar = Add<DemonsBonusWindow>("DemonsBonusWindow", canvas).gameObject;
+		for (int i = 0; i < 9; i++)
+		{
+			DemonsBonusPlate p = Add<DemonsBonusPlate>("DemonsBonusPlate" + i, altar);
+			p.id = i;
+			Add<Button>("button", p.gameObject);
+		}
+		altar.SetActive(false);
+		int[] prices = { 100, 300, 1000, 50, 150 };
+		for (int i = 0; i < 5; i++)
+		{
+			SpecialItemPlate p = Add<SpecialItemPlate>("SpecialItemPlate" + i, canvas);
+			p.itemID = i;
+			p.salePoint = prices[i];
+		}
+		Add<HelpControoler>("HelpControoler", canvas);
+		Add<HelpButton>("HelpButton", canvas).helpID = 4;
+		Add<bugScpiot>("bugScpiot", canvas);
+		Fill(Roots());
+	}
+
+	static void Main(bool goldSurvive)
+	{
+		SettingManerger s = Common();
+		GameObject cam = GameObject.FindGameObjectWithTag("MainCamera");
+		cam.AddComponent<CameraControoler>();
+		s.damageCanvas = Obj("damageCanvas");
+		s.Pool = Prefabs.Pool();
+		s.healEff = Prefabs.Make("healEff");
+		s.paryEff = Prefabs.Make("paryEff");
+		s.skillRetyageEff = Prefabs.Make("skillRetyageEff");
+		s.soulUpEff = Prefabs.Make("soulUpEff");
+		s.dropMaterial = Prefabs.Make("DropMaterial", typeof(DropMaterial), typeof(Rigidbody2D), typeof(BoxCollider2D));
+		FloorBuilder fb = Add<FloorBuilder>("FloorBuilder");
+		fb.mainCamera = cam.transform;
+		fb.floorMargin = 6f;
+		fb.skyBoxColor = Enumerable.Repeat(Color.white, 10).ToArray();
+		Add<EnemyDataBuilder>("EnemyDataBuilder");
+		Add<ActionControoler>("ActionControoler", canvas);
+		Add<SkillControoler>("SkillControoler", canvas);
+		GameOverWindow gw = Add<GameOverWindow>("GameOverWindow", canvas);
+		gw.gameObject.SetActive(false);
+		StageClearWindow sc = Add<StageClearWindow>("StageClearWindow", canvas);
+		for (int i = 0; i < 3; i++)
+		{
+			Add<StageClearPlate>("StageClearPlate" + i, sc.gameObject);
+		}
+		sc.gameObject.SetActive(false);
+		GameControoler gc = Add<GameControoler>("GameControoler");
+		gc.gameOverWindow = gw.gameObject;
+		gc.gameClearObj = Obj("gameClearObj", canvas, false);
+		gc.rezarectEff = Obj("rezarectEff", canvas, false);
+		if (goldSurvive)
+		{
+			Add<BlockBleaker>("BlockBleaker").body2d = null;
+			Add<ObjDestroyer>("ObjDestroyer");
+		}
+		Fill(Roots());
+	}
+
+	static GameObject[] Roots()
+	{
+		return EngineHost.SceneObjects.Where(g => g.transform.parent == null).ToArray();
+	}
+}

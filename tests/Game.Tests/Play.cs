@@ -1,0 +1,63 @@
+// Plays the game as the start does: the scenes registered, "Home" loaded, frames run, taps.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public static class Play
+{
+	public static readonly List<Exception> Errors = new List<Exception>();
+
+	// A fresh start: the game's static state as at launch, empty PlayerPrefs, "Home" loaded.
+	public static void Start()
+	{
+		typeof(GlobalParam).TypeInitializer.Invoke(null, null);
+		typeof(GetState).TypeInitializer.Invoke(null, null);
+		Errors.Clear();
+		EngineHost.Log = s => { };
+		EngineHost.OnException = Errors.Add;
+		Scenes.Start(null);
+		EngineHost.Seed(1);
+		EngineHost.Frame();
+	}
+
+	public static void Tap(string target, string method, params int[] args)
+	{
+		Program.Tap(target, method, args);
+		EngineHost.Frame();
+	}
+
+	public static void Wait(float seconds)
+	{
+		EngineHost.Run(seconds);
+	}
+
+	public static void Load(string scene)
+	{
+		EngineHost.LoadScene(scene);
+		EngineHost.Frame();
+	}
+
+	public static void Touch(string a, string b)
+	{
+		EngineHost.Touch(Program.Find(a), Program.Find(b));
+		EngineHost.Frame();
+	}
+
+	public static T Get<T>(int n = 0) where T : Component
+	{
+		return (T)Program.FindComponent(typeof(T).Name + "#" + n);
+	}
+
+	public static string Texts()
+	{
+		return Program.Texts();
+	}
+
+	public static void NoErrors()
+	{
+		Assert.True(Errors.Count == 0, string.Join("\n", Errors));
+	}
+}
