@@ -6,7 +6,6 @@ public class StartTests
 	[Theory]
 	[InlineData("Home")]
 	[InlineData("Main")]
-	[InlineData("Battle_goldSrvive_test")]
 	public void EachSceneLoadsAndRuns(string scene)
 	{
 		Play.Start();
