@@ -31,6 +31,10 @@ public static class Scenes
 		s.gameObject.tag = "Setting";
 		s.reartyText = new[] { "N", "R", "SR", "SSR", "UR" };
 		Add<Camera>("Main Camera").gameObject.tag = "MainCamera";
+		Camera camera = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<Camera>();
+		camera.gameObject.AddComponent<ScreenShot>();
+		camera.gameObject.AddComponent<CameraRect>().camera = camera;
+		Add<AudioSource>("SE").gameObject.AddComponent<SEControoler>();
 		canvas = Obj("Canvas");
 		Add<SoundController>("SoundController");
 		TyutorealControoler t = Add<TyutorealControoler>("Tyutoreal", canvas);
@@ -149,8 +153,20 @@ public static class Scenes
 		gc.rezarectEff = Obj("rezarectEff", canvas, false);
 		if (goldSurvive)
 		{
-			Add<BlockBleaker>("BlockBleaker").body2d = null;
-			Add<ObjDestroyer>("ObjDestroyer");
+			// The chasing wall behind the player (tag "wall" moves FloorMove floors), its own body and trigger.
+			BlockBleaker bb = Add<BlockBleaker>("BlockBleaker");
+			bb.gameObject.tag = "wall";
+			bb.transform.position = new Vector3(-3f, 0f, 0f);
+			bb.body2d = bb.gameObject.AddComponent<Rigidbody2D>();
+			bb.gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
+			Add<ObjDestroyer>("ObjDestroyer").nextFloorGenerateMargin = fb.floorMargin;
+			// A moving floor, a fall, a one-way box on the way.
+			FloorMove fm = Add<FloorMove>("FloorMove");
+			fm.moveX = fb.floorMargin;
+			fm.gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
+			Add<FoolDownBlock>("FoolDownBlock").gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
+			JunpBox jb = Add<JunpBox>("JunpBox");
+			jb.collider = jb.gameObject.AddComponent<BoxCollider2D>();
 		}
 		Fill(Roots());
 	}

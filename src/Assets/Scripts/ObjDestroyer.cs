@@ -24,6 +24,12 @@ public class ObjDestroyer : MonoBehaviour
         {
          
 
+			//ゴールの床の先は作らない（FloorBuilderと同じ）
+			if (GlobalParam.floorCount > setting.floorBuilder.maxStageNum && GlobalParam.battleZoneFlg == false)
+			{
+				return;
+			}
+
 			posX = setting.playerObj.transform.position.x;
 
 			Debug.Log (setting.playerObj.transform.position.x +" + "+nextFloorGeneratePos);
