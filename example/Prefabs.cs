@@ -89,6 +89,8 @@ public static class Prefabs
 		e.attackCollider.AddComponent<SpriteRenderer>();
 		e.attackCollider.GetComponent<BoxCollider2D>().isTrigger = true;
 		e.enemyShotObj = Make("EnemyShot", typeof(EnemyShot), typeof(Rigidbody2D), typeof(BoxCollider2D), typeof(SpriteRenderer));
+		e.enemyShotObj.tag = "EnemyShot";
+		e.enemyShotObj.GetComponent<BoxCollider2D>().isTrigger = true;
 		return g;
 	}
 
@@ -124,6 +126,11 @@ public static class Prefabs
 		foreach (int w in Enumerable.Range(0, ItemData.ItemDatas.GetLength(0)).Where(w => ItemData.ItemDatas[w, 8] == 1))
 		{
 			EngineHost.RegisterPrefab("Player/ThrowWepon/Weapon_" + w, Make("Weapon_" + w, typeof(ThrowWeapon), typeof(Rigidbody2D), typeof(BoxCollider2D)));
+			// A thrown weapon is a player's attack: its own body, a trigger.
+			GameObject tw = (GameObject)Resources.Load("Player/ThrowWepon/Weapon_" + w);
+			tw.tag = "playerAttack";
+			tw.GetComponent<ThrowWeapon>().rigitBody = tw.GetComponent<Rigidbody2D>();
+			tw.GetComponent<BoxCollider2D>().isTrigger = true;
 		}
 		foreach (int id in GameData.FloorID.Distinct())
 		{

@@ -53,6 +53,7 @@ public static class Scenes
 		BattleViwe bv = Add<BattleViwe>("BattleViwe", canvas);
 		bv.colorString = new[] { "<color=#ffffff>", "<color=#88ff88>", "<color=#88ccff>", "<color=#ff88ff>", "<color=#ffdd00>" };
 		bv.gametext = new[] { Add<Text>("gametext0", canvas).gameObject, Add<Text>("gametext1", canvas).gameObject };
+		bv.gametext[0].AddComponent<BetterOutline>();
 		bv.GetMaterialInfoPlate = Add<DOTweenAnimation>("GetMaterialInfoPlate", canvas);
 		bv.GetMaterialInfoPlate.gameObject.SetActive(false);
 		bv.recoverHPText = Prefabs.Leaf<Text>("recoverHPText", typeof(Rigidbody2D));
@@ -166,9 +167,27 @@ public static class Scenes
 			fm.gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
 			Add<FoolDownBlock>("FoolDownBlock").gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
 			JunpBox jb = Add<JunpBox>("JunpBox");
+			jb.transform.position = new Vector3(3f, -0.5f, 0f);
 			jb.collider = jb.gameObject.AddComponent<BoxCollider2D>();
+			// A shot flying at the player, to try it.
+			EnemyShot es = Add<EnemyShot>("EnemyShot");
+			es.gameObject.tag = "EnemyShot";
+			es.transform.position = new Vector3(4f, 0.2f, 0f);
+			es.moveSpeed = 1f;
+			es.atk = 10;
+			es.gameObject.AddComponent<Rigidbody2D>();
+			es.gameObject.AddComponent<SpriteRenderer>();
+			es.gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
 		}
 		Fill(Roots());
+		if (goldSurvive)
+		{
+			// Added after the wiring, which would give it a target: it flies without one.
+			HormingShot hs = Add<HormingShot>("HormingShot");
+			hs.setting = s;
+			hs.gameObject.AddComponent<Rigidbody2D>();
+			hs.gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
+		}
 	}
 
 	static GameObject[] Roots()
