@@ -31,6 +31,10 @@ public static class Scenes
 		s.gameObject.tag = "Setting";
 		s.reartyText = new[] { "N", "R", "SR", "SSR", "UR" };
 		Add<Camera>("Main Camera").gameObject.tag = "MainCamera";
+		Camera camera = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<Camera>();
+		camera.gameObject.AddComponent<ScreenShot>();
+		camera.gameObject.AddComponent<CameraRect>().camera = camera;
+		Add<AudioSource>("SE").gameObject.AddComponent<SEControoler>();
 		canvas = Obj("Canvas");
 		Add<SoundController>("SoundController");
 		TyutorealControoler t = Add<TyutorealControoler>("Tyutoreal", canvas);
@@ -49,6 +53,7 @@ public static class Scenes
 		BattleViwe bv = Add<BattleViwe>("BattleViwe", canvas);
 		bv.colorString = new[] { "<color=#ffffff>", "<color=#88ff88>", "<color=#88ccff>", "<color=#ff88ff>", "<color=#ffdd00>" };
 		bv.gametext = new[] { Add<Text>("gametext0", canvas).gameObject, Add<Text>("gametext1", canvas).gameObject };
+		bv.gametext[0].AddComponent<BetterOutline>();
 		bv.GetMaterialInfoPlate = Add<DOTweenAnimation>("GetMaterialInfoPlate", canvas);
 		bv.GetMaterialInfoPlate.gameObject.SetActive(false);
 		bv.recoverHPText = Prefabs.Leaf<Text>("recoverHPText", typeof(Rigidbody2D));
@@ -149,10 +154,40 @@ public static class Scenes
 		gc.rezarectEff = Obj("rezarectEff", canvas, false);
 		if (goldSurvive)
 		{
-			Add<BlockBleaker>("BlockBleaker").body2d = null;
-			Add<ObjDestroyer>("ObjDestroyer");
+			// The chasing wall behind the player (tag "wall" moves FloorMove floors), its own body and trigger.
+			BlockBleaker bb = Add<BlockBleaker>("BlockBleaker");
+			bb.gameObject.tag = "wall";
+			bb.transform.position = new Vector3(-3f, 0f, 0f);
+			bb.body2d = bb.gameObject.AddComponent<Rigidbody2D>();
+			bb.gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
+			Add<ObjDestroyer>("ObjDestroyer").nextFloorGenerateMargin = fb.floorMargin;
+			// A moving floor, a fall, a one-way box on the way.
+			FloorMove fm = Add<FloorMove>("FloorMove");
+			fm.moveX = fb.floorMargin;
+			fm.gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
+			Add<FoolDownBlock>("FoolDownBlock").gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
+			JunpBox jb = Add<JunpBox>("JunpBox");
+			jb.transform.position = new Vector3(3f, -0.5f, 0f);
+			jb.collider = jb.gameObject.AddComponent<BoxCollider2D>();
+			// A shot flying at the player, to try it.
+			EnemyShot es = Add<EnemyShot>("EnemyShot");
+			es.gameObject.tag = "EnemyShot";
+			es.transform.position = new Vector3(4f, 0.2f, 0f);
+			es.moveSpeed = 1f;
+			es.atk = 10;
+			es.gameObject.AddComponent<Rigidbody2D>();
+			es.gameObject.AddComponent<SpriteRenderer>();
+			es.gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
 		}
 		Fill(Roots());
+		if (goldSurvive)
+		{
+			// Added after the wiring, which would give it a target: it flies without one.
+			HormingShot hs = Add<HormingShot>("HormingShot");
+			hs.setting = s;
+			hs.gameObject.AddComponent<Rigidbody2D>();
+			hs.gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
+		}
 	}
 
 	static GameObject[] Roots()
