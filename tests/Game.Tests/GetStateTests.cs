@@ -10,9 +10,7 @@ public class GetStateTests
 	// the statics as at launch, as Play.Start resets them (for rules that read no save)
 	static void Fresh()
 	{
-		typeof(GlobalParam).TypeInitializer.Invoke(null, null);
-		typeof(GetState).TypeInitializer.Invoke(null, null);
-		typeof(GetDoropItem).TypeInitializer.Invoke(null, null);
+		Play.ResetStatics();
 		EngineHost.Seed(1);
 	}
 

@@ -1,6 +1,7 @@
 // Plays the game as the start does: the scenes registered, "Home" loaded, frames run, taps.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -13,14 +14,31 @@ public static class Play
 	// A fresh start: the game's static state as at launch, empty PlayerPrefs, "Home" loaded.
 	public static void Start()
 	{
-		typeof(GlobalParam).TypeInitializer.Invoke(null, null);
-		typeof(GetState).TypeInitializer.Invoke(null, null);
+		ResetStatics();
 		Errors.Clear();
 		EngineHost.Log = s => { };
 		EngineHost.OnException = Errors.Add;
 		Scenes.Start(null);
 		EngineHost.Seed(1);
 		EngineHost.Frame();
+	}
+
+	// The game's static state as at launch, taken before any test runs and put back by ResetStatics.
+	static readonly List<(System.Reflection.FieldInfo field, object value)> launch = new[] { typeof(GlobalParam), typeof(GetState), typeof(GetDoropItem) }
+		.SelectMany(t => t.GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
+		.Where(f => !f.IsLiteral && !f.IsInitOnly).Select(f => (f, Copy(f.GetValue(null)))).ToList();
+
+	static object Copy(object v)
+	{
+		return v is Array a ? a.Clone() : v is System.Collections.IList l ? Activator.CreateInstance(v.GetType(), l) : v;
+	}
+
+	public static void ResetStatics()
+	{
+		foreach ((System.Reflection.FieldInfo field, object value) in launch)
+		{
+			field.SetValue(null, Copy(value));
+		}
 	}
 
 	public static void Tap(string target, string method, params int[] args)
