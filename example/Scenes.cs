@@ -35,6 +35,8 @@ public static class Scenes
 		Add<SoundController>("SoundController");
 		TyutorealControoler t = Add<TyutorealControoler>("Tyutoreal", canvas);
 		t.textWindow = Obj("textWindow", t.gameObject, false);
+		t.TextLabel = Add<Text>("TextLabel", t.textWindow);
+		t.titletText = Add<Text>("titletText", t.textWindow);
 		yn = Add<YesNoButtonControoler>("YesNoWindow", canvas);
 		yn.gameObject.SetActive(false);
 		yn.backFeedObj = new[] { Add<DOTweenAnimation>("backFeed0", canvas), Add<DOTweenAnimation>("backFeed1", canvas) };
@@ -50,6 +52,7 @@ public static class Scenes
 		bv.colorString = new[] { "<color=#ffffff>", "<color=#88ff88>", "<color=#88ccff>", "<color=#ff88ff>", "<color=#ffdd00>" };
 		bv.gametext = new[] { Add<Text>("gametext0", canvas).gameObject, Add<Text>("gametext1", canvas).gameObject };
 		bv.GetMaterialInfoPlate = Add<DOTweenAnimation>("GetMaterialInfoPlate", canvas);
+		bv.GetMaterialInfoText = Add<Text>("GetMaterialInfoText", bv.GetMaterialInfoPlate.gameObject);
 		bv.GetMaterialInfoPlate.gameObject.SetActive(false);
 		bv.recoverHPText = Prefabs.Leaf<Text>("recoverHPText", typeof(Rigidbody2D));
 		bv.levelUpText = Prefabs.Leaf<Text>("levelUpText", typeof(Rigidbody2D));
@@ -74,6 +77,8 @@ public static class Scenes
 		h.rankerWindow = Obj("rankerWindow", canvas, false);
 		h.areaMoveEff = Obj("areaMoveEff", canvas, false);
 		yn.torejyarObj = Prefabs.Make("TreasureBox", typeof(DestroyObj), typeof(Rigidbody2D), typeof(BoxCollider2D));
+		Add<BoxCollider2D>("Ground", canvas).gameObject.tag = "Ground";
+		yn.demonPowerUpEff = Obj("demonPowerUpEff", canvas, false);
 		Add<GoldCounter>("GoldCounter", canvas);
 		Add<GoldCounter>("BloodCounter", canvas).demonPointFlg = true;
 		WeaponLevelUpWindow w = Add<WeaponLevelUpWindow>("WeaponLevelUpWindow", canvas);
@@ -100,7 +105,9 @@ public static class Scenes
 		{
 			DemonsBonusPlate p = Add<DemonsBonusPlate>("DemonsBonusPlate" + i, altar);
 			p.id = i;
-			Add<Button>("button", p.gameObject);
+			p.button = Add<Button>("button", p.gameObject);
+			p.button.gameObject.AddComponent<Image>();
+			Add<Text>("label", p.button.gameObject);
 		}
 		altar.SetActive(false);
 		int[] prices = { 100, 300, 1000, 50, 150 };
@@ -112,7 +119,8 @@ public static class Scenes
 		}
 		Add<HelpControoler>("HelpControoler", canvas);
 		Add<HelpButton>("HelpButton", canvas).helpID = 4;
-		Add<bugScpiot>("bugScpiot", canvas);
+		bugScpiot bug = Add<bugScpiot>("bugScpiot", canvas);
+		bug.debugWindow = Obj("debugWindow", bug.gameObject, false);
 		Fill(Roots());
 	}
 

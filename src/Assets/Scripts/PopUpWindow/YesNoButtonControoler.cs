@@ -51,6 +51,10 @@ public class YesNoButtonControoler : MonoBehaviour
 					text.text = "フロア\n<color=#ffee88>" +(param1 + 1) + " - " + (param2 + 1) +"</color>\nを開始しますか？";
 					break;
 
+				case 2:
+					text.text = "ブラッドポイントを\n<color=#ffee88>" + param2 + "</color>使って\n" + PlayerData.bonusName [param1] + "を強化しますか？";
+					break;
+
 				case 3:
 					text.text = "ステージ\n<color=#ffee88>" +(param1 + 1) + " - " + (param2 + 1) +"</color>\nを開始しますか？";
 					break;
@@ -170,6 +174,22 @@ public class YesNoButtonControoler : MonoBehaviour
 
 
 
+					break;
+
+				case 2:
+
+					if (GlobalParam.HaveDemonsPower >= param2) 
+					{
+						GlobalParam.HaveDemonsPower -= param2;
+						PlayerPrefs.SetInt ("HaveDemonPower", GlobalParam.HaveDemonsPower);
+						PlayerPrefs.SetInt ("DemonPower" + param1, PlayerPrefs.GetInt ("DemonPower" + param1) + 1);
+						gameObject.SetActive (false);
+						ShowEff ();
+					} 
+					else 
+					{
+						setting.ararrtControoler.ShowArrart (4);
+					}
 					break;
 
 				case 3:
