@@ -4,16 +4,9 @@ using UnityEngine;
 public class DestroyObj : MonoBehaviour {
 
 	public SettingManerger setting;
-	private bool openFlg = false;
 
 	void OnCollisionEnter2D(Collision2D col)
 	{
-		if (openFlg)
-		{
-			return;
-		}
-		openFlg = true;
-
 		int[] _data = new int[17];
 		int _dataIndex;
 		if (Random.Range (0, 2) == 0)
