@@ -62,6 +62,7 @@ public static class Scenes
 		d.m_cellPrefab.color = new[] { Color.white, Color.white };
 		d.gameObject.SetActive(false);
 		MaterialWindow mw = Add<MaterialWindow>("MaterialWindow", canvas);
+		mw.m_cellPrefab = Prefabs.Cell<MaterialPlate>("MaterialPlate");
 		mw.gameObject.SetActive(false);
 		return s;
 	}
@@ -84,14 +85,17 @@ public static class Scenes
 		sw.scrollerController.m_scroller = Add<EnhancedUI.EnhancedScroller.EnhancedScroller>("scroller", sw.gameObject);
 		sw.scrollerController.m_cellPrefab = Prefabs.Cell<MaterialPlate>("MaterialPlate");
 		sw.equipSkillPlate = Add<MaterialPlate>("equipSkillPlate", sw.gameObject);
+		sw.equipSkillPlate.skillFlg = true;
+		sw.equipSkillPlate.gameObject.SetActive(false);
 		sw.gameObject.SetActive(false);
 		UnitAbrityWindow uw = Add<UnitAbrityWindow>("UnitAbrityWindow", canvas);
 		uw.m_scroller = Add<EnhancedUI.EnhancedScroller.EnhancedScroller>("scroller", uw.gameObject);
-		uw.m_cellPrefab = Prefabs.Cell<UnitAbrityPlate>("UnitAbrityPlate");
+		uw.m_cellPrefab = ButtonCell<UnitAbrityPlate>("UnitAbrityPlate", (p, b) => p.button = b);
+		uw.m_scroller.gameObject.AddComponent<ScrollRect>().content = Obj("content", uw.m_scroller.gameObject).AddComponent<RectTransform>();
 		uw.gameObject.SetActive(false);
 		UnitListWindow ul = Add<UnitListWindow>("UnitListWindow", canvas);
 		ul.m_scroller = Add<EnhancedUI.EnhancedScroller.EnhancedScroller>("scroller", ul.gameObject);
-		ul.m_cellPrefab = Prefabs.Cell<UnitChoicePlate>("UnitChoicePlate");
+		ul.m_cellPrefab = ButtonCell<UnitChoicePlate>("UnitChoicePlate", (p, b) => p.button = b.GetComponent<Button>());
 		ul.gameObject.SetActive(false);
 		Add<KyoukaWindow>("KyoukaWindow", canvas).gameObject.SetActive(false);
 		Add<EpuipeYesNoWindow>("EpuipeYesNoWindow", canvas).gameObject.SetActive(false);
@@ -153,6 +157,21 @@ public static class Scenes
 			Add<ObjDestroyer>("ObjDestroyer");
 		}
 		Fill(Roots());
+	}
+
+	// A cell whose button holds a Button, two Images and a label, as the plates read it.
+	static T ButtonCell<T>(string name, System.Action<T, GameObject> set) where T : Component
+	{
+		return EngineHost.Prefab(name, g =>
+		{
+			g.AddComponent<RectTransform>();
+			GameObject b = Add<Button>("button", g).gameObject;
+			b.AddComponent<Image>();
+			Add<Image>("frame", b);
+			Add<Text>("label", b);
+			set(g.AddComponent<T>(), b);
+			Fill(g);
+		}).GetComponent<T>();
 	}
 
 	static GameObject[] Roots()

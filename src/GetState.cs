@@ -23,7 +23,7 @@ public class GetState : MonoBehaviour {
 
 	public static void GameDataInstance(){
 		//装備データを一つ用意しておく
-		int[] item1 = {0,5,0,0,100,24,-1,-1,-1,-1,-1,-1,0,1,0,0};
+		int[] item1 = {0,5,0,0,100,24,-1,-1,-1,-1,-1,-1,0,1,0,0,0};
 		SetItemData(item1,-1);
 
 		int[] item2 = {60,0,5,10,0,0,-1,-1,-1,-1,-1,-1,0,1,0,0,0};

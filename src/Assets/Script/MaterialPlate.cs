@@ -74,12 +74,12 @@ public class MaterialPlate : EnhancedScrollerCellView
 	public void  InstanceEquipPlate()
 	{
 		type = 1;
-		if (PlayerPrefs.GetInt ("EquipeSkill_" + parkEquipPos + "_" + GlobalParam.unitID) == -1 ||
-		    !PlayerPrefs.HasKey("EquipeSkill_" + parkEquipPos + "_" + GlobalParam.unitID)) {
+		if (PlayerPrefs.GetInt ("EquipeSkill_" + parkEquipPos) == -1 ||
+		    !PlayerPrefs.HasKey("EquipeSkill_" + parkEquipPos)) {
 			gameObject.SetActive (false);
 		} else {
 			gameObject.SetActive (true);
-			int[] data = GetState.SkillIndexData (PlayerPrefs.GetInt ("EquipeSkill_" + parkEquipPos + "_" + GlobalParam.unitID));
+			int[] data = GetState.SkillIndexData (PlayerPrefs.GetInt ("EquipeSkill_" + parkEquipPos));
 			if (GlobalParam.langage == 0) {
 				text [0].text = PlayerData.SkillNameJp [data [0]];
 			} else {
@@ -103,7 +103,13 @@ public class MaterialPlate : EnhancedScrollerCellView
 	{
 		if (!GlobalParam.windowOpenFlg [2]) {
 
-			if (BuyFlg) {
+			if (type == 3) {
+				int dataIndex = skillFlg ? GetState.haveSkillDataList [skillIndex].dataIndex : GetState.haveMaterialDataList [posIndex].dataIndex;
+				setting.homeControoler.weaponLevelUpWindow.materialWindow.epuipeYesNoWindow.ShowKyoukaWindow (dataIndex, skillFlg);
+			} else if (!skillFlg && type == 0) {
+				setting.homeControoler.weaponLevelUpWindow.materialWindow.gameObject.SetActive (false);
+				setting.homeControoler.weaponLevelUpWindow.materialWindow.epuipeYesNoWindow.ShowWindow (posIndex, parkEquipPos);
+			} else if (BuyFlg) {
 				PlayerPrefs.DeleteKey ("SkillData" + GetState.haveSkillDataList [skillIndex].dataIndex);
 				GlobalParam.haveGem += BuyPoint();
 				PlayerPrefs.SetInt ("Gem", GlobalParam.haveGem);
@@ -113,8 +119,8 @@ public class MaterialPlate : EnhancedScrollerCellView
 			}else if (type == 0) {
 				bool setFlg = true;
 				for (int i = 0; i < GetState.GetSkillEpuipeNum (); i++) {
-					if (i != parkEquipPos && PlayerPrefs.GetInt ("EquipeSkill_" + i + "_" + GlobalParam.unitID) != -1) {
-						int[] data = GetState.SkillIndexData (PlayerPrefs.GetInt ("EquipeSkill_" + i + "_" + GlobalParam.unitID));
+					if (i != parkEquipPos && PlayerPrefs.GetInt ("EquipeSkill_" + i) != -1) {
+						int[] data = GetState.SkillIndexData (PlayerPrefs.GetInt ("EquipeSkill_" + i));
 						if (GetState.haveSkillDataList [skillIndex].skillID == data [0]) {
 							setFlg = false;
 							break;
@@ -122,7 +128,7 @@ public class MaterialPlate : EnhancedScrollerCellView
 					}
 				}
 				if (setFlg) {
-					PlayerPrefs.SetInt ("EquipeSkill_" + parkEquipPos + "_" + GlobalParam.unitID, 
+					PlayerPrefs.SetInt ("EquipeSkill_" + parkEquipPos, 
 						GetState.haveSkillDataList [skillIndex].dataIndex);
 					skillWindow.setting.homeControoler.OpenSkillSetWindow (false);
 					skillWindow.setting.homeControoler.skillWindow.CloseSkillWindow (false);
@@ -134,11 +140,26 @@ public class MaterialPlate : EnhancedScrollerCellView
 			} else if (type == 1)
 			{
 				skillWindow.setting.soundController.SoundPlay (1);
-				PlayerPrefs.SetInt ("EquipeSkill_" + parkEquipPos + "_" + GlobalParam.unitID,-1);
+				PlayerPrefs.SetInt ("EquipeSkill_" + parkEquipPos,-1);
 				skillWindow.setting.homeControoler.OpenSkillSetWindow (false);
 				skillWindow.setting.homeControoler.skillWindow.CloseSkillWindow (false);
 			}
 		}
+	}
+	//アイテムの一枚を表示する
+	public void InstanceItemPlate(MaterialDataList data,int _posIndex)
+	{
+		posIndex = _posIndex;
+		text [0].text = "Lv." + data.Level + " " + ItemData.ItemNameJp [data.ID];
+		if (data.kyoukakaisuu > 0) {
+			text [0].text += "+" + data.kyoukakaisuu;
+		}
+		text[2].text = setting.reartyText[data.rearty];
+		text[2].color = setting.reartyColor[data.rearty];
+		iconSprite[0].sprite = setting.MaterialAtlas.sprite[data.ID];
+		iconSprite[1].color = setting.reartyColor[data.rearty];
+		iconSprite[2].color = setting.reartyColor[data.rearty];
+		recastTime.gameObject.SetActive (false);
 	}
 	public void InstancePlateSkillGatya(int[] skillData)
 	{
