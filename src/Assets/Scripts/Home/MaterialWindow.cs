@@ -4,6 +4,7 @@ using System.Collections.Generic;
 
 //装備品の一覧窓
 public class MaterialWindow : MonoBehaviour, IEnhancedScrollerDelegate {
+
 	public SettingManerger setting;
 	public bool CheckitemFlg;
 	public EnhancedScroller m_scroller;
