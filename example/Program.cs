@@ -74,6 +74,11 @@ public static class Program
 	public static void Tap(string target, string method, int[] args)
 	{
 		Component c = FindComponent(target);
+		Button[] buttons = c.GetComponentsInChildren<Button>(true);
+		if (buttons.Length > 0 && buttons.All(b => !b.enabled))
+		{
+			throw new ArgumentException(target + ": its button is disabled");
+		}
 		MethodInfo m = c.GetType().GetMethods().FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length);
 		if (m == null)
 		{

@@ -195,6 +195,7 @@ public class EquipTests
 		Play.Tap("YesNoButtonControoler", "Button1");
 		Assert.Equal(0, PlayerPrefs.GetInt("UnlockPoint"));
 		Assert.Equal("ポイント\n不足", Play.Get<UnitAbrityPlate>(2).button.GetComponentInChildren<Text>().text);
+		Assert.Throws<System.ArgumentException>(() => Play.Tap("UnitAbrityPlate#2", "Button"));	// 押せないボタン
 	}
 
 	[Fact]
