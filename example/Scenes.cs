@@ -51,6 +51,9 @@ public static class Scenes
 		bv.gametext = new[] { Add<Text>("gametext0", canvas).gameObject, Add<Text>("gametext1", canvas).gameObject };
 		bv.GetMaterialInfoPlate = Add<DOTweenAnimation>("GetMaterialInfoPlate", canvas);
 		bv.GetMaterialInfoPlate.gameObject.SetActive(false);
+		bv.shawtWindow = Add<TweenScale>("shawtWindow", canvas).gameObject;
+		bv.shawtWindow.AddComponent<Image>();
+		bv.shawtWindow.SetActive(false);
 		bv.recoverHPText = Prefabs.Leaf<Text>("recoverHPText", typeof(Rigidbody2D));
 		bv.levelUpText = Prefabs.Leaf<Text>("levelUpText", typeof(Rigidbody2D));
 		s.blackFeed = Add<DOTweenAnimation>("blackFeed", canvas).gameObject;
@@ -137,6 +140,10 @@ public static class Scenes
 		Add<SkillControoler>("SkillControoler", canvas);
 		GameOverWindow gw = Add<GameOverWindow>("GameOverWindow", canvas);
 		gw.gameObject.SetActive(false);
+		gw.retryWindow = Obj("retryWindow", canvas, false);
+		gw.retryButton = Obj("retryButton", gw.retryWindow);
+		gw.adMoviewButton = Obj("adMoviewButton", gw.retryWindow);
+		gw.resultButtonText = new[] { Add<Text>("soulText", gw.retryButton), Add<Text>("retryNumText", gw.retryButton) };
 		StageClearWindow sc = Add<StageClearWindow>("StageClearWindow", canvas);
 		for (int i = 0; i < 3; i++)
 		{

@@ -89,7 +89,7 @@ public class StageClearWindow : MonoBehaviour
 	}
     public void GetReword(int id)
     {
-        
+        getRewordNum++;
     }
     void EndEff()
     {

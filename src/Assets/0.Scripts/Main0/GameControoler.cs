@@ -350,6 +350,7 @@ public class GameControoler : MonoBehaviour
         else
         {
             gameOverWindow.SetActive(true);
+            gameOverWindow.GetComponent<GameOverWindow>().ShowWindow(false);
             mainButtonObj.SetActive(false);
             if (setting.aDController.unityAdsButton.CheckGameOverAdButton() && !GlobalParam.battleZoneFlg)
             {
@@ -441,6 +442,7 @@ public class GameControoler : MonoBehaviour
 
     private void GoHome()
     {
+        GlobalParam.contenueFlg = false;
         Application.LoadLevel("Home");
     }
 

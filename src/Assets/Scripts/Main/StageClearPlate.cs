@@ -8,5 +8,7 @@ public class StageClearPlate : MonoBehaviour {
 
 	public void ShowPlate()
 	{
+		//報酬の数だけ枠を出す
+		gameObject.SetActive(id < stageClearWindow.rewordNum);
 	}
 }

@@ -1,0 +1,207 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class EndTests
+{
+	// Main from the town, the first tutorials already seen as on a previous run.
+	static void ToMain(params int[] tyutoreal)
+	{
+		Play.Start();
+		GlobalParam.battleZoneFlg = false;
+		GlobalParam.contenueFlg = false;
+		GlobalParam.AreaID = 0;
+		GlobalParam.AreaStageID = 0;
+		foreach (int t in new[] { 1 }.Concat(tyutoreal))
+		{
+			PlayerPrefs.SetInt("TrainingTyutorealFlg" + t, 1);
+		}
+		Play.Load("Main");
+		Play.Wait(3);
+	}
+
+	// Runs on until the goal piece is laid, then the player reaches it.
+	static void ReachGoal()
+	{
+		for (int i = 0; i < 60 && GameObject.FindGameObjectWithTag("Goal") == null; i++)
+		{
+			Play.Wait(1);
+		}
+		Play.Touch("PlayerScript", "Goal");
+		Play.Wait(3);
+	}
+
+	// A find of this run as DropMaterial lays it: stone -20000, skill -10000, else an item's ATK.
+	static void Find(int id, int atk)
+	{
+		GetState.getMaterialDataList.Add(new MaterialDataList(id, atk, 3, 0, 0, 0, -1, -1, -1, -1, -1, -1, 1, 2, 0, -1, 0));
+		if (atk == -10000)
+		{
+			GlobalParam.getSkillCount++;
+		}
+		else
+		{
+			GlobalParam.getItemCount++;
+		}
+	}
+
+	static void Die()
+	{
+		GlobalParam.playerHP = 1;
+		Play.Get<PlayerScript>().HitDamage(-1, true);
+		Play.Wait(3);
+	}
+
+	[Fact]
+	public void GoalThenHomeSavesTheFindsListed()
+	{
+		ToMain(8);
+		Find(5, 30);
+		ReachGoal();
+		Assert.Contains("STAGE CLEAR", Play.Texts());
+		Play.Tap("GameControoler", "BackHomeButton");
+		Assert.Contains("Lv.2 " + ItemData.ItemNameJp[5], Play.Texts());
+		Play.Tap("MaterialWindow", "CloseMaterialWindow", 1);
+		Play.Wait(3);
+		Play.NoErrors();
+		Assert.Equal("Home", EngineHost.ActiveScene);
+		GetState.GetMaterialDataList(-1, false);
+		Assert.Contains(GetState.haveMaterialDataList, m => m.ID == 5 && m.ATK == 30);
+	}
+
+	[Fact]
+	public void NextStageRaisesTheStageAndAfterTheBossTheFloor()
+	{
+		ToMain(8);
+		for (int stage = 1; stage <= 3; stage++)
+		{
+			ReachGoal();
+			Play.Tap("GameControoler", "NextStargeButton");
+			Play.Wait(4);
+		}
+		Play.NoErrors();
+		Assert.Equal(1, GlobalParam.AreaID);
+		Assert.Equal(0, GlobalParam.AreaStageID);
+		Assert.Contains("2 - 1", Play.Texts());
+		Assert.Equal(0, PlayerPrefs.GetInt("LastClearArea"));
+	}
+
+	[Fact]
+	public void DeathThenRetryHalvesTheSoulsOnceAndTheFindsAreLost()
+	{
+		ToMain(3);
+		Find(5, 30);
+		Play.Get<BattleViwe>().getSoulNum = 60;
+		Die();
+		Assert.Contains("GAME OVER", Play.Texts());
+		Assert.Contains("retryWindow/retryButton/soulText: 30", Play.Texts());
+		Play.Tap("GameOverWindow", "RetryButton");
+		Play.Tap("GameOverWindow", "RetryButton");
+		Assert.Equal(30, Play.Get<BattleViwe>().getSoulNum);
+		Assert.Equal(30, PlayerPrefs.GetInt("HaveSoul"));
+		Play.Tap("GameOverWindow", "CloseRetryWindow");
+		Play.Wait(1.5f);
+		Assert.Contains("+5", Play.Texts());
+		Play.Tap("GameOverWindow", "GameendButton");
+		Play.Wait(2);
+		Play.NoErrors();
+		Assert.Equal("Home", EngineHost.ActiveScene);
+		Assert.Equal(5, PlayerPrefs.GetInt("HaveDemonPower"));
+		GetState.GetMaterialDataList(-1, false);
+		Assert.DoesNotContain(GetState.haveMaterialDataList, m => m.ID == 5);
+	}
+
+	[Theory]
+	[InlineData(true, "YOU WIN", 9, 10)]
+	[InlineData(false, "YOU LOSE", 10, 0)]
+	public void RankerBattleWinSavesTheRankAndTenAbilityPoints(bool win, string text, int rank, int points)
+	{
+		Play.Start();
+		GlobalParam.contenueFlg = false;
+		PlayerPrefs.SetInt("TrainingTyutorealFlg1", 1);
+		PlayerPrefs.SetInt("TrainingTyutorealFlg19", 1);
+		Play.Tap("HomeControoler", "OpenYesNoWindow", 8, 9, 0);
+		Play.Tap("YesNoButtonControoler", "Button1");
+		Play.Wait(5);
+		Assert.Contains("新星のユウ", Play.Texts());
+		if (win)
+		{
+			Play.Get<EnemyScript>().DoDead();
+			Play.Wait(3);
+		}
+		else
+		{
+			Die();
+		}
+		Play.NoErrors();
+		Assert.Contains(text, Play.Texts());
+		Assert.Equal(rank, PlayerPrefs.GetInt("NowRank"));
+		Assert.Equal(points, PlayerPrefs.GetInt("UnlockPoint"));
+	}
+
+	[Fact]
+	public void RunResultShowsThePointsAndResetsTheTower()
+	{
+		ToMain(8);
+		PlayerPrefs.SetInt("NowStageNum", 3);
+		ReachGoal();
+		Play.Get<StageClearWindow>().rewordNum = 1;
+		Play.Tap("StageClearWindow", "OpenWindow");
+		Play.Wait(1.5f);
+		Assert.Contains("5pt", Play.Texts());
+		Assert.False(PlayerPrefs.HasKey("NowStageNum"));
+		Assert.Equal(5, PlayerPrefs.GetInt("HaveDemonPower"));
+		Play.Tap("StageClearWindow", "CloseButton");
+		Assert.True(Play.Get<StageClearWindow>().gameObject.activeSelf);
+		Play.Tap("StageClearWindow", "GetReword", 0);
+		Play.Tap("StageClearWindow", "CloseButton");
+		Play.Wait(3);
+		Play.NoErrors();
+		Assert.Equal("Home", EngineHost.ActiveScene);
+	}
+
+	[Theory]
+	[InlineData(-20000, "KyoukaItem_1")]
+	[InlineData(-10000, "SkillData1")]
+	[InlineData(30, "ItemData2")]
+	public void SaveGetItemsStoresEachKind(int atk, string key)
+	{
+		ToMain();
+		Find(1, atk);
+		Play.Get<GameControoler>().SaveGetItems();
+		Play.NoErrors();
+		Assert.True(PlayerPrefs.HasKey(key));
+	}
+
+	[Theory]
+	[InlineData(-10000, "SkillData")]
+	[InlineData(30, "ItemData")]
+	public void SaveGetItemsKeepsNothingWhenTheSlotsAreFull(int atk, string key)
+	{
+		ToMain();
+		for (int i = 0; i < 100; i++)
+		{
+			PlayerPrefs.SetString(key + i, "1:0:0:0:0:0:0:0:0:0:0:0:0:0:0:0:0:");
+		}
+		Find(1, atk);
+		Play.Get<GameControoler>().SaveGetItems();
+		Play.NoErrors();
+		Assert.All(Enumerable.Range(0, 100), i => Assert.StartsWith("1:0:", PlayerPrefs.GetString(key + i)));
+		Assert.False(PlayerPrefs.HasKey(key + "-1"));
+	}
+
+	[Theory]
+	[InlineData(5, false)]
+	[InlineData(21, true)]
+	public void GameOverAdWaitsTwentyMinutes(int minutesAgo, bool shown)
+	{
+		ToMain(3);
+		Find(5, 30);
+		Die();
+		Play.Tap("ADController", "ShowAdMoviewButton");
+		Assert.True(PlayerPrefs.HasKey("ItemData2"));
+		PlayerPrefs.SetString("GameOverAdButtonTime", DateTime.Now.AddMinutes(-minutesAgo).ToString());
+		Assert.Equal(shown, Play.Get<UnityAdsButton>().CheckGameOverAdButton());
+	}
+}
