@@ -85,6 +85,7 @@ public static class Prefabs
 		e.bossFlg = ranker || enemyID != -1;
 		e.battleZoneEnemyFlg = ranker;
 		e.isGroundCheker = Wiring.Add<IsGroundCheker>("isGroundCheker", g);
+		e.isGroundCheker.body2d = g.GetComponent<Rigidbody2D>();
 		e.attackCollider = Wiring.Add<BoxCollider2D>("attackCollider", g).gameObject;
 		e.attackCollider.AddComponent<SpriteRenderer>();
 		e.attackCollider.GetComponent<BoxCollider2D>().isTrigger = true;

@@ -115,16 +115,21 @@ public class EndTests
 	[Theory]
 	[InlineData(true, "YOU WIN", 9, 10)]
 	[InlineData(false, "YOU LOSE", 10, 0)]
-	public void RankerBattleWinSavesTheRankAndTenAbilityPoints(bool win, string text, int rank, int points)
+	public void RankerFightsWithItsSpecialAttackAndAWinSavesTheRank(bool win, string text, int rank, int points)
 	{
 		Play.Start();
 		GlobalParam.contenueFlg = false;
 		PlayerPrefs.SetInt("TrainingTyutorealFlg1", 1);
+		PlayerPrefs.SetInt("TrainingTyutorealFlg14", 1);
 		PlayerPrefs.SetInt("TrainingTyutorealFlg19", 1);
 		Play.Tap("HomeControoler", "OpenYesNoWindow", 8, 9, 0);
 		Play.Tap("YesNoButtonControoler", "Button1");
 		Play.Wait(5);
 		Assert.Contains("新星のユウ", Play.Texts());
+		Play.Touch("Enemy", "ObjGrupe");
+		Play.Wait(13);
+		Assert.Contains(EngineHost.SceneObjects, g => g.name == "PowerUpMark(Clone)");
+		Play.Tap("TyutorealControoler", "OKButton");
 		if (win)
 		{
 			Play.Get<EnemyScript>().DoDead();
