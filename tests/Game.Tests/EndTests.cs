@@ -197,6 +197,18 @@ public class EndTests
 	}
 
 	[Theory]
+	[InlineData(60f, 3, 90)]
+	[InlineData(3600f, 1, 5)]
+	[InlineData(0f, 0, 5)]
+	public void DemonPointsRewardAFastClimbAndAreAtLeastFive(float time, int area, int point)
+	{
+		ToMain();
+		PlayerPrefs.SetFloat("LastClearTime", time);
+		PlayerPrefs.SetInt("LastClearStageArea", area);
+		Assert.Equal(point, GetState.GetDemonPoint());
+	}
+
+	[Theory]
 	[InlineData(5, false)]
 	[InlineData(21, true)]
 	public void GameOverAdWaitsTwentyMinutes(int minutesAgo, bool shown)
