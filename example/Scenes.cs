@@ -59,6 +59,9 @@ public static class Scenes
 		bv.GetMaterialInfoPlate = Add<DOTweenAnimation>("GetMaterialInfoPlate", canvas);
 		bv.GetMaterialInfoText = Add<Text>("GetMaterialInfoText", bv.GetMaterialInfoPlate.gameObject);
 		bv.GetMaterialInfoPlate.gameObject.SetActive(false);
+		bv.shawtWindow = Add<TweenScale>("shawtWindow", canvas).gameObject;
+		bv.shawtWindow.AddComponent<Image>();
+		bv.shawtWindow.SetActive(false);
 		bv.recoverHPText = Prefabs.Leaf<Text>("recoverHPText", typeof(Rigidbody2D));
 		bv.levelUpText = Prefabs.Leaf<Text>("levelUpText", typeof(Rigidbody2D));
 		s.blackFeed = Add<DOTweenAnimation>("blackFeed", canvas).gameObject;
@@ -154,6 +157,10 @@ public static class Scenes
 		Add<SkillControoler>("SkillControoler", canvas);
 		GameOverWindow gw = Add<GameOverWindow>("GameOverWindow", canvas);
 		gw.gameObject.SetActive(false);
+		gw.retryWindow = Obj("retryWindow", canvas, false);
+		gw.retryButton = Obj("retryButton", gw.retryWindow);
+		gw.adMoviewButton = Obj("adMoviewButton", gw.retryWindow);
+		gw.resultButtonText = new[] { Add<Text>("soulText", gw.retryButton), Add<Text>("retryNumText", gw.retryButton) };
 		StageClearWindow sc = Add<StageClearWindow>("StageClearWindow", canvas);
 		for (int i = 0; i < 3; i++)
 		{

@@ -172,8 +172,9 @@ public class PartsTests
 		Play.Touch("FoolDownBlock", "Player");
 		Assert.True(Play.Get<PlayerScript>().foolDownFlg);
 		Assert.Equal(22, Player.layer);
+		GameObject enemy = Program.Find("Enemy");
 		Play.Touch("FoolDownBlock", "Enemy");
-		Assert.True(GameObject.FindGameObjectWithTag("Enemy").GetComponent<Collider2D>().isTrigger);
+		Assert.True(enemy.GetComponent<Collider2D>().isTrigger);
 		Play.NoErrors();
 	}
 

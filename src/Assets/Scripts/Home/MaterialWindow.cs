@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 using EnhancedUI.EnhancedScroller;
 using System.Collections.Generic;
 
@@ -14,12 +15,17 @@ public class MaterialWindow : MonoBehaviour, IEnhancedScrollerDelegate {
 	int equipPos;
 	//一覧の種類 0:装備 2:リザルト 3:鍛冶屋
 	int type;
+	public Text getItemText;
 
 	public void OpenWindow(int _equipPos, int _type)
 	{
 		equipPos = _equipPos;
 		type = _type;
 		gameObject.SetActive(true);
+		if (type == 2) {
+			ShowFinds ();
+			return;
+		}
 		if (type == 3) {
 			GetState.GetMaterialDataList (-1, true);
 		} else {
@@ -56,6 +62,22 @@ public class MaterialWindow : MonoBehaviour, IEnhancedScrollerDelegate {
 		return cellView;
 	}
 
+	//今回の冒険で手に入れた物
+	void ShowFinds()
+	{
+		string[] stoneName = { "強化石の欠片", "強化石", "上質な強化石" };
+		getItemText.text = string.Empty;
+		foreach (MaterialDataList m in GetState.getMaterialDataList) {
+			if (m.ATK == -20000) {
+				getItemText.text += stoneName [m.ID] + "\n";
+			} else if (m.ATK == -10000) {
+				getItemText.text += PlayerData.SkillNameJp [m.ID] + "\n";
+			} else {
+				getItemText.text += "Lv." + m.Level + " " + ItemData.ItemNameJp [m.ID] + "\n";
+			}
+		}
+	}
+
 	public void CloseMaterialWindow(bool seFlg)
 	{
 		gameObject.SetActive(false);
@@ -63,6 +85,11 @@ public class MaterialWindow : MonoBehaviour, IEnhancedScrollerDelegate {
 		if (seFlg) {
 			setting.soundController.SoundPlay (2);
 		}
-		setting.homeControoler.OpenMaterialEquipeWindow (false);
+		if (type != 2) {
+			setting.homeControoler.OpenMaterialEquipeWindow (false);
+		} else if (!CheckitemFlg) {
+			//リザルトを閉じたら街へ帰る
+			setting.gameControoler.BackHomeButton ();
+		}
 	}
 }
