@@ -65,7 +65,14 @@ public static class Prefabs
 			foreach (PolygonCollider2D c in p.attackCollider)
 			{
 				c.isTrigger = true;
+				c.gameObject.tag = "playerAttack";
 				c.gameObject.SetActive(false);
+			}
+			p.skillObj = Enumerable.Range(0, 4).Select(i => Make("SkillObj" + i, typeof(SkillObj), typeof(BoxCollider2D))).ToArray();
+			foreach (GameObject o in p.skillObj)
+			{
+				o.tag = "PlayerSkill";
+				o.GetComponent<BoxCollider2D>().isTrigger = true;
 			}
 			Wiring.Fill(g);
 		});
@@ -84,10 +91,19 @@ public static class Prefabs
 		e.enemyID = enemyID;
 		e.bossFlg = ranker || enemyID != -1;
 		e.battleZoneEnemyFlg = ranker;
-		e.isGroundCheker = Wiring.Add<IsGroundCheker>("isGroundCheker", g);
+		if (ranker)
+		{
+			e.isGroundCheker = Wiring.Add<IsGroundCheker>("isGroundCheker", g);
+		}
+		else
+		{
+			// no floor under it here (collisions are not simulated): a flying enemy, kinematic, without a ground checker
+			g.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
+		}
 		e.attackCollider = Wiring.Add<BoxCollider2D>("attackCollider", g).gameObject;
 		e.attackCollider.AddComponent<SpriteRenderer>();
 		e.attackCollider.GetComponent<BoxCollider2D>().isTrigger = true;
+		e.attackCollider.SetActive(false);
 		e.enemyShotObj = Make("EnemyShot", typeof(EnemyShot), typeof(Rigidbody2D), typeof(BoxCollider2D), typeof(SpriteRenderer));
 		return g;
 	}

@@ -128,6 +128,7 @@ public static class Scenes
 		s.skillRetyageEff = Prefabs.Make("skillRetyageEff");
 		s.soulUpEff = Prefabs.Make("soulUpEff");
 		s.dropMaterial = Prefabs.Make("DropMaterial", typeof(DropMaterial), typeof(Rigidbody2D), typeof(BoxCollider2D));
+		s.dropMaterial.GetComponent<BoxCollider2D>().isTrigger = true;
 		FloorBuilder fb = Add<FloorBuilder>("FloorBuilder");
 		fb.mainCamera = cam.transform;
 		fb.floorMargin = 6f;

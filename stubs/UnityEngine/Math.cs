@@ -39,6 +39,8 @@ namespace UnityEngine
 
 		public static Vector3 zero => default;
 
+		public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
+
 		public Vector3 normalized
 		{
 			get

@@ -42,6 +42,7 @@ public class GameControoler : MonoBehaviour
         BuildPlayerUnit();
         ResetGameData();
         GetGameData();
+        StartCoroutine("SaveGameTotalTime");
 
         if (PlayerPrefs.GetInt("TrainingTyutorealFlg1") == 0)
         {
@@ -166,6 +167,7 @@ public class GameControoler : MonoBehaviour
                     }
                     break;
                 case GlobalParam.STEP.GAME:
+                    GlobalParam.totalGameTime += Time.deltaTime;
                     if (Time.timeScale != 1f)
                     {
                         if (addTimeScalTime >= 0.05f)

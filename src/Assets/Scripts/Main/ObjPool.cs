@@ -4,10 +4,17 @@ using UnityEngine;
 public class ObjPool : MonoBehaviour {
 
 	public GameObject[] prefab = new GameObject[9];
+	//誰も戻さないもの（ダメージ表示とエフェクト）が消えるまでの時間
+	float[] lifeTime = { 0, 2f, 1f, 0, 0, 1f, 1f, 0, 0 };
 
 	GameObject Take(int id, Vector3 pos, Quaternion rot)
 	{
-		return (GameObject)Instantiate(prefab[id], pos, rot);
+		GameObject obj = (GameObject)Instantiate(prefab[id], pos, rot);
+		if (lifeTime[id] > 0)
+		{
+			Destroy(obj, lifeTime[id]);
+		}
+		return obj;
 	}
 
 	public GameObject InstangeObj1(Vector3 pos, Quaternion rot) { return Take(1, pos, rot); }

@@ -5,8 +5,36 @@ public class SoulScript : MonoBehaviour {
 
 	public SettingManerger setting;
 	public int soulNum;
+	private bool flyFlg;
 
 	public void DoStart()
 	{
+		setting = GameObject.FindGameObjectWithTag("Setting").GetComponent<SettingManerger>();
+		flyFlg = false;
+		Invoke("StartFly", 0.5f);
+	}
+
+	void StartFly()
+	{
+		flyFlg = true;
+	}
+
+	//プレイヤーまで飛んでいってソウルを加える
+	void Update()
+	{
+		if (flyFlg)
+		{
+			Vector3 dell = setting.playerObj.position - transform.position;
+			if (dell.magnitude < 0.1f)
+			{
+				flyFlg = false;
+				setting.battleViwe.GetSoul(soulNum);
+				Destroy(gameObject);
+			}
+			else
+			{
+				GetComponent<Rigidbody2D>().velocity = dell.normalized * 5f;
+			}
+		}
 	}
 }

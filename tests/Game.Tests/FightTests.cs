@@ -1,0 +1,201 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class FightTests : IDisposable
+{
+	// hp > 0: the run goes on from an earlier stage with that HP (GlobalParam keeps it, as between stages)
+	static void Start(int hp = 0)
+	{
+		Play.Start();
+		GlobalParam.contenueFlg = hp > 0;
+		GlobalParam.playerHP = hp;
+	}
+
+	public void Dispose()
+	{
+		GlobalParam.contenueFlg = false;
+		GlobalParam.debugFlg[2] = false;
+		Array.Clear(SkillControoler.recastTime, 0, 4);
+	}
+
+	// A run as a returning player starts it (tutorial 1 seen on an earlier run), past the 2 s stand-by.
+	static PlayerScript Run(int seed = 1, int hp = 0, bool start = true)
+	{
+		if (start)
+		{
+			Start(hp);
+		}
+		EngineHost.Seed(seed);
+		PlayerPrefs.SetInt("TrainingTyutorealFlg1", 1);
+		Play.Load("Main");
+		Play.Wait(2.1f);
+		return Play.Get<PlayerScript>();
+	}
+
+	static T Until<T>(Func<T> f) where T : class
+	{
+		for (int i = 0; i < 900; i++)
+		{
+			T t = f();
+			if (t != null)
+			{
+				return t;
+			}
+			EngineHost.Frame();
+		}
+		throw new Exception("never came");
+	}
+
+	static GameObject Swing() => Until(() => EngineHost.SceneObjects.FirstOrDefault(g => g.activeInHierarchy && g.tag == "playerAttack"));
+
+	// the next enemy within reach
+	static EnemyScript Near() => Until(() => EngineHost.SceneObjects.Where(g => g.tag == "Enemy").Select(g => g.GetComponent<EnemyScript>())
+		.FirstOrDefault(e => Math.Abs(e.transform.position.x - Play.Get<PlayerScript>().transform.position.x) < 1f));
+
+	// the player's swings reach the enemy (until it dies)
+	static void Hit(EnemyScript e, bool kill = false)
+	{
+		do
+		{
+			EngineHost.Touch(Swing(), e.gameObject);
+			EngineHost.Frame();
+		} while (kill && !e.deadFlg);
+	}
+
+	[Fact]
+	public void TheFirstRunShowsTheTutorialThenReachesGame()
+	{
+		Start();
+		Play.Load("Main");
+		Play.Wait(1.1f);
+		Assert.Contains("上の階を目指そう", Play.Texts());
+		Assert.Equal(0f, Time.timeScale);
+		Play.Tap("TyutorealControoler", "OKButton");
+		Play.Wait(2.1f);
+		Assert.Contains("基本操作", Play.Texts());
+		Play.Tap("TyutorealControoler", "OKButton");
+		Play.Wait(2.1f);
+		Assert.Equal(GlobalParam.STEP.GAME, GlobalParam.nowStep);
+		int hp = GetState.GetHP(GetState.GetLevelKeisuu(0), 0);
+		Assert.Contains("gametext0: 1 - 1", Play.Texts());
+		Assert.Contains("UIHPText: " + hp + " / " + hp, Play.Texts());
+		Assert.True(EngineHost.SceneObjects.Count(g => g.GetComponent<ObjGrupe>() != null) >= 3);
+		Transform player = Play.Get<PlayerScript>().transform, cam = Play.Get<Camera>().transform;
+		float x = player.position.x, gap = cam.position.x - x;
+		Play.Wait(1.5f);
+		Assert.True(player.position.x > x + 1f);
+		Assert.Equal(gap, cam.position.x - player.position.x, 3);
+		Assert.True(PlayerPrefs.GetFloat("TotalGameTime") > 0f);
+		Play.NoErrors();
+	}
+
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]
+	public void PauseAsksToGiveUp(bool yes)
+	{
+		Run();
+		Play.Tap("GameControoler", "StopButton");
+		Assert.Contains("諦めて", Play.Texts());
+		Assert.Equal(0f, Time.timeScale);
+		Play.Tap("YesNoButtonControoler", yes ? "Button1" : "Button2");
+		Play.Wait(0.5f);
+		Assert.Equal(yes ? GlobalParam.STEP.GAMEOVER : GlobalParam.STEP.GAME, GlobalParam.nowStep);
+		Assert.Equal(yes, Play.Texts().Contains("GAME OVER"));
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void AnAttackHitsForGetDamage()
+	{
+		Run();
+		EnemyScript e = Near();
+		int damage = GetState.GetDamage(0, false, -1, -1, GetState.GetEnemyDEF(e.enemyID));
+		Hit(e);
+		Assert.Contains("DamageText(Clone): " + damage, Play.Texts());
+		Assert.Equal(1, GlobalParam.conboCount);
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void AKillGivesSoulsAndALevelUp()
+	{
+		Start();
+		PlayerPrefs.SetInt("NowEXP", 99);
+		Run(1, 0, false);
+		EnemyScript e = Near();
+		Hit(e, true);
+		Assert.Contains(EngineHost.SceneObjects, g => g.GetComponent<SoulScript>() != null);
+		Play.Wait(2f);
+		Assert.DoesNotContain(EngineHost.SceneObjects, g => g.GetComponent<SoulScript>() != null);
+		Assert.Equal(1, PlayerPrefs.GetInt("PlayerLevel"));
+		Assert.Equal(1, PlayerPrefs.GetInt("UnlockPoint"));
+		Assert.Contains("levelText: 2", Play.Texts());
+		Play.NoErrors();
+	}
+
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void ADropIsPickedUpAndCountedUnlessTheBagIsFull(bool full)
+	{
+		Start();
+		Play.Tap("bugScpiot", "BattleDebug", 2);
+		for (int i = 2; full && i < GlobalParam.haveMaxItemNum; i++)
+		{
+			GetState.SetItemData(GetState.ItemDatas(0), -1);
+		}
+		Run(1, 0, false);
+		Hit(Near(), true);
+		Play.Touch("Player", "DropMaterial");
+		Assert.Equal(full ? 0 : 1, GlobalParam.getItemCount);
+		Assert.Equal(full, Play.Texts().Contains("これ以上装備品を持てません"));
+		if (!full)
+		{
+			MaterialDataList got = GetState.getMaterialDataList[0];
+			Assert.Contains("Lv.1 " + ItemData.ItemNameJp[got.ID] + "</color>を手に入れた！", Play.Texts());
+			Assert.Equal(ItemData.ItemDatas[got.ID, 1], got.ATK);
+		}
+		Assert.DoesNotContain(EngineHost.SceneObjects, g => g.GetComponent<DropMaterial>() != null);
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void AHitLowersHPByGetEnemyDamage()
+	{
+		Run();
+		EnemyScript e = Near();
+		int hp = GlobalParam.playerMaxHP - GetState.GetEnemyDamage(GetState.GetEnemyATK(e.enemyID));
+		Play.Touch("Player", "Enemy");
+		Play.Wait(0.1f);
+		Assert.Contains("UIHPText: " + hp + " / " + GlobalParam.playerMaxHP, Play.Texts());
+		Play.NoErrors();
+	}
+
+	[Theory]
+	[InlineData(1)]
+	[InlineData(0)]
+	public void AtZeroHPAPotionIsUsedElseTheRunEnds(int potions)
+	{
+		Start(1);
+		PlayerPrefs.SetInt("HealItem_0", potions);
+		Run(1, 1, false);
+		Near();
+		Play.Touch("Player", "Enemy");
+		Play.Wait(0.1f);
+		Assert.Equal(0, PlayerPrefs.GetInt("HealItem_0"));
+		if (potions > 0)
+		{
+			Assert.Equal((int)(GlobalParam.playerMaxHP * 0.3f), GlobalParam.playerHP);
+			Assert.Contains("回復薬</color>を使った！", Play.Texts());
+		}
+		else
+		{
+			Assert.Equal(GlobalParam.STEP.GAMEOVER, GlobalParam.nowStep);
+			Assert.Contains("GAME OVER", Play.Texts());
+		}
+		Play.NoErrors();
+	}
+}
