@@ -52,6 +52,11 @@ public static class Scenes
 		bv.GetMaterialInfoPlate = Add<DOTweenAnimation>("GetMaterialInfoPlate", canvas);
 		bv.GetMaterialInfoPlate.gameObject.SetActive(false);
 		bv.recoverHPText = Prefabs.Leaf<Text>("recoverHPText", typeof(Rigidbody2D));
+		bv.KOcountObj = Add<TweenPosition>("KOcountObj", canvas).gameObject;
+		bv.conboCountObj = Add<TweenPosition>("conboCountObj", canvas).gameObject;
+		bv.shawtWindow = Add<TweenScale>("shawtWindow", canvas).gameObject;
+		bv.shawtWindow.AddComponent<Image>();
+		bv.shawtWindow.SetActive(false);
 		bv.levelUpText = Prefabs.Leaf<Text>("levelUpText", typeof(Rigidbody2D));
 		s.blackFeed = Add<DOTweenAnimation>("blackFeed", canvas).gameObject;
 		s.blackFeed.SetActive(false);

@@ -198,4 +198,106 @@ public class FightTests : IDisposable
 		}
 		Play.NoErrors();
 	}
+
+	[Theory]
+	[InlineData(0)]
+	[InlineData(4)]
+	public void TheJobSetsTheNumberOfJumps(int unit)
+	{
+		Start();
+		PlayerPrefs.SetInt("NowUnitID", unit);
+		PlayerScript p = Run(1, 0, false);
+		int jumps = 0;
+		for (int i = 0; i < 4; i++)
+		{
+			p.body2d.velocity = Vector2.zero;
+			Play.Tap("PlayerScript", "Jump");
+			jumps += p.body2d.velocity.y > 0 ? 1 : 0;
+		}
+		Assert.Equal(PlayerData.UnitDatas[unit, 9], jumps);
+		Play.NoErrors();
+	}
+
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]
+	public void AParriedChargeAttackRechargesAtOnce(bool parry)
+	{
+		Run(17);
+		ActionControoler a = Play.Get<ActionControoler>();
+		// an enemy's marked attack under way
+		EnemyScript e = parry ? Until(() => EngineHost.SceneObjects.Select(g => g.GetComponent<EnemyScript>()).FirstOrDefault(x => x != null && x.attackCollider.activeSelf)) : null;
+		Play.Tap("ActionControoler", "ChageButtonStart");
+		Assert.True(a.chageTime > 0);
+		if (parry)
+		{
+			Hit(e);
+			Assert.True(a.doParyFlg);
+			Assert.True(Time.timeScale < 1f);
+		}
+		Play.Wait(2f);
+		Assert.Equal(0f, a.chageTime);
+		Play.Tap("ActionControoler", "ChageButtonStart");
+		Assert.Equal(parry, a.chageTime > 0);
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void ASkillWaitsForItsRecast()
+	{
+		Run(1, 50);
+		int heal = GlobalParam.playerMaxHP * 15 / 100;
+		Play.Tap("SkillControoler", "SkillButton", 0);
+		Assert.Equal(50 + heal, GlobalParam.playerHP);
+		Play.Wait(1f);
+		Play.Tap("SkillControoler", "SkillButton", 0);
+		Assert.Equal(50 + heal, GlobalParam.playerHP);
+		Play.Wait(11f);
+		Play.Tap("SkillControoler", "SkillButton", 0);
+		Assert.Equal(50 + heal * 2, GlobalParam.playerHP);
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void ASkillObjectHitsAndGoesWhenTheSkillEnds()
+	{
+		Start();
+		int[] slash = new int[17];
+		slash[0] = 14;
+		for (int i = 2; i < 14; i++)
+		{
+			slash[i] = PlayerData.SkillDatas[14, i];
+		}
+		slash[16] = 1;
+		GetState.SetSkillData(slash, 1);
+		PlayerPrefs.SetInt("EquipeSkill_1", 1);
+		Run(1, 0, false);
+		EnemyScript e = Near();
+		Play.Tap("SkillControoler", "SkillButton", 1);
+		Play.Wait(0.25f);
+		Play.Touch("PlayerSkill", "Enemy");
+		int damage = GetState.GetDamage(0, true, 14, slash[2], GetState.GetEnemyMagicDEF(e.enemyID));
+		Assert.Contains("DamageText(Clone): " + damage, Play.Texts());
+		Play.Wait(0.5f);
+		Assert.DoesNotContain(EngineHost.SceneObjects, g => g.GetComponent<SkillObj>() != null);
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void KOsRaiseTheDropRateAndAHitResetsIt()
+	{
+		Run();
+		Hit(Near(), true);
+		Hit(Near(), true);
+		Play.Wait(0.3f);
+		Assert.Equal(2, GlobalParam.koCount);
+		Assert.Contains("dropPar: " + (GetState.GetDropPar(7 * 2 * 2 + 100) / 100f).ToString("F1") + "%", Play.Texts());
+		Near();
+		Play.Touch("Player", "Enemy");
+		Play.Wait(0.3f);
+		Assert.Equal(0, GlobalParam.koCount);
+		Assert.Equal(0, GlobalParam.conboCount);
+		Assert.Contains("dropPar: 12.0%", Play.Texts());
+		Play.NoErrors();
+	}
 }

@@ -17,7 +17,7 @@ public class ActionControoler : MonoBehaviour {
 			chageTime -= Time.deltaTime;
 			if (chageTime <= 0)
 			{
-				CanselChage();
+				EndChage();
 			}
 		}
 		else if (retyageTime > 0)
@@ -36,14 +36,19 @@ public class ActionControoler : MonoBehaviour {
 		}
 	}
 
-	//チャージ攻撃を終えてリキャストを始める。パリィが成功していたら即座にリキャスト
 	public void CanselChage()
 	{
-		if (chageTime > 0 || doParyFlg)
+		if (chageTime > 0)
 		{
-			chageTime = 0;
-			retyageTime = doParyFlg ? 0 : retyageMaxTime;
-			doParyFlg = false;
+			EndChage();
 		}
+	}
+
+	//チャージ攻撃を終えてリキャストを始める。パリィが成功していたら即座にリキャスト
+	void EndChage()
+	{
+		chageTime = 0;
+		retyageTime = doParyFlg ? 0 : retyageMaxTime;
+		doParyFlg = false;
 	}
 }
