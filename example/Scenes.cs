@@ -54,6 +54,8 @@ public static class Scenes
 		bv.recoverHPText = Prefabs.Leaf<Text>("recoverHPText", typeof(Rigidbody2D));
 		bv.KOcountObj = Add<TweenPosition>("KOcountObj", canvas).gameObject;
 		bv.conboCountObj = Add<TweenPosition>("conboCountObj", canvas).gameObject;
+		bv.KOcountObj.SetActive(false);
+		bv.conboCountObj.SetActive(false);
 		bv.shawtWindow = Add<TweenScale>("shawtWindow", canvas).gameObject;
 		bv.shawtWindow.AddComponent<Image>();
 		bv.shawtWindow.SetActive(false);
