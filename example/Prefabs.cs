@@ -65,13 +65,20 @@ public static class Prefabs
 			foreach (PolygonCollider2D c in p.attackCollider)
 			{
 				c.isTrigger = true;
+				c.gameObject.tag = "playerAttack";
 				c.gameObject.SetActive(false);
+			}
+			p.skillObj = Enumerable.Range(0, 4).Select(i => Make("SkillObj" + i, typeof(SkillObj), typeof(BoxCollider2D))).ToArray();
+			foreach (GameObject o in p.skillObj)
+			{
+				o.tag = "PlayerSkill";
+				o.GetComponent<BoxCollider2D>().isTrigger = true;
 			}
 			Wiring.Fill(g);
 		});
 	}
 
-	static GameObject Enemy(GameObject parent, bool ranker, int enemyID)
+	public static GameObject Enemy(GameObject parent, bool ranker, int enemyID, bool flyer)
 	{
 		GameObject g = new GameObject(ranker ? "Ranker" : "Enemy");
 		g.transform.parent = parent.transform;
@@ -84,11 +91,21 @@ public static class Prefabs
 		e.enemyID = enemyID;
 		e.bossFlg = ranker || enemyID != -1;
 		e.battleZoneEnemyFlg = ranker;
-		e.isGroundCheker = Wiring.Add<IsGroundCheker>("isGroundCheker", g);
-		e.isGroundCheker.body2d = g.GetComponent<Rigidbody2D>();
+		if (flyer)
+		{
+			// no floor under it here (collisions are not simulated): a flying enemy, kinematic, without a ground checker
+			g.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
+		}
+		else
+		{
+			// it stands on a floor when a contact says so (`touch Enemy ObjGrupe`)
+			e.isGroundCheker = Wiring.Add<IsGroundCheker>("isGroundCheker", g);
+			e.isGroundCheker.body2d = g.GetComponent<Rigidbody2D>();
+		}
 		e.attackCollider = Wiring.Add<BoxCollider2D>("attackCollider", g).gameObject;
 		e.attackCollider.AddComponent<SpriteRenderer>();
 		e.attackCollider.GetComponent<BoxCollider2D>().isTrigger = true;
+		e.attackCollider.SetActive(false);
 		e.enemyShotObj = Make("EnemyShot", typeof(EnemyShot), typeof(Rigidbody2D), typeof(BoxCollider2D), typeof(SpriteRenderer));
 		e.enemyShotObj.tag = "EnemyShot";
 		e.enemyShotObj.GetComponent<BoxCollider2D>().isTrigger = true;
@@ -109,7 +126,7 @@ public static class Prefabs
 			}
 			if (enemy)
 			{
-				Enemy(g, ranker, enemyID);
+				Enemy(g, ranker, enemyID, !ranker);
 			}
 			Wiring.Fill(g);
 		});

@@ -17,8 +17,8 @@ public static class Scenes
 		EngineHost.Reset();
 		EngineHost.PrefsFile = prefsFile;
 		EngineHost.RegisterScene("Home", Home);
-		EngineHost.RegisterScene("Main", () => Main(false));
-		EngineHost.RegisterScene("Battle_goldSrvive_test", () => Main(true));
+		EngineHost.RegisterScene("Main", () => Tower(false));
+		EngineHost.RegisterScene("Battle_goldSrvive_test", () => Tower(true));
 		Prefabs.Register();
 		EngineHost.LoadScene("Home");
 	}
@@ -63,6 +63,13 @@ public static class Scenes
 		bv.shawtWindow.AddComponent<Image>();
 		bv.shawtWindow.SetActive(false);
 		bv.recoverHPText = Prefabs.Leaf<Text>("recoverHPText", typeof(Rigidbody2D));
+		bv.KOcountObj = Add<TweenPosition>("KOcountObj", canvas).gameObject;
+		bv.conboCountObj = Add<TweenPosition>("conboCountObj", canvas).gameObject;
+		bv.KOcountObj.SetActive(false);
+		bv.conboCountObj.SetActive(false);
+		bv.shawtWindow = Add<TweenScale>("shawtWindow", canvas).gameObject;
+		bv.shawtWindow.AddComponent<Image>();
+		bv.shawtWindow.SetActive(false);
 		bv.levelUpText = Prefabs.Leaf<Text>("levelUpText", typeof(Rigidbody2D));
 		s.blackFeed = Add<DOTweenAnimation>("blackFeed", canvas).gameObject;
 		s.blackFeed.SetActive(false);
@@ -136,7 +143,8 @@ public static class Scenes
 		Fill(Roots());
 	}
 
-	static void Main(bool goldSurvive)
+	// "Main" (a floor of the tower), or with the gold-survive prototype's parts.
+	static void Tower(bool goldSurvive)
 	{
 		SettingManerger s = Common();
 		GameObject cam = GameObject.FindGameObjectWithTag("MainCamera");
@@ -148,6 +156,7 @@ public static class Scenes
 		s.skillRetyageEff = Prefabs.Make("skillRetyageEff");
 		s.soulUpEff = Prefabs.Make("soulUpEff");
 		s.dropMaterial = Prefabs.Make("DropMaterial", typeof(DropMaterial), typeof(Rigidbody2D), typeof(BoxCollider2D));
+		s.dropMaterial.GetComponent<BoxCollider2D>().isTrigger = true;
 		FloorBuilder fb = Add<FloorBuilder>("FloorBuilder");
 		fb.mainCamera = cam.transform;
 		fb.floorMargin = 6f;
@@ -185,6 +194,10 @@ public static class Scenes
 			fm.moveX = fb.floorMargin;
 			fm.gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
 			Add<FoolDownBlock>("FoolDownBlock").gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
+			// An enemy standing on a floor piece, as the prototype's floors hold them.
+			GameObject piece = Add<ObjGrupe>("GroundPiece").gameObject;
+			piece.transform.position = new Vector3(5f, 0f, 0f);
+			Prefabs.Enemy(piece, false, -1, false);
 			JunpBox jb = Add<JunpBox>("JunpBox");
 			jb.transform.position = new Vector3(3f, -0.5f, 0f);
 			jb.collider = jb.gameObject.AddComponent<BoxCollider2D>();

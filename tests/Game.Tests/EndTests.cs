@@ -73,7 +73,7 @@ public class EndTests
 	[Fact]
 	public void NextStageRaisesTheStageAndAfterTheBossTheFloor()
 	{
-		ToMain(8);
+		ToMain(8, 11);	// パリィの説明も見たプレイヤー
 		for (int stage = 1; stage <= 3; stage++)
 		{
 			ReachGoal();

@@ -24,7 +24,7 @@ public static class Play
 	}
 
 	// The game's static state as at launch, taken before any test runs and put back by ResetStatics.
-	static readonly List<(System.Reflection.FieldInfo field, object value)> launch = new[] { typeof(GlobalParam), typeof(GetState), typeof(GetDoropItem) }
+	static readonly List<(System.Reflection.FieldInfo field, object value)> launch = new[] { typeof(GlobalParam), typeof(GetState), typeof(GetDoropItem), typeof(SkillControoler) }
 		.SelectMany(t => t.GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
 		.Where(f => !f.IsLiteral && !f.IsInitOnly).Select(f => (f, Copy(f.GetValue(null)))).ToList();
 
