@@ -30,8 +30,8 @@ public static class Scenes
 		SettingManerger s = Add<SettingManerger>("Setting");
 		s.gameObject.tag = "Setting";
 		s.reartyText = new[] { "N", "R", "SR", "SSR", "UR" };
-		Add<Camera>("Main Camera").gameObject.tag = "MainCamera";
-		Camera camera = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<Camera>();
+		Camera camera = Add<Camera>("Main Camera");
+		camera.gameObject.tag = "MainCamera";
 		camera.gameObject.AddComponent<ScreenShot>();
 		camera.gameObject.AddComponent<CameraRect>().camera = camera;
 		Add<AudioSource>("SE").gameObject.AddComponent<SEControoler>();
@@ -67,9 +67,6 @@ public static class Scenes
 		bv.conboCountObj = Add<TweenPosition>("conboCountObj", canvas).gameObject;
 		bv.KOcountObj.SetActive(false);
 		bv.conboCountObj.SetActive(false);
-		bv.shawtWindow = Add<TweenScale>("shawtWindow", canvas).gameObject;
-		bv.shawtWindow.AddComponent<Image>();
-		bv.shawtWindow.SetActive(false);
 		bv.levelUpText = Prefabs.Leaf<Text>("levelUpText", typeof(Rigidbody2D));
 		s.blackFeed = Add<DOTweenAnimation>("blackFeed", canvas).gameObject;
 		s.blackFeed.SetActive(false);
