@@ -59,6 +59,7 @@ public static class Prefabs
 			g.AddComponent<CapsuleCollider2D>();
 			PlayerScript p = g.AddComponent<PlayerScript>();
 			p.isGroundCheker = Wiring.Add<IsGroundCheker>("isGroundCheker", g);
+			p.isGroundCheker.body2d = g.GetComponent<Rigidbody2D>();
 			p.weapon = Wiring.Add<SpriteRenderer>("weapon", g).gameObject;
 			Wiring.Add<SpriteRenderer>("sprite", p.weapon);
 			p.attackCollider = Enumerable.Range(0, 4).Select(i => Wiring.Add<PolygonCollider2D>("attackCollider" + i, g)).ToArray();
@@ -123,6 +124,12 @@ public static class Prefabs
 				g.tag = tag;
 				g.AddComponent<Animator>();
 				g.AddComponent<BoxCollider2D>().isTrigger = true;
+			}
+			else
+			{
+				// the ground the player lands on (PlayerScript checks "Block")
+				g.tag = "Block";
+				g.AddComponent<BoxCollider2D>();
 			}
 			if (enemy)
 			{

@@ -208,6 +208,9 @@ public class FightTests
 			jumps += p.body2d.velocity.y > 0 ? 1 : 0;
 		}
 		Assert.Equal(PlayerData.UnitDatas[unit, 9], jumps);
+		Play.Touch("Player", "Block");	// 着地で数え直す
+		Play.Tap("PlayerScript", "Jump");
+		Assert.True(p.body2d.velocity.y > 0);
 		Play.NoErrors();
 	}
 
