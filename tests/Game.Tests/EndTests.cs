@@ -9,10 +9,6 @@ public class EndTests
 	static void ToMain(params int[] tyutoreal)
 	{
 		Play.Start();
-		GlobalParam.battleZoneFlg = false;
-		GlobalParam.contenueFlg = false;
-		GlobalParam.AreaID = 0;
-		GlobalParam.AreaStageID = 0;
 		foreach (int t in new[] { 1 }.Concat(tyutoreal))
 		{
 			PlayerPrefs.SetInt("TrainingTyutorealFlg" + t, 1);
@@ -57,17 +53,20 @@ public class EndTests
 	public void GoalThenHomeSavesTheFindsListed()
 	{
 		ToMain(8);
-		Find(5, 30);
+		GlobalParam.debugFlg[2] = true;	// デバッグメニューの「必ずドロップ」
+		Play.Hit(Play.Near(), true);
+		Play.Touch("Player", "DropMaterial");
+		MaterialDataList got = GetState.getMaterialDataList[0];
 		ReachGoal();
 		Assert.Contains("STAGE CLEAR", Play.Texts());
 		Play.Tap("GameControoler", "BackHomeButton");
-		Assert.Contains("Lv.2 " + ItemData.ItemNameJp[5], Play.Texts());
+		Assert.Contains("Lv.1 " + ItemData.ItemNameJp[got.ID], Play.Texts());
 		Play.Tap("MaterialWindow", "CloseMaterialWindow", 1);
 		Play.Wait(3);
 		Play.NoErrors();
 		Assert.Equal("Home", EngineHost.ActiveScene);
 		GetState.GetMaterialDataList(-1, false);
-		Assert.Contains(GetState.haveMaterialDataList, m => m.ID == 5 && m.ATK == 30);
+		Assert.Contains(GetState.haveMaterialDataList, m => m.ID == got.ID && m.ATK == got.ATK);
 	}
 
 	[Fact]

@@ -27,36 +27,6 @@ public class FightTests
 		return Play.Get<PlayerScript>();
 	}
 
-	static T Until<T>(Func<T> f) where T : class
-	{
-		for (int i = 0; i < 900; i++)
-		{
-			T t = f();
-			if (t != null)
-			{
-				return t;
-			}
-			EngineHost.Frame();
-		}
-		throw new Exception("never came");
-	}
-
-	static GameObject Swing() => Until(() => EngineHost.SceneObjects.FirstOrDefault(g => g.activeInHierarchy && g.tag == "playerAttack"));
-
-	// the next enemy within reach
-	static EnemyScript Near() => Until(() => EngineHost.SceneObjects.Where(g => g.tag == "Enemy").Select(g => g.GetComponent<EnemyScript>())
-		.FirstOrDefault(e => Math.Abs(e.transform.position.x - Play.Get<PlayerScript>().transform.position.x) < 1f));
-
-	// the player's swings reach the enemy (until it dies)
-	static void Hit(EnemyScript e, bool kill = false)
-	{
-		do
-		{
-			EngineHost.Touch(Swing(), e.gameObject);
-			EngineHost.Frame();
-		} while (kill && !e.deadFlg);
-	}
-
 	[Fact]
 	public void TheFirstRunShowsTheTutorialThenReachesGame()
 	{
@@ -104,9 +74,9 @@ public class FightTests
 	public void AnAttackHitsForGetDamage()
 	{
 		Run();
-		EnemyScript e = Near();
+		EnemyScript e = Play.Near();
 		int damage = GetState.GetDamage(0, false, -1, -1, GetState.GetEnemyDEF(e.enemyID));
-		Hit(e);
+		Play.Hit(e);
 		Assert.Contains("DamageText(Clone): " + damage, Play.Texts());
 		Assert.Equal(1, GlobalParam.conboCount);
 		Play.NoErrors();
@@ -118,8 +88,8 @@ public class FightTests
 		Start();
 		PlayerPrefs.SetInt("NowEXP", 99);
 		Run(1, 0, false);
-		EnemyScript e = Near();
-		Hit(e, true);
+		EnemyScript e = Play.Near();
+		Play.Hit(e, true);
 		Assert.Contains(EngineHost.SceneObjects, g => g.GetComponent<SoulScript>() != null);
 		Play.Wait(2f);
 		Assert.DoesNotContain(EngineHost.SceneObjects, g => g.GetComponent<SoulScript>() != null);
@@ -141,7 +111,7 @@ public class FightTests
 			GetState.SetItemData(GetState.ItemDatas(0), -1);
 		}
 		Run(1, 0, false);
-		Hit(Near(), true);
+		Play.Hit(Play.Near(), true);
 		Play.Touch("Player", "DropMaterial");
 		Assert.Equal(full ? 0 : 1, GlobalParam.getItemCount);
 		Assert.Equal(full, Play.Texts().Contains("これ以上装備品を持てません"));
@@ -159,7 +129,7 @@ public class FightTests
 	public void AHitLowersHPByGetEnemyDamage()
 	{
 		Run();
-		EnemyScript e = Near();
+		EnemyScript e = Play.Near();
 		int hp = GlobalParam.playerMaxHP - GetState.GetEnemyDamage(GetState.GetEnemyATK(e.enemyID));
 		Play.Touch("Player", "Enemy");
 		Play.Wait(0.1f);
@@ -175,7 +145,7 @@ public class FightTests
 		Start(1);
 		PlayerPrefs.SetInt("HealItem_0", potions);
 		Run(1, 1, false);
-		Near();
+		Play.Near();
 		Play.Touch("Player", "Enemy");
 		Play.Wait(0.1f);
 		Assert.Equal(0, PlayerPrefs.GetInt("HealItem_0"));
@@ -222,12 +192,12 @@ public class FightTests
 		Run(17);
 		ActionControoler a = Play.Get<ActionControoler>();
 		// an enemy's marked attack under way
-		EnemyScript e = parry ? Until(() => EngineHost.SceneObjects.Select(g => g.GetComponent<EnemyScript>()).FirstOrDefault(x => x != null && x.attackCollider.activeSelf)) : null;
+		EnemyScript e = parry ? Play.Until(() => EngineHost.SceneObjects.Select(g => g.GetComponent<EnemyScript>()).FirstOrDefault(x => x != null && x.attackCollider.activeSelf)) : null;
 		Play.Tap("ActionControoler", "ChageButtonStart");
 		Assert.True(a.chageTime > 0);
 		if (parry)
 		{
-			Hit(e);
+			Play.Hit(e);
 			Assert.True(a.doParyFlg);
 			Assert.True(Time.timeScale < 1f);
 		}
@@ -268,7 +238,7 @@ public class FightTests
 		GetState.SetSkillData(slash, 1);
 		PlayerPrefs.SetInt("EquipeSkill_1", 1);
 		Run(1, 0, false);
-		EnemyScript e = Near();
+		EnemyScript e = Play.Near();
 		Play.Tap("SkillControoler", "SkillButton", 1);
 		Play.Wait(0.25f);
 		Play.Touch("PlayerSkill", "Enemy");
@@ -283,12 +253,12 @@ public class FightTests
 	public void KOsRaiseTheDropRateAndAHitResetsIt()
 	{
 		Run();
-		Hit(Near(), true);
-		Hit(Near(), true);
+		Play.Hit(Play.Near(), true);
+		Play.Hit(Play.Near(), true);
 		Play.Wait(0.3f);
 		Assert.Equal(2, GlobalParam.koCount);
 		Assert.Contains("dropPar: " + (GetState.GetDropPar(7 * 2 * 2 + 100) / 100f).ToString("F1") + "%", Play.Texts());
-		Near();
+		Play.Near();
 		Play.Touch("Player", "Enemy");
 		Play.Wait(0.3f);
 		Assert.Equal(0, GlobalParam.koCount);

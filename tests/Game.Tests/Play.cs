@@ -64,6 +64,36 @@ public static class Play
 		EngineHost.Frame();
 	}
 
+	public static T Until<T>(Func<T> f) where T : class
+	{
+		for (int i = 0; i < 900; i++)
+		{
+			T t = f();
+			if (t != null)
+			{
+				return t;
+			}
+			EngineHost.Frame();
+		}
+		throw new Exception("never came");
+	}
+
+	public static GameObject Swing() => Until(() => EngineHost.SceneObjects.FirstOrDefault(g => g.activeInHierarchy && g.tag == "playerAttack"));
+
+	// the next enemy within reach
+	public static EnemyScript Near() => Until(() => EngineHost.SceneObjects.Where(g => g.tag == "Enemy").Select(g => g.GetComponent<EnemyScript>())
+		.FirstOrDefault(e => Math.Abs(e.transform.position.x - Play.Get<PlayerScript>().transform.position.x) < 1f));
+
+	// the player's swings reach the enemy (until it dies)
+	public static void Hit(EnemyScript e, bool kill = false)
+	{
+		do
+		{
+			EngineHost.Touch(Swing(), e.gameObject);
+			EngineHost.Frame();
+		} while (kill && !e.deadFlg);
+	}
+
 	public static T Get<T>(int n = 0) where T : Component
 	{
 		return (T)Program.FindComponent(typeof(T).Name + "#" + n);
