@@ -102,9 +102,7 @@ public static class Wiring
 		{
 			return Obj(name, owner.gameObject).transform;
 		}
-		Component leaf = Obj(name, owner.gameObject).AddComponent(t);
-		all.Add(leaf);
-		return leaf;
+		return Obj(name, owner.gameObject).AddComponent(t);
 	}
 
 	static Array FillArray(Component owner, string name, Type e, List<Component> all)

@@ -16,9 +16,9 @@
 //                                             end-of-frame Destroy, then a scene load asked for during the frame
 //   Run(float seconds)                        frames at 60 per second of real time
 //   PressKey(KeyCode key)                     Input.GetKeyDown(key) is true during the next frame
-//   Touch(a, b) / Stay(a, b) / Untouch(a, b)  a contact of two objects: OnTrigger{Enter,Stay,Exit}2D(other collider)
-//                                             when either collider is a trigger, else OnCollision...2D(Collision2D),
-//                                             to both sides; Rigidbody2D.IsTouching holds between Touch and Untouch
+//   Touch(a, b)                               a contact of two objects: OnTriggerEnter2D(other collider)
+//                                             when either collider is a trigger, else OnCollisionEnter2D(Collision2D),
+//                                             to both sides; Rigidbody2D.IsTouching holds from then on
 //   Seed(int seed)                            seeds UnityEngine.Random
 //   Action<string> Log                        where Debug.Log goes (default Console.WriteLine)
 //   Action<Exception> OnException             a game callback's exception in a frame (default: printed through Log)
@@ -123,12 +123,12 @@ namespace UnityEngine
 			}
 		}
 
+		static Action Build(string name) => scenes.TryGetValue(name, out var build) ? build
+			: throw new ArgumentException("Scene '" + name + "' is not registered (EngineHost.RegisterScene).");
+
 		internal static void RequestLoad(string name)
 		{
-			if (!scenes.ContainsKey(name))
-			{
-				throw new ArgumentException("Scene '" + name + "' is not registered (EngineHost.RegisterScene).");
-			}
+			Build(name);
 			if (inFrame)
 			{
 				pendingScene = name;
@@ -141,10 +141,7 @@ namespace UnityEngine
 
 		public static void LoadScene(string name)
 		{
-			if (!scenes.TryGetValue(name, out var build))
-			{
-				throw new ArgumentException("Scene '" + name + "' is not registered (EngineHost.RegisterScene).");
-			}
+			var build = Build(name);
 			sceneObjects.ForEach(Kill);
 			ClearScene();
 			ActiveScene = name;
@@ -248,22 +245,13 @@ namespace UnityEngine
 		public static void Touch(GameObject a, GameObject b)
 		{
 			contacts.Add((a, b));
-			Contact(a, b, "Enter");
-		}
-
-		public static void Stay(GameObject a, GameObject b) => Contact(a, b, "Stay");
-
-		public static void Untouch(GameObject a, GameObject b)
-		{
-			contacts.Remove((a, b));
-			contacts.Remove((b, a));
-			Contact(a, b, "Exit");
+			Contact(a, b);
 		}
 
 		internal static bool Touching(GameObject g) => contacts.Any(p => p.Item1 == g || p.Item2 == g);
 
 		// Disabled colliders and inactive objects report nothing, as in Unity's physics.
-		static void Contact(GameObject a, GameObject b, string phase)
+		static void Contact(GameObject a, GameObject b)
 		{
 			var (ca, cb) = (a.GetComponent<Collider2D>(), b.GetComponent<Collider2D>());
 			if (!a.activeInHierarchy || !b.activeInHierarchy || (ca != null && !ca.enabled) || (cb != null && !cb.enabled))
@@ -271,7 +259,7 @@ namespace UnityEngine
 				return;
 			}
 			bool trigger = (ca != null && ca.isTrigger) || (cb != null && cb.isTrigger);
-			var message = (trigger ? "OnTrigger" : "OnCollision") + phase + "2D";
+			var message = trigger ? "OnTriggerEnter2D" : "OnCollisionEnter2D";
 			Message(a, message, trigger ? cb : (object)new Collision2D(b, cb));
 			Message(b, message, trigger ? ca : (object)new Collision2D(a, ca));
 		}
