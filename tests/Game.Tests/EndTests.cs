@@ -117,7 +117,6 @@ public class EndTests
 	public void RankerFightsWithItsSpecialAttackAndAWinSavesTheRank(bool win, string text, int rank, int points)
 	{
 		Play.Start();
-		GlobalParam.contenueFlg = false;
 		PlayerPrefs.SetInt("TrainingTyutorealFlg1", 1);
 		PlayerPrefs.SetInt("TrainingTyutorealFlg14", 1);
 		PlayerPrefs.SetInt("TrainingTyutorealFlg19", 1);
