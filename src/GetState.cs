@@ -80,7 +80,7 @@ public class GetState : MonoBehaviour {
 
 		//装備キャラが装備してるトレジャーを計算にいれていく
 		for (int i = 0; i < GetMaterialEpuipeNum (); i++) {
-			if (PlayerPrefs.GetInt ("EpuipeMaterial_" + i) != -1) {
+			if (PlayerPrefs.GetInt ("EpuipeMaterial_" + i) != -1 || (chengeItemDataIndex != -1 && equipePos == i)) {
 				//装備データを取得する
 				int[] getData = new int[16];
 				if (chengeItemDataIndex == -1 || equipePos != i) {

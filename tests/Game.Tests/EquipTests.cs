@@ -47,21 +47,15 @@ public class EquipTests
 	}
 
 	[Fact]
-	public void ComparisonShowsTheAttackGetItemParamGivesForTheChangedItem()
+	public void AnItemForAnEmptySlotComparesWithItsOwnStats()
 	{
 		Play.Start();
-		int index = GetState.SetItemData((int[])longSword.Clone(), -1);
-		int lv = GetState.GetLevelKeisuu(0);
-		int before = GetState.GetATK(lv, 0);
-		Play.Tap("WeaponLevelUpWindow", "MaterialChangeButton", 0);
+		GetState.SetItemData(new[] { 42, 2, 0, 0, 0, 0, -1, -1, -1, -1, -1, -1, 0, 1, 0, 0, 0 }, -1);
+		Play.Tap("WeaponLevelUpWindow", "MaterialChangeButton", 2);
 		Play.Tap("MaterialPlate", "Button");
-		// 12 and a fifth more for the swordsman's liked weapon, against 5 + 1
-		GetState.GetItemParam(index, 0);
-		Assert.Equal(14, GlobalParam.itemAddATK);
-		int after = GetState.GetATK(lv, 0);
-		Assert.Equal(after + " (<color=#00ee88>+" + (after - before) + "</color>)", Play.Get<EpuipeYesNoWindow>().paramText[0].text);
-		GetState.GetItemParam(-1, -1);
-		Assert.Equal(6, GlobalParam.itemAddATK);
+		Play.NoErrors();
+		Assert.Contains("Lv.1 銅の指輪 を装備しますか？", Play.Texts());
+		Assert.Equal("18 (<color=#00ee88>+2</color>)", Play.Get<EpuipeYesNoWindow>().paramText[0].text);
 	}
 
 	[Fact]
@@ -215,6 +209,7 @@ public class EquipTests
 		Assert.Equal(1, PlayerPrefs.GetInt("addUnitNum"));
 		Assert.True(PlayerPrefs.HasKey("PlayerLevel_1"));
 		Assert.True(Play.Get<UnitListWindow>().gameObject.activeSelf);
+		Assert.Contains("text2: 21 / 21", Play.Texts());
 		Assert.Equal(0, PlayerPrefs.GetInt("UnlockPoint"));
 	}
 }

@@ -464,6 +464,7 @@ public class YesNoButtonControoler : MonoBehaviour
 
 	void CheckUnitAbirtyUnrock()
 	{
+		PlayerPrefs.SetInt ("UnitAbirtyClear" + param1, 1);
 		if (PlayerData.UnitAbirtyDatas [param1, 0] == -1) 
 		{
 			int _addNum = PlayerPrefs.GetInt ("addUnitNum") + 1;
@@ -475,7 +476,6 @@ public class YesNoButtonControoler : MonoBehaviour
 		}
 
 		setting.soundController.SoundPlay (10);
-		PlayerPrefs.SetInt ("UnitAbirtyClear" + param1, 1);
 		PlayerPrefs.SetInt ("UnlockPoint", PlayerPrefs.GetInt ("UnlockPoint") - PlayerData.UnitAbirtyDatas [param1, 2]);
 		GetState.GetPlayerStatsu ();
 	}
