@@ -70,11 +70,13 @@ public static class Program
 		throw new ArgumentException("unknown command " + w[0]);
 	}
 
-	// A tap on a button wired to a public method of the n-th active component of that name.
+	// A tap on a button wired to a public method of the n-th active component of that name: refused
+	// when that component's own button (on its object, or a field holding it) is disabled.
 	public static void Tap(string target, string method, int[] args)
 	{
 		Component c = FindComponent(target);
-		Button[] buttons = c.GetComponentsInChildren<Button>(true);
+		Button[] buttons = c.gameObject.GetComponents<Button>().Concat(c.GetType().GetFields().Select(f => f.GetValue(c))
+			.Select(v => v is GameObject g ? g.GetComponent<Button>() : v as Button)).Where(b => b != null).ToArray();
 		if (buttons.Length > 0 && buttons.All(b => !b.enabled))
 		{
 			throw new ArgumentException(target + ": its button is disabled");

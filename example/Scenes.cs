@@ -19,6 +19,8 @@ public static class Scenes
 		EngineHost.RegisterScene("Home", Home);
 		EngineHost.RegisterScene("Main", () => Tower(false));
 		EngineHost.RegisterScene("Battle_goldSrvive_test", () => Tower(true));
+		// The ending (GameControoler.GoEnding): its scripts are not in the files, a blank scene.
+		EngineHost.RegisterScene("Event", () => { });
 		Prefabs.Register();
 		EngineHost.LoadScene("Home");
 	}
@@ -154,6 +156,8 @@ public static class Scenes
 		s.soulUpEff = Prefabs.Make("soulUpEff");
 		s.dropMaterial = Prefabs.Make("DropMaterial", typeof(DropMaterial), typeof(Rigidbody2D), typeof(BoxCollider2D));
 		s.dropMaterial.GetComponent<BoxCollider2D>().isTrigger = true;
+		// GameControoler wakes first: FloorBuilder.Awake reads the stage's bossFlg that it sets.
+		GameControoler gc = Add<GameControoler>("GameControoler");
 		FloorBuilder fb = Add<FloorBuilder>("FloorBuilder");
 		fb.mainCamera = cam.transform;
 		fb.floorMargin = 6f;
@@ -173,7 +177,6 @@ public static class Scenes
 			Add<StageClearPlate>("StageClearPlate" + i, sc.gameObject);
 		}
 		sc.gameObject.SetActive(false);
-		GameControoler gc = Add<GameControoler>("GameControoler");
 		gc.gameOverWindow = gw.gameObject;
 		gc.gameClearObj = Obj("gameClearObj", canvas, false);
 		gc.rezarectEff = Obj("rezarectEff", canvas, false);
@@ -193,8 +196,8 @@ public static class Scenes
 			Add<FoolDownBlock>("FoolDownBlock").gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
 			// An enemy standing on a floor piece, as the prototype's floors hold them.
 			GameObject piece = Add<ObjGrupe>("GroundPiece").gameObject;
-			piece.transform.position = new Vector3(5f, 0f, 0f);
 			Prefabs.Enemy(piece, false, -1, false);
+			piece.transform.position = new Vector3(5f, 0f, 0f);
 			JunpBox jb = Add<JunpBox>("JunpBox");
 			jb.transform.position = new Vector3(3f, -0.5f, 0f);
 			jb.collider = jb.gameObject.AddComponent<BoxCollider2D>();

@@ -1,4 +1,4 @@
-// Stand-in for the Unity Ads service (legacy Advertisement API): shows no ad, answers with NextResult.
+// Stand-in for the Unity Ads service (legacy Advertisement API): shows no ad, answers with NextResult on the next frame.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -25,6 +25,11 @@ namespace UnityEngine.Advertisements
 
 		public static void Initialize(string gameId, bool testMode) => initialized = true;
 
-		public static void Show(string placementId, ShowOptions showOptions) => showOptions?.resultCallback?.Invoke(initialized ? NextResult : ShowResult.Failed);
+		// The result comes on the next frame, as a real ad answers after Show has returned.
+		public static void Show(string placementId, ShowOptions showOptions)
+		{
+			ShowResult result = initialized ? NextResult : ShowResult.Failed;
+			EngineHost.nextFrame += () => showOptions?.resultCallback?.Invoke(result);
+		}
 	}
 }

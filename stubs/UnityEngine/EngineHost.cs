@@ -65,6 +65,9 @@ namespace UnityEngine
 		internal static double now;
 		static bool inFrame;
 		static string pendingScene;
+		static readonly HashSet<MonoBehaviour> waking = new HashSet<MonoBehaviour>();
+		// what a service reports on the next frame (an ad's result)
+		internal static Action nextFrame;
 
 		public static string ActiveScene { get; private set; } = "";
 
@@ -97,6 +100,7 @@ namespace UnityEngine
 			Screen.height = 1334;
 			Application.dataPath = Environment.CurrentDirectory + "/Data";
 			Application.systemLanguage = SystemLanguage.English;
+			nextFrame = null;
 			Advertisements.Advertisement.initialized = false;
 			Advertisements.Advertisement.NextResult = Advertisements.ShowResult.Finished;
 			GoogleMobileAd.IsInited = false;
@@ -178,11 +182,16 @@ namespace UnityEngine
 			now += Time.deltaTime;
 			(keysDown, keysPending) = (keysPending, keysDown);
 			keysPending.Clear();
-			foreach (var b in unstarted.ToList().Where(b => b.awoken && b.isActiveAndEnabled))
+			StartPending();
+			var later = nextFrame;
+			nextFrame = null;
+			try
 			{
-				b.started = true;
-				unstarted.Remove(b);
-				Call(b, "Start");
+				later?.Invoke();
+			}
+			catch (Exception e)
+			{
+				Report(e);
 			}
 			foreach (var b in components.OfType<MonoBehaviour>().ToList().Where(b => b.started && b.isActiveAndEnabled))
 			{
@@ -232,6 +241,17 @@ namespace UnityEngine
 			}
 		}
 
+		// Start of every behaviour that hasn't had it: before its first Update or contact, as in Unity's frame.
+		static void StartPending()
+		{
+			foreach (var b in unstarted.ToList().Where(b => b.awoken && b.isActiveAndEnabled))
+			{
+				b.started = true;
+				unstarted.Remove(b);
+				Call(b, "Start");
+			}
+		}
+
 		public static void Run(float seconds)
 		{
 			for (int i = (int)Math.Round(seconds * 60f); i > 0; i--)
@@ -244,6 +264,7 @@ namespace UnityEngine
 
 		public static void Touch(GameObject a, GameObject b)
 		{
+			StartPending();
 			contacts.Add((a, b));
 			Contact(a, b);
 		}
@@ -284,17 +305,24 @@ namespace UnityEngine
 		}
 
 		// Awake of every behaviour on an active object that hasn't had it, unless a scene build or a copy is running.
+		// An object made in an Awake wakes at once; the scene's others, already queued, keep their turn.
 		internal static void Wake()
 		{
 			if (defer > 0)
 			{
 				return;
 			}
-			foreach (var b in unawoken.ToList().Where(b => !b.awoken && !b.destroyed && b.gameObject.activeInHierarchy))
+			var queue = unawoken.Where(b => !waking.Contains(b)).ToList();
+			waking.UnionWith(queue);
+			foreach (var b in queue)
 			{
-				b.awoken = true;
-				unawoken.Remove(b);
-				Call(b, "Awake");
+				waking.Remove(b);
+				if (!b.awoken && !b.destroyed && b.gameObject.activeInHierarchy)
+				{
+					b.awoken = true;
+					unawoken.Remove(b);
+					Call(b, "Awake");
+				}
 			}
 		}
 

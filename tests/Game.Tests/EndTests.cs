@@ -76,6 +76,7 @@ public class EndTests
 		for (int stage = 1; stage <= 3; stage++)
 		{
 			ReachGoal();
+			Assert.Equal(stage == 3, GameObject.FindGameObjectWithTag("Goal").name != "GoalFloor_0_0(Clone)");	// ボスはステージ3
 			Play.Tap("GameControoler", "NextStargeButton");
 			Play.Wait(4);
 		}

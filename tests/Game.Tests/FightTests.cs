@@ -83,6 +83,16 @@ public class FightTests
 	}
 
 	[Fact]
+	public void AnEnemyOfAFloorLaidThisFrameTakesAHit()
+	{
+		Run();
+		var seen = EngineHost.SceneObjects.Where(g => g.tag == "Enemy").ToList();
+		GameObject e = Play.Until(() => EngineHost.SceneObjects.FirstOrDefault(g => g.tag == "Enemy" && !seen.Contains(g)));
+		EngineHost.Touch(Play.Get<PlayerScript>().gameObject, e);
+		Play.NoErrors();
+	}
+
+	[Fact]
 	public void AKillGivesSoulsAndALevelUp()
 	{
 		Start();
