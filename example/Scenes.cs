@@ -88,6 +88,7 @@ public static class Scenes
 		HomeControoler h = Add<HomeControoler>("HomeControoler", canvas);
 		h.meinMenuButton = Obj("meinMenuButton", canvas);
 		h.rankerWindow = Obj("rankerWindow", canvas, false);
+		h.rankerPlate = Add<RankerPlate>("RankerPlate", h.rankerWindow);
 		h.areaMoveEff = Obj("areaMoveEff", canvas, false);
 		yn.torejyarObj = Prefabs.Make("TreasureBox", typeof(DestroyObj), typeof(Rigidbody2D), typeof(BoxCollider2D));
 		Add<BoxCollider2D>("Ground", canvas).gameObject.tag = "Ground";

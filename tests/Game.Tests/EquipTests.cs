@@ -13,10 +13,20 @@ public class EquipTests
 		return int.Parse(PlayerPrefs.GetString(key).Split(':')[i]);
 	}
 
+	// The town with these tutorial topics already seen, as a player has them.
+	static void Town(params int[] tyutoreal)
+	{
+		Play.Start();
+		foreach (int t in tyutoreal)
+		{
+			PlayerPrefs.SetInt("TrainingTyutorealFlg" + t, 1);
+		}
+	}
+
 	[Fact]
 	public void EquipmentScreenShowsStatsItemsAndOwnSkill()
 	{
-		Play.Start();
+		Town(10);
 		Play.Tap("HomeControoler", "OpenWeaponLevelWindow", 1);
 		string t = Play.Texts();
 		Play.NoErrors();
@@ -29,7 +39,7 @@ public class EquipTests
 	[Fact]
 	public void ItemChangeAsksWithStatComparisonNoGoesBackYesEquips()
 	{
-		Play.Start();
+		Town(10);
 		int index = GetState.SetItemData((int[])longSword.Clone(), -1);
 		Play.Tap("HomeControoler", "OpenWeaponLevelWindow", 1);
 		Play.Tap("WeaponLevelUpWindow", "MaterialChangeButton", 0);
@@ -115,7 +125,8 @@ public class EquipTests
 	[Fact]
 	public void BlacksmithUpgradesAnItemAndASkillWithAStone()
 	{
-		Play.Start();
+		Town(7);
+		Play.Tap("bugScpiot", "AreaPlus", 7);
 		int skill = GetState.SetSkillData((int[])fireball.Clone(), -1);
 		PlayerPrefs.SetInt("KyoukaItem_0", 2);
 		Play.Tap("HomeControoler", "OpenKyoukaWindow", 0);
@@ -142,7 +153,8 @@ public class EquipTests
 	[InlineData(8, 2, "上質な強化石が必要です")]
 	public void UpgradeLimitAndMissingStoneAlerts(int plus, int otherStone, string alert)
 	{
-		Play.Start();
+		Town(7);
+		Play.Tap("bugScpiot", "AreaPlus", 7);
 		PlayerPrefs.SetInt("KyoukaItem_" + otherStone, 0);
 		PlayerPrefs.SetInt("KyoukaItem_" + (otherStone + 1) % 3, 5);
 		int[] sword = (int[])longSword.Clone();
@@ -158,7 +170,7 @@ public class EquipTests
 	[Fact]
 	public void JobChangeWritesItsOwnSkillAndGoesHome()
 	{
-		Play.Start();
+		Town(9, 10);
 		PlayerPrefs.SetInt("PlayerLevel_1", 0);
 		Play.Tap("HomeControoler", "OpenUnitChangeWindow");
 		Play.Tap("UnitChoicePlate#1", "Button");
@@ -175,7 +187,7 @@ public class EquipTests
 	[Fact]
 	public void AbilityIsLearnedForItsPointsInOrder()
 	{
-		Play.Start();
+		Town(10);
 		Play.Tap("bugScpiot", "DemonPower");
 		Play.Tap("bugScpiot", "DemonPower");
 		Play.Tap("HomeControoler", "OpenWeaponLevelWindow", 1);

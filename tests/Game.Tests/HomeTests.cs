@@ -60,7 +60,7 @@ public class HomeTests
 	[Fact]
 	public void TreasureBoxLandsAndGivesASkillOrAnItem()
 	{
-		StartWith(("Gem", 100));
+		StartWith(("Gem", 100), ("TrainingTyutorealFlg6", 1));
 		Play.Tap("HomeControoler", "OpenGetSkillWindow");
 		Assert.Contains("金の宝箱を開けますか", Play.Texts());
 		Play.Tap("YesNoButtonControoler", "Button1");
@@ -82,7 +82,7 @@ public class HomeTests
 	[InlineData(0, 100, true, "装備品かスキルがいっぱいです", 100)]
 	public void TreasureBoxTakesATicketOrGoldAndAFreeSlot(int tickets, int gem, bool full, string alert, int gemLeft)
 	{
-		StartWith(("ParkGatyaTcikets", tickets), ("Gem", gem));
+		StartWith(("ParkGatyaTcikets", tickets), ("Gem", gem), ("TrainingTyutorealFlg6", 1));
 		for (int i = 0; full && i < GlobalParam.haveMaxItemNum; i++)
 		{
 			PlayerPrefs.SetString("ItemData" + i, "0:5:0:0:100:24:-1:-1:-1:-1:-1:-1:0:1:0:0:");
@@ -168,12 +168,18 @@ public class HomeTests
 	[Fact]
 	public void RankerChallengeGoesToAOneToOneBattle()
 	{
-		Play.Start();
-		Play.Tap("HomeControoler", "OpenYesNoWindow", 8, 9, 0);
-		Assert.Contains(EnemyData.RankerName[9], Play.Texts());
+		StartWith(("LastClearArea", 3), ("TrainingTyutorealFlg18", 1));
+		Play.Tap("HomeControoler", "OpenRankerindow");
+		Assert.Contains("フロア5までクリアすると", Play.Texts());
+		Play.Tap("bugScpiot", "AreaPlus", 1);
+		Play.Tap("HomeControoler", "OpenRankerindow");
+		Assert.Contains("RankerPlate/text: " + EnemyData.RankerName[9], Play.Texts());
+		Play.Tap("RankerPlate", "Button");
+		Assert.Contains("無双ランク10位", Play.Texts());
+		Assert.False(Active("rankerWindow"));
 		Play.Tap("YesNoButtonControoler", "Button2");
 		Assert.True(Active("rankerWindow"));
-		Play.Tap("HomeControoler", "OpenYesNoWindow", 8, 9, 0);
+		Play.Tap("RankerPlate", "Button");
 		Play.Tap("YesNoButtonControoler", "Button1");
 		Play.Wait(3);
 		Assert.Equal("Main", EngineHost.ActiveScene);
@@ -186,8 +192,15 @@ public class HomeTests
 	public void TutorialPagesThroughATopicAndOpensItsWindow()
 	{
 		Play.Start();
-		Play.Tap("TyutorealControoler", "CallShowText", 7);
+		Assert.Contains("天下一無双会が開かれている", Play.Texts());
+		Play.Tap("TyutorealControoler", "OKButton");
+		Play.Tap("bugScpiot", "AreaPlus", 6);
+		Play.Tap("HomeControoler", "OpenKyoukaWindow", 0);
+		Assert.Contains("鍛冶屋はフロア8まで", Play.Texts());
+		Play.Tap("bugScpiot", "AreaPlus", 1);
+		Play.Tap("HomeControoler", "OpenKyoukaWindow", 0);
 		Assert.Contains("鍛冶屋では", Play.Texts());
+		Assert.False(Active("KyoukaWindow"));
 		Play.Tap("TyutorealControoler", "NextButton");
 		Play.Tap("TyutorealControoler", "NextButton");
 		Assert.Contains("強化石は敵がドロップしますが", Play.Texts());
@@ -197,6 +210,9 @@ public class HomeTests
 		Assert.Equal(1, PlayerPrefs.GetInt("TrainingTyutorealFlg7"));
 		Assert.False(Active("textWindow"));
 		Assert.True(Active("KyoukaWindow"));
+		Play.Tap("HomeControoler", "OpenKyoukaWindow", 1);
+		Assert.False(Active("textWindow"));
+		Assert.True(Active("SkillWindow"));
 		Play.NoErrors();
 	}
 
@@ -207,6 +223,8 @@ public class HomeTests
 	public void TutorialTopicSetsItsFlagAndFollowUp(int topic, string window)
 	{
 		Play.Start();
+		Play.Tap("TyutorealControoler", "OKButton");
+		Play.Tap("bugScpiot", "AreaPlus", 4);
 		Play.Tap("TyutorealControoler", "CallShowText", topic);
 		Play.Tap("TyutorealControoler", "OKButton");
 		Assert.Equal(1, PlayerPrefs.GetInt("TrainingTyutorealFlg" + topic));
@@ -220,6 +238,7 @@ public class HomeTests
 	public void HelpShowsItsTopic()
 	{
 		Play.Start();
+		Play.Tap("TyutorealControoler", "OKButton");
 		Play.Tap("HelpButton", "Button");
 		Assert.Contains("titletText: 装備品について", Play.Texts());
 		Assert.Contains("塔で装備品を見つけたら", Play.Texts());

@@ -12,6 +12,7 @@ public class HomeControoler : MonoBehaviour {
 	public SkillWindow skillWindow;
 	public UnitListWindow unitListWindow;
 	public GameObject rankerWindow;
+	public RankerPlate rankerPlate;
 	public GameObject meinMenuButton;
 	public GameObject showAdMuviewButton;
 	public GameObject areaMoveEff;
@@ -30,6 +31,11 @@ public class HomeControoler : MonoBehaviour {
 			GetState.GameDataInstance();
 		}
 		GetState.GetPlayerStatsu();
+		//初回は街の説明から
+		if (PlayerPrefs.GetInt("TrainingTyutorealFlg0") == 0)
+		{
+			setting.tyutorealControoler.CallShowText(0);
+		}
 	}
 
 	public void OpenYesNoWindow(int type, int param1, int param2)
@@ -44,7 +50,15 @@ public class HomeControoler : MonoBehaviour {
 
 	public void OpenWeaponLevelWindow(bool seFlg)
 	{
-		OpenMaterialEquipeWindow(seFlg);
+		//初めてなら先に説明を見せる（OKでまたここに来る）
+		if (PlayerPrefs.GetInt("TrainingTyutorealFlg10") == 0)
+		{
+			setting.tyutorealControoler.CallShowText(10);
+		}
+		else
+		{
+			OpenMaterialEquipeWindow(seFlg);
+		}
 	}
 
 	public void OpenSkillSetWindow(bool seFlg)
@@ -63,23 +77,62 @@ public class HomeControoler : MonoBehaviour {
 
 	public void OpenKyoukaWindow(int tab)
 	{
-		kyoukaWindow.OpenWindow(tab);
+		//フロア8（AreaID 7）をクリアするまでは使えない
+		if (PlayerPrefs.GetInt("LastClearArea") < 7)
+		{
+			setting.ararrtControoler.ShowArrart(11);
+		}
+		else if (PlayerPrefs.GetInt("TrainingTyutorealFlg7") == 0)
+		{
+			setting.tyutorealControoler.CallShowText(7);
+		}
+		else
+		{
+			kyoukaWindow.OpenWindow(tab);
+		}
 	}
 
 	public void OpenUnitChangeWindow()
 	{
-		unitListWindow.OpenWindow();
+		if (PlayerPrefs.GetInt("TrainingTyutorealFlg9") == 0)
+		{
+			setting.tyutorealControoler.CallShowText(9);
+		}
+		else
+		{
+			unitListWindow.OpenWindow();
+		}
 	}
 
 	//宝箱を開けるか聞く
 	public void OpenGetSkillWindow()
 	{
-		OpenYesNoWindow(0, 0, 0);
+		if (PlayerPrefs.GetInt("TrainingTyutorealFlg6") == 0)
+		{
+			setting.tyutorealControoler.CallShowText(6);
+		}
+		else
+		{
+			OpenYesNoWindow(0, 0, 0);
+		}
 	}
 
 	public void OpenRankerindow()
 	{
-		rankerWindow.SetActive(true);
+		//フロア5（AreaID 4）をクリアするまでは挑めない
+		if (PlayerPrefs.GetInt("LastClearArea") < 4)
+		{
+			setting.ararrtControoler.ShowArrart(18);
+		}
+		else if (PlayerPrefs.GetInt("TrainingTyutorealFlg18") == 0)
+		{
+			setting.tyutorealControoler.CallShowText(18);
+		}
+		else
+		{
+			rankerWindow.SetActive(true);
+			rankerPlate.ShowPlate();
+		}
 	}
 
 	public void CloseGatyaWindow()
