@@ -182,9 +182,12 @@ public class EquipTests
 	public void AbilityIsLearnedForItsPointsInOrder()
 	{
 		Town(10);
-		Play.Tap("bugScpiot", "DemonPower");
-		Play.Tap("bugScpiot", "DemonPower");
 		Play.Tap("HomeControoler", "OpenWeaponLevelWindow", 1);
+		Play.Tap("WeaponLevelUpWindow", "ShowUnitAbirty");
+		Play.Tap("UnitAbrityWindow", "CloseWindow");	// ポイントがなくても閉じられる
+		Assert.False(GlobalParam.windowOpenFlg[1]);
+		Play.Tap("bugScpiot", "DemonPower");
+		Play.Tap("bugScpiot", "DemonPower");
 		Play.Tap("WeaponLevelUpWindow", "ShowUnitAbirty");
 		Play.Tap("UnitAbrityPlate", "Button");
 		Assert.Contains("<color=#ffee88>1</color>使って", Play.Texts());
