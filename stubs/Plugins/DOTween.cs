@@ -1,4 +1,4 @@
-// Stand-in for DOTween's DOTweenAnimation: records the direction played, moves nothing.
+// Stand-in for DOTween's DOTweenAnimation: moves nothing.
 using System.Linq;
 using UnityEngine;
 
@@ -7,11 +7,13 @@ namespace DG.Tweening
 	public class DOTweenAnimation : MonoBehaviour
 	{
 		public float duration = 1f;
-		public bool? playedForward;
+		public void DORestart()
+		{
+		}
 
-		public void DORestart() => playedForward = true;
-
-		public void DOPlayBackwards() => playedForward = false;
+		public void DOPlayBackwards()
+		{
+		}
 	}
 
 	public static class ShortcutExtensions

@@ -8,7 +8,7 @@ namespace UnityEngine
 	{
 		public bool enabled { get; set; } = true;
 		public int sortingOrder { get; set; }
-		public Bounds bounds => new Bounds(transform.position, new Vector3(1f, 1f, 1f));
+		public Bounds bounds => new Bounds(transform.position);
 	}
 
 	public sealed class SpriteRenderer : Renderer
@@ -24,17 +24,20 @@ namespace UnityEngine
 		public string text { get; set; } = "";
 	}
 
-	// Records the state played and the parameters set; there is no controller to run.
+	// Records the parameters set; there is no controller to run.
 	public sealed class Animator : Behaviour
 	{
-		[NonSerialized] public string currentState;
 		public readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
 
 		public float speed { get; set; } = 1f;
 
-		public void Play(string stateName) => currentState = stateName;
+		public void Play(string stateName)
+		{
+		}
 
-		public void PlayInFixedTime(string stateName, int layer = -1) => currentState = stateName;
+		public void PlayInFixedTime(string stateName, int layer = -1)
+		{
+		}
 
 		public void SetBool(string name, bool value) => parameters[name] = value;
 

@@ -64,8 +64,6 @@ namespace UnityEngine
 	{
 		public Vector3 eulerAngles { get; private set; }
 
-		public static Quaternion identity => default;
-
 		public static Quaternion Euler(Vector3 euler) => new Quaternion { eulerAngles = euler };
 	}
 
@@ -104,12 +102,10 @@ namespace UnityEngine
 	public struct Bounds
 	{
 		public Vector3 center { get; set; }
-		public Vector3 size { get; set; }
 
-		public Bounds(Vector3 center, Vector3 size)
+		public Bounds(Vector3 center)
 		{
 			this.center = center;
-			this.size = size;
 		}
 	}
 

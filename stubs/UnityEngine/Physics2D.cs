@@ -8,7 +8,7 @@ namespace UnityEngine
 
 	public enum RigidbodyConstraints2D
 	{
-		None = 0, FreezePositionX = 1, FreezePositionY = 2, FreezeRotation = 4
+		None = 0
 	}
 
 	public struct ContactFilter2D
@@ -45,10 +45,6 @@ namespace UnityEngine
 	}
 
 	public sealed class BoxCollider2D : Collider2D
-	{
-	}
-
-	public sealed class CircleCollider2D : Collider2D
 	{
 	}
 

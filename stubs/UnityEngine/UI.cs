@@ -8,10 +8,7 @@ namespace UnityEngine
 	{
 		public Vector3 position;
 		public Color32 color;
-		public Vector2 uv0;
 		public Vector2 uv1;
-
-		public static readonly UIVertex simpleVert = new UIVertex { color = new Color32(255, 255, 255, 255) };
 	}
 }
 
@@ -55,17 +52,7 @@ namespace UnityEngine.UI
 
 	public class Slider : UIBehaviour
 	{
-		float min, max = 1f, current;
-
-		public float minValue
-		{
-			get => min;
-			set
-			{
-				min = value;
-				this.value = current;
-			}
-		}
+		float max = 1f, current;
 
 		public float maxValue
 		{
@@ -80,7 +67,7 @@ namespace UnityEngine.UI
 		public float value
 		{
 			get => current;
-			set => current = System.Math.Clamp(value, min, System.Math.Max(min, max));
+			set => current = System.Math.Clamp(value, 0f, System.Math.Max(0f, max));
 		}
 	}
 
@@ -88,8 +75,6 @@ namespace UnityEngine.UI
 	public class VertexHelper
 	{
 		readonly List<UIVertex> stream = new List<UIVertex>();
-
-		public int currentVertCount => stream.Count;
 
 		public void Clear() => stream.Clear();
 
@@ -111,7 +96,6 @@ namespace UnityEngine.UI
 	{
 		public Color effectColor { get; set; } = new Color(0f, 0f, 0f, 0.5f);
 		public Vector2 effectDistance { get; set; } = new Vector2(1f, -1f);
-		public bool useGraphicAlpha { get; set; } = true;
 
 		public override void ModifyMesh(VertexHelper vh)
 		{
@@ -139,10 +123,7 @@ namespace UnityEngine.UI
 				verts.Add(vt);
 				vt.position = new Vector3(vt.position.x + x, vt.position.y + y, vt.position.z);
 				var newColor = color;
-				if (useGraphicAlpha)
-				{
-					newColor.a = (byte)(newColor.a * verts[i].color.a / 255);
-				}
+				newColor.a = (byte)(newColor.a * verts[i].color.a / 255);
 				vt.color = newColor;
 				verts[i] = vt;
 			}

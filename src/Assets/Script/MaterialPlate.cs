@@ -20,11 +20,20 @@ public class MaterialPlate : EnhancedScrollerCellView
 	public SettingManerger setting;
 	public bool skillFlg;
 	//一覧の種類 0:装備 1:売却 2:リザルト 3:鍛冶屋
-	public int windowType { get { return type; } set { type = value; BuyFlg = value == 1; } }
-	public int equipPos { get { return parkEquipPos; } set { parkEquipPos = value; } }
+	public int windowType;
+	public int equipPos;
+
+	//一覧から渡された種類と装備位置
+	void SetWindowType()
+	{
+		type = windowType;
+		BuyFlg = (windowType == 1);
+		parkEquipPos = equipPos;
+	}
 
 	public void InstancePlate(int _skillIndex,int _posIndex)
 	{
+		SetWindowType ();
 		posIndex = _posIndex;
 		skillIndex = _skillIndex;
 		if (GlobalParam.langage == 0) {
@@ -73,6 +82,7 @@ public class MaterialPlate : EnhancedScrollerCellView
 
 	public void  InstanceEquipPlate()
 	{
+		SetWindowType ();
 		type = 1;
 		if (PlayerPrefs.GetInt ("EquipeSkill_" + parkEquipPos) == -1 ||
 		    !PlayerPrefs.HasKey("EquipeSkill_" + parkEquipPos)) {
@@ -104,7 +114,10 @@ public class MaterialPlate : EnhancedScrollerCellView
 		if (!GlobalParam.windowOpenFlg [2]) {
 
 			if (type == 3) {
-				int dataIndex = skillFlg ? GetState.haveSkillDataList [skillIndex].dataIndex : GetState.haveMaterialDataList [posIndex].dataIndex;
+				int dataIndex = GetState.haveMaterialDataList [posIndex].dataIndex;
+				if (skillFlg) {
+					dataIndex = GetState.haveSkillDataList [skillIndex].dataIndex;
+				}
 				setting.homeControoler.weaponLevelUpWindow.materialWindow.epuipeYesNoWindow.ShowKyoukaWindow (dataIndex, skillFlg);
 			} else if (!skillFlg && type == 0) {
 				setting.homeControoler.weaponLevelUpWindow.materialWindow.gameObject.SetActive (false);
@@ -149,6 +162,7 @@ public class MaterialPlate : EnhancedScrollerCellView
 	//アイテムの一枚を表示する
 	public void InstanceItemPlate(MaterialDataList data,int _posIndex)
 	{
+		SetWindowType ();
 		posIndex = _posIndex;
 		text [0].text = "Lv." + data.Level + " " + ItemData.ItemNameJp [data.ID];
 		if (data.kyoukakaisuu > 0) {

@@ -26,7 +26,10 @@ public static class AbirtyText {
 		case 7:
 			return "獲得ソウル+" + data [2] + "% (" + data [5] / 100 + "秒)";
 		case 10:
-			return "HPを" + data [2] + (data [0] == 33 ? "%" : "") + "回復";
+			if (data [0] == 33) {
+				return "HPを" + data [2] + "%回復";
+			}
+			return "HPを" + data [2] + "回復";
 		case 11:
 			return "スキルを全てリチャージ";
 		default:

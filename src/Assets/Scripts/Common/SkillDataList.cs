@@ -9,7 +9,7 @@ public class SkillDataList {
 	public int level;
 	public int dataIndex;
 	//スキルデータ（SkillDataN の17項目）とそのインデックス
-	public SkillDataList(int skillID, int kyoukakaisuu, int p2, int p3, int p4, int p5, int p6, int p7, int p8, int p9, int p10, int rechageTime, int p12, int p13, int rearty, int p15, int level, int dataIndex){
+	public SkillDataList(int skillID, int kyoukakaisuu, int skillATK, int hitBackX, int param4, int skillTime, int posX, int posY, int delayTime, int param9, int param10, int rechageTime, int param12, int hitBackY, int rearty, int param15, int level, int dataIndex){
 		this.skillID=skillID;
 		this.kyoukakaisuu=kyoukakaisuu;
 		this.rechageTime=rechageTime;

@@ -7,8 +7,6 @@ public class ActionControoler : MonoBehaviour {
 	public bool doParyFlg;
 	public float chageTime;
 	public float retyageTime;
-	public float chageMaxTime = 0.5f;	//チャージ攻撃中（無敵）の時間
-	public float retyageMaxTime = 5f;	//リキャストの時間
 
 	void Update()
 	{
@@ -32,7 +30,8 @@ public class ActionControoler : MonoBehaviour {
 		{
 			doParyFlg = false;
 			setting.playerScript.chageAttackFlg = true;
-			chageTime = chageMaxTime;
+			//チャージ攻撃中（無敵）の時間
+			chageTime = 0.5f;
 		}
 	}
 
@@ -48,7 +47,12 @@ public class ActionControoler : MonoBehaviour {
 	void EndChage()
 	{
 		chageTime = 0;
-		retyageTime = doParyFlg ? 0 : retyageMaxTime;
+		//リキャストの時間
+		retyageTime = 5f;
+		if (doParyFlg)
+		{
+			retyageTime = 0;
+		}
 		doParyFlg = false;
 	}
 }

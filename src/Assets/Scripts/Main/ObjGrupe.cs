@@ -7,12 +7,13 @@ public class ObjGrupe : MonoBehaviour {
 
 	void Start()
 	{
-		foreach (EnemyScript enemy in GetComponentsInChildren<EnemyScript>())
+		EnemyScript[] enemys = GetComponentsInChildren<EnemyScript>();
+		for (int i = 0; i < enemys.Length; i++)
 		{
-			enemy.setting = setting;
-			if (enemy.enemyID == -1)
+			enemys[i].setting = setting;
+			if (enemys[i].enemyID == -1)
 			{
-				enemy.enemyID = setting.enemyDataBuilder.GetEnemyID();
+				enemys[i].enemyID = setting.enemyDataBuilder.GetEnemyID();
 			}
 		}
 	}

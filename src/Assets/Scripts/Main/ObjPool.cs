@@ -17,15 +17,53 @@ public class ObjPool : MonoBehaviour {
 		return obj;
 	}
 
-	public GameObject InstangeObj1(Vector3 pos, Quaternion rot) { return Take(1, pos, rot); }
-	public GameObject InstangeObj2(Vector3 pos, Quaternion rot) { return Take(2, pos, rot); }
-	public GameObject InstangeObj3(Vector3 pos, Quaternion rot) { return Take(3, pos, rot); }
-	public GameObject InstangeObj4(Vector3 pos, Quaternion rot) { return Take(4, pos, rot); }
-	public GameObject InstangeObj5(Vector3 pos, Quaternion rot) { return Take(5, pos, rot); }
-	public GameObject InstangeObj6(Vector3 pos, Quaternion rot) { return Take(6, pos, rot); }
-	public GameObject InstangeObj7(Vector3 pos, Quaternion rot) { return Take(7, pos, rot); }
-	public GameObject InstangeObj8(Vector3 pos, Quaternion rot) { return Take(8, pos, rot); }
+	public GameObject InstangeObj1(Vector3 pos, Quaternion rot)
+	{
+		return Take(1, pos, rot);
+	}
 
-	public void ObjDestroy3(GameObject obj) { Destroy(obj); }
-	public void ObjDestroy7(GameObject obj) { Destroy(obj); }
+	public GameObject InstangeObj2(Vector3 pos, Quaternion rot)
+	{
+		return Take(2, pos, rot);
+	}
+
+	public GameObject InstangeObj3(Vector3 pos, Quaternion rot)
+	{
+		return Take(3, pos, rot);
+	}
+
+	public GameObject InstangeObj4(Vector3 pos, Quaternion rot)
+	{
+		return Take(4, pos, rot);
+	}
+
+	public GameObject InstangeObj5(Vector3 pos, Quaternion rot)
+	{
+		return Take(5, pos, rot);
+	}
+
+	public GameObject InstangeObj6(Vector3 pos, Quaternion rot)
+	{
+		return Take(6, pos, rot);
+	}
+
+	public GameObject InstangeObj7(Vector3 pos, Quaternion rot)
+	{
+		return Take(7, pos, rot);
+	}
+
+	public GameObject InstangeObj8(Vector3 pos, Quaternion rot)
+	{
+		return Take(8, pos, rot);
+	}
+
+	public void ObjDestroy3(GameObject obj)
+	{
+		Destroy(obj);
+	}
+
+	public void ObjDestroy7(GameObject obj)
+	{
+		Destroy(obj);
+	}
 }
