@@ -49,24 +49,37 @@ public class EndTests
 		Play.Wait(3);
 	}
 
-	[Fact]
-	public void GoalThenHomeSavesTheFindsListed()
+	// The seed makes the kill's drop a stone (強化石), a skill (ブリザード) or an item (ハンドアクス).
+	[Theory]
+	[InlineData(1, "強化石", "KyoukaItem_1")]
+	[InlineData(3, "ブリザード", "SkillData1")]
+	[InlineData(8, "Lv.1 ハンドアクス", "ItemData2")]
+	public void GoalThenHomeSavesEachKindOfDropListed(int seed, string listed, string key)
 	{
 		ToMain(8);
 		GlobalParam.debugFlg[2] = true;	// デバッグメニューの「必ずドロップ」
+		EngineHost.Seed(seed);
 		Play.Hit(Play.Near(), true);
 		Play.Touch("Player", "DropMaterial");
-		MaterialDataList got = GetState.getMaterialDataList[0];
 		ReachGoal();
 		Assert.Contains("STAGE CLEAR", Play.Texts());
 		Play.Tap("GameControoler", "BackHomeButton");
-		Assert.Contains("Lv.1 " + ItemData.ItemNameJp[got.ID], Play.Texts());
+		Assert.Contains("getItemText: " + listed, Play.Texts());
 		Play.Tap("MaterialWindow", "CloseMaterialWindow", 1);
 		Play.Wait(3);
 		Play.NoErrors();
 		Assert.Equal("Home", EngineHost.ActiveScene);
-		GetState.GetMaterialDataList(-1, false);
-		Assert.Contains(GetState.haveMaterialDataList, m => m.ID == got.ID && m.ATK == got.ATK);
+		Assert.True(PlayerPrefs.HasKey(key));
+	}
+
+	[Fact]
+	public void TheSoulsOfTheEnemiesKilledByAStageClearAreSaved()
+	{
+		ToMain(8);
+		ReachGoal();	// the clear kills the enemy still on the screen
+		Play.NoErrors();
+		Assert.True(PlayerPrefs.GetInt("NowEXP") > 0);
+		Assert.Contains("UIEXPText: " + PlayerPrefs.GetInt("NowEXP") + " / ", Play.Texts());
 	}
 
 	[Fact]
@@ -87,7 +100,7 @@ public class EndTests
 	}
 
 	[Fact]
-	public void DeathThenRetryHalvesTheSoulsOnceAndTheFindsAreLost()
+	public void DeathThenRetryHalvesTheSoulsOnceAndTheFindsAreShownThenLost()
 	{
 		ToMain(3);
 		Find(5, 30);
@@ -98,9 +111,12 @@ public class EndTests
 		Play.Tap("GameOverWindow", "RetryButton");
 		Play.Tap("GameOverWindow", "RetryButton");
 		Assert.Equal(30, Play.Get<BattleViwe>().getSoulNum);
-		Assert.Equal(30, PlayerPrefs.GetInt("HaveSoul"));
+		Assert.Equal(30, PlayerPrefs.GetInt("NowEXP"));
 		Play.Tap("GameOverWindow", "CloseRetryWindow");
 		Play.Wait(1.5f);
+		Play.Tap("GameControoler", "ShowGetItemButton");
+		Assert.Contains("getItemText: Lv.2 " + ItemData.ItemNameJp[5], Play.Texts());
+		Play.Tap("MaterialWindow", "CloseMaterialWindow", 1);
 		Assert.Contains("+5", Play.Texts());
 		Play.Tap("GameOverWindow", "GameendButton");
 		Play.Wait(2);
@@ -139,6 +155,7 @@ public class EndTests
 		}
 		Play.NoErrors();
 		Assert.Contains(text, Play.Texts());
+		Assert.DoesNotContain("retryWindow", Play.Texts());	// no retry in the arena
 		Assert.Equal(rank, PlayerPrefs.GetInt("NowRank"));
 		Assert.Equal(points, PlayerPrefs.GetInt("UnlockPoint"));
 	}

@@ -42,6 +42,7 @@ public class HomeTests
 	public void FloorSelectListsTwoAboveTheLastClearAndNoReopensIt()
 	{
 		StartWith(("LastClearArea", 3));
+		GlobalParam.AreaStageID = 1;	// the last run stopped at its stage 2
 		Play.Tap("DungeonControoler", "OpenDungeonWindow");
 		Assert.Contains("5階", Play.Texts());
 		Assert.DoesNotContain("6階", Play.Texts());
@@ -54,6 +55,7 @@ public class HomeTests
 		Play.Wait(3);
 		Assert.Equal("Main", EngineHost.ActiveScene);
 		Assert.Equal(3, GlobalParam.AreaID);
+		Assert.Contains("nanidoText: フロア 4 / ステージ 1", Play.Texts());
 		Play.NoErrors();
 	}
 

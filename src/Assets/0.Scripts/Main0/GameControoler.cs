@@ -352,7 +352,10 @@ public class GameControoler : MonoBehaviour
         else
         {
             gameOverWindow.SetActive(true);
-            gameOverWindow.GetComponent<GameOverWindow>().ShowWindow(false);
+            if (!GlobalParam.battleZoneFlg)
+            {
+                gameOverWindow.GetComponent<GameOverWindow>().ShowWindow(false);
+            }
             mainButtonObj.SetActive(false);
             if (setting.aDController.unityAdsButton.CheckGameOverAdButton() && !GlobalParam.battleZoneFlg)
             {

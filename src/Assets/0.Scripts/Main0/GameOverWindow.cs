@@ -144,7 +144,7 @@ public class GameOverWindow : MonoBehaviour
 			gameObject.SetActive(false);
 			PlayerPrefs.SetInt("ContenueNum", 1);
 			gameControooler.setting.battleViwe.getSoulNum -=  (int)(gameControooler.setting.battleViwe.getSoulNum*0.5f);
-			PlayerPrefs.SetInt("HaveSoul", gameControooler.setting.battleViwe.getSoulNum);
+			PlayerPrefs.SetInt("NowEXP", gameControooler.setting.battleViwe.getSoulNum);
 		}
 	}
 

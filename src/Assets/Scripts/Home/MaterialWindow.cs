@@ -90,6 +90,9 @@ public class MaterialWindow : MonoBehaviour, IEnhancedScrollerDelegate {
 		} else if (!CheckitemFlg) {
 			//リザルトを閉じたら街へ帰る
 			setting.gameControoler.BackHomeButton ();
+		} else if (GlobalParam.nowStep == GlobalParam.STEP.GAMEOVER) {
+			//ゲームオーバー中に見ただけなら、ゲームオーバーの窓に戻す
+			setting.gameControoler.gameOverWindow.SetActive (true);
 		}
 	}
 }

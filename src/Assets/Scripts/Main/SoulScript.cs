@@ -10,6 +10,8 @@ public class SoulScript : MonoBehaviour {
 	public void DoStart()
 	{
 		setting = GameObject.FindGameObjectWithTag("Setting").GetComponent<SettingManerger>();
+		//落とした時にソウルを加える（ゲージはBattleViweが追いかけて動かす）
+		setting.battleViwe.GetSoul(soulNum);
 		flyFlg = false;
 		Invoke("StartFly", 0.5f);
 	}
@@ -19,7 +21,7 @@ public class SoulScript : MonoBehaviour {
 		flyFlg = true;
 	}
 
-	//プレイヤーまで飛んでいってソウルを加える
+	//プレイヤーまで飛んでいって消える
 	void Update()
 	{
 		if (flyFlg)
@@ -28,7 +30,6 @@ public class SoulScript : MonoBehaviour {
 			if (dell.magnitude < 0.1f)
 			{
 				flyFlg = false;
-				setting.battleViwe.GetSoul(soulNum);
 				Destroy(gameObject);
 			}
 			else

@@ -457,6 +457,7 @@ public class YesNoButtonControoler : MonoBehaviour
 		{
 			GlobalParam.battleZoneFlg = false;
 			GlobalParam.AreaID = param1;
+			GlobalParam.AreaStageID = 0;
 		}
 		SceneManager.LoadScene ("Main");
 
