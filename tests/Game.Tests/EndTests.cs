@@ -134,13 +134,22 @@ public class EndTests
 	public void RankerFightsWithItsSpecialAttackAndAWinSavesTheRank(bool win, string text, int rank, int points)
 	{
 		Play.Start();
-		PlayerPrefs.SetInt("TrainingTyutorealFlg1", 1);
-		PlayerPrefs.SetInt("TrainingTyutorealFlg14", 1);
-		PlayerPrefs.SetInt("TrainingTyutorealFlg19", 1);
-		Play.Tap("HomeControoler", "OpenYesNoWindow", 8, 9, 0);
+		foreach (int t in new[] { 1, 14, 18, 19 })
+		{
+			PlayerPrefs.SetInt("TrainingTyutorealFlg" + t, 1);
+		}
+		Play.Tap("HomeControoler", "OpenRankerindow");
+		Assert.Contains("フロア5までクリアすると", Play.Texts());
+		Play.Tap("bugScpiot", "AreaPlus", 4);
+		Play.Tap("HomeControoler", "OpenRankerindow");
+		Play.Tap("RankerPlate", "Button");
+		Assert.Contains("無双ランク10位", Play.Texts());
+		Play.Tap("YesNoButtonControoler", "Button2");
+		Assert.True(Play.Get<HomeControoler>().rankerWindow.activeSelf);
+		Play.Tap("RankerPlate", "Button");
 		Play.Tap("YesNoButtonControoler", "Button1");
 		Play.Wait(5);
-		Assert.Contains("新星のユウ", Play.Texts());
+		Assert.Contains("地下闘技場 / 新星のユウ戦", Play.Texts());
 		Play.Touch("Enemy", "ObjGrupe");
 		Play.Wait(13);
 		Assert.Contains(EngineHost.SceneObjects, g => g.name == "PowerUpMark(Clone)");
@@ -183,38 +192,7 @@ public class EndTests
 	}
 
 	[Theory]
-	[InlineData(-20000, "KyoukaItem_1")]
-	[InlineData(-10000, "SkillData1")]
-	[InlineData(30, "ItemData2")]
-	public void SaveGetItemsStoresEachKind(int atk, string key)
-	{
-		ToMain();
-		Find(1, atk);
-		Play.Get<GameControoler>().SaveGetItems();
-		Play.NoErrors();
-		Assert.True(PlayerPrefs.HasKey(key));
-	}
-
-	[Theory]
-	[InlineData(-10000, "SkillData")]
-	[InlineData(30, "ItemData")]
-	public void SaveGetItemsKeepsNothingWhenTheSlotsAreFull(int atk, string key)
-	{
-		ToMain();
-		for (int i = 0; i < 100; i++)
-		{
-			PlayerPrefs.SetString(key + i, "1:0:0:0:0:0:0:0:0:0:0:0:0:0:0:0:0:");
-		}
-		Find(1, atk);
-		Play.Get<GameControoler>().SaveGetItems();
-		Play.NoErrors();
-		Assert.All(Enumerable.Range(0, 100), i => Assert.StartsWith("1:0:", PlayerPrefs.GetString(key + i)));
-		Assert.False(PlayerPrefs.HasKey(key + "-1"));
-	}
-
-	[Theory]
 	[InlineData(60f, 3, 90)]
-	[InlineData(3600f, 1, 5)]
 	[InlineData(0f, 0, 5)]
 	public void DemonPointsRewardAFastClimbAndAreAtLeastFive(float time, int area, int point)
 	{

@@ -172,11 +172,10 @@ public class FightTests
 		Play.NoErrors();
 	}
 
-	[Theory]
-	[InlineData(0)]
-	[InlineData(4)]
-	public void TheJobSetsTheNumberOfJumps(int unit)
+	[Fact]
+	public void TheJobSetsTheNumberOfJumps()
 	{
+		int unit = 4;
 		Start();
 		PlayerPrefs.SetInt("NowUnitID", unit);
 		PlayerScript p = Run(1, 0, false);

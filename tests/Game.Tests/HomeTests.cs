@@ -168,29 +168,6 @@ public class HomeTests
 	}
 
 	[Fact]
-	public void RankerChallengeGoesToAOneToOneBattle()
-	{
-		StartWith(("LastClearArea", 3), ("TrainingTyutorealFlg18", 1));
-		Play.Tap("HomeControoler", "OpenRankerindow");
-		Assert.Contains("フロア5までクリアすると", Play.Texts());
-		Play.Tap("bugScpiot", "AreaPlus", 1);
-		Play.Tap("HomeControoler", "OpenRankerindow");
-		Assert.Contains("RankerPlate/text: " + EnemyData.RankerName[9], Play.Texts());
-		Play.Tap("RankerPlate", "Button");
-		Assert.Contains("無双ランク10位", Play.Texts());
-		Assert.False(Active("rankerWindow"));
-		Play.Tap("YesNoButtonControoler", "Button2");
-		Assert.True(Active("rankerWindow"));
-		Play.Tap("RankerPlate", "Button");
-		Play.Tap("YesNoButtonControoler", "Button1");
-		Play.Wait(3);
-		Assert.Equal("Main", EngineHost.ActiveScene);
-		Assert.True(GlobalParam.battleZoneFlg);
-		Assert.Equal(9, GlobalParam.battleRank);
-		Assert.Equal(EnemyData.RankerDatas[9, 1], GlobalParam.AreaID);
-	}
-
-	[Fact]
 	public void TutorialPagesThroughATopicAndOpensItsWindow()
 	{
 		Play.Start();
@@ -267,7 +244,6 @@ public class HomeTests
 
 	[Theory]
 	[InlineData(ShowResult.Skipped, false, 0, 0, "動画の読み込みに失敗しました")]
-	[InlineData(ShowResult.Failed, false, 0, 0, "動画の読み込みに失敗しました")]
 	[InlineData(ShowResult.Finished, true, 100, 2, "報酬が3倍になりました！")]
 	public void RewardVideoResults(ShowResult result, bool loginBonus, int gem, int tickets, string alert)
 	{

@@ -67,13 +67,14 @@ public class MaterialWindow : MonoBehaviour, IEnhancedScrollerDelegate {
 	{
 		string[] stoneName = { "強化石の欠片", "強化石", "上質な強化石" };
 		getItemText.text = string.Empty;
-		foreach (MaterialDataList m in GetState.getMaterialDataList) {
-			if (m.ATK == -20000) {
-				getItemText.text += stoneName [m.ID] + "\n";
-			} else if (m.ATK == -10000) {
-				getItemText.text += PlayerData.SkillNameJp [m.ID] + "\n";
+		for (int i = 0; i < GetState.getMaterialDataList.Count; i++) {
+			MaterialDataList data = GetState.getMaterialDataList [i];
+			if (data.ATK == -20000) {
+				getItemText.text += stoneName [data.ID] + "\n";
+			} else if (data.ATK == -10000) {
+				getItemText.text += PlayerData.SkillNameJp [data.ID] + "\n";
 			} else {
-				getItemText.text += "Lv." + m.Level + " " + ItemData.ItemNameJp [m.ID] + "\n";
+				getItemText.text += "Lv." + data.Level + " " + ItemData.ItemNameJp [data.ID] + "\n";
 			}
 		}
 	}
