@@ -32,10 +32,18 @@ public class HomeControoler : MonoBehaviour {
 		}
 		GetState.GetPlayerStatsu();
 		//初回は街の説明から
-		if (PlayerPrefs.GetInt("TrainingTyutorealFlg0") == 0)
+		ShowTyutorealFirst(0);
+	}
+
+	//その説明をまだ見ていなければ見せる（OKで開いた窓の処理にまた来る）
+	bool ShowTyutorealFirst(int id)
+	{
+		if (PlayerPrefs.GetInt("TrainingTyutorealFlg" + id) == 0)
 		{
-			setting.tyutorealControoler.CallShowText(0);
+			setting.tyutorealControoler.CallShowText(id);
+			return true;
 		}
+		return false;
 	}
 
 	public void OpenYesNoWindow(int type, int param1, int param2)
@@ -50,12 +58,7 @@ public class HomeControoler : MonoBehaviour {
 
 	public void OpenWeaponLevelWindow(bool seFlg)
 	{
-		//初めてなら先に説明を見せる（OKでまたここに来る）
-		if (PlayerPrefs.GetInt("TrainingTyutorealFlg10") == 0)
-		{
-			setting.tyutorealControoler.CallShowText(10);
-		}
-		else
+		if (!ShowTyutorealFirst(10))
 		{
 			OpenMaterialEquipeWindow(seFlg);
 		}
@@ -82,11 +85,7 @@ public class HomeControoler : MonoBehaviour {
 		{
 			setting.ararrtControoler.ShowArrart(11);
 		}
-		else if (PlayerPrefs.GetInt("TrainingTyutorealFlg7") == 0)
-		{
-			setting.tyutorealControoler.CallShowText(7);
-		}
-		else
+		else if (!ShowTyutorealFirst(7))
 		{
 			kyoukaWindow.OpenWindow(tab);
 		}
@@ -94,11 +93,7 @@ public class HomeControoler : MonoBehaviour {
 
 	public void OpenUnitChangeWindow()
 	{
-		if (PlayerPrefs.GetInt("TrainingTyutorealFlg9") == 0)
-		{
-			setting.tyutorealControoler.CallShowText(9);
-		}
-		else
+		if (!ShowTyutorealFirst(9))
 		{
 			unitListWindow.OpenWindow();
 		}
@@ -107,11 +102,7 @@ public class HomeControoler : MonoBehaviour {
 	//宝箱を開けるか聞く
 	public void OpenGetSkillWindow()
 	{
-		if (PlayerPrefs.GetInt("TrainingTyutorealFlg6") == 0)
-		{
-			setting.tyutorealControoler.CallShowText(6);
-		}
-		else
+		if (!ShowTyutorealFirst(6))
 		{
 			OpenYesNoWindow(0, 0, 0);
 		}
@@ -124,11 +115,7 @@ public class HomeControoler : MonoBehaviour {
 		{
 			setting.ararrtControoler.ShowArrart(18);
 		}
-		else if (PlayerPrefs.GetInt("TrainingTyutorealFlg18") == 0)
-		{
-			setting.tyutorealControoler.CallShowText(18);
-		}
-		else
+		else if (!ShowTyutorealFirst(18))
 		{
 			rankerWindow.SetActive(true);
 			rankerPlate.ShowPlate();
