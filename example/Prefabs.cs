@@ -99,7 +99,9 @@ public static class Prefabs
 		}
 		else
 		{
-			// it stands on a floor when a contact says so (`touch Enemy ObjGrupe`)
+			// it stands on a floor when a contact says so (`touch Enemy ObjGrupe`), on top of its piece (a box
+			// 1 high): above the arena's fallDownNum 0, under which only a ranker's jump back up runs
+			g.transform.localPosition = new Vector3(0f, 0.5f, 0f);
 			e.isGroundCheker = Wiring.Add<IsGroundCheker>("isGroundCheker", g);
 			e.isGroundCheker.body2d = g.GetComponent<Rigidbody2D>();
 		}

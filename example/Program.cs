@@ -71,15 +71,14 @@ public static class Program
 	}
 
 	// A tap on a button wired to a public method of the n-th active component of that name: refused
-	// when that component's own button (on its object, or a field holding it) is disabled.
+	// when the buttons that call that method (Callers) are all hidden or disabled.
 	public static void Tap(string target, string method, int[] args)
 	{
 		Component c = FindComponent(target);
-		Button[] buttons = c.gameObject.GetComponents<Button>().Concat(c.GetType().GetFields().Select(f => f.GetValue(c))
-			.Select(v => v is GameObject g ? g.GetComponent<Button>() : v as Button)).Where(b => b != null).ToArray();
-		if (buttons.Length > 0 && buttons.All(b => !b.enabled))
+		GameObject[] callers = Callers(c, method);
+		if (callers.Length > 0 && !callers.Any(b => b.activeInHierarchy && (b.GetComponent<Button>() == null || b.GetComponent<Button>().enabled)))
 		{
-			throw new ArgumentException(target + ": its button is disabled");
+			throw new ArgumentException(target + ": its button is hidden or disabled");
 		}
 		MethodInfo m = c.GetType().GetMethods().FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length);
 		if (m == null)
@@ -88,6 +87,30 @@ public static class Program
 		}
 		object[] p = m.GetParameters().Select((x, i) => x.ParameterType == typeof(bool) ? (object)(args[i] != 0) : Convert.ChangeType(args[i], x.ParameterType)).ToArray();
 		m.Invoke(c, p);
+	}
+
+	// The scene's onClick wiring, for the buttons that the code hides or disables: the objects that call
+	// that method (none: a button always shown). A plate's button is its field; the ad's is the town's
+	// pair, or on the tower the game-over window's.
+	static GameObject[] Callers(Component c, string method)
+	{
+		switch (c.GetType().Name + "." + method)
+		{
+		case "UnitChoicePlate.Button":
+			return new[] { ((UnitChoicePlate)c).button.gameObject };
+		case "UnitAbrityPlate.Button":
+			return new[] { ((UnitAbrityPlate)c).button };
+		case "DemonsBonusPlate.Button":
+			return new[] { ((DemonsBonusPlate)c).button.gameObject };
+		case "ADController.ShowAdMoviewButton":
+			GameControoler gameControoler = ((ADController)c).setting.gameControoler;
+			if (gameControoler != null)
+			{
+				return new[] { gameControoler.AdButtonObj };
+			}
+			return ((ADController)c).adMovieButton;
+		}
+		return new GameObject[0];
 	}
 
 	// "Name" or "Name#n": the n-th scene component of that type name (first when n is left out),

@@ -67,6 +67,8 @@ public static class Scenes
 		bv.recoverHPText = Prefabs.Leaf<Text>("recoverHPText", typeof(Rigidbody2D));
 		bv.KOcountObj = Add<TweenPosition>("KOcountObj", canvas).gameObject;
 		bv.conboCountObj = Add<TweenPosition>("conboCountObj", canvas).gameObject;
+		bv.KOCount = Add<Text>("KOCount", bv.KOcountObj);
+		bv.ComboCount = Add<Text>("ComboCount", bv.conboCountObj);
 		bv.KOcountObj.SetActive(false);
 		bv.conboCountObj.SetActive(false);
 		bv.levelUpText = Prefabs.Leaf<Text>("levelUpText", typeof(Rigidbody2D));
@@ -92,6 +94,8 @@ public static class Scenes
 		h.rankerWindow = Obj("rankerWindow", canvas, false);
 		h.rankerPlate = Add<RankerPlate>("RankerPlate", h.rankerWindow);
 		h.areaMoveEff = Obj("areaMoveEff", canvas, false);
+		h.bage = new[] { Obj("bage0", canvas) };
+		h.bageText = new[] { Add<Text>("bageText0", h.bage[0]) };
 		yn.torejyarObj = Prefabs.Make("TreasureBox", typeof(DestroyObj), typeof(Rigidbody2D), typeof(BoxCollider2D));
 		Add<BoxCollider2D>("Ground", canvas).gameObject.tag = "Ground";
 		yn.demonPowerUpEff = Obj("demonPowerUpEff", canvas, false);
@@ -118,7 +122,12 @@ public static class Scenes
 		ul.m_cellPrefab = ButtonCell<UnitChoicePlate>("UnitChoicePlate", (p, b) => p.button = b.GetComponent<Button>());
 		ul.gameObject.SetActive(false);
 		Add<KyoukaWindow>("KyoukaWindow", canvas).gameObject.SetActive(false);
-		Add<EpuipeYesNoWindow>("EpuipeYesNoWindow", canvas).gameObject.SetActive(false);
+		EpuipeYesNoWindow ey = Add<EpuipeYesNoWindow>("EpuipeYesNoWindow", canvas);
+		ey.textObj = new[] { Obj("textObj0", ey.gameObject), Obj("textObj1", ey.gameObject) };
+		ey.paramTitileText = Texts("paramTitileText", ey.textObj[0], 5);
+		ey.paramText = Texts("paramText", ey.textObj[0], 5);
+		ey.skillObjText = Texts("skillObjText", ey.textObj[1], 2);
+		ey.gameObject.SetActive(false);
 		GameObject altar = Add<DemonsBonusWindow>("DemonsBonusWindow", canvas).gameObject;
 		for (int i = 0; i < 9; i++)
 		{
@@ -179,6 +188,7 @@ public static class Scenes
 		}
 		sc.gameObject.SetActive(false);
 		gc.gameOverWindow = gw.gameObject;
+		gc.AdButtonObj = gw.adMoviewButton;
 		gc.gameClearObj = Obj("gameClearObj", canvas, false);
 		gc.rezarectEff = Obj("rezarectEff", canvas, false);
 		if (goldSurvive)
@@ -221,6 +231,12 @@ public static class Scenes
 			hs.gameObject.AddComponent<Rigidbody2D>();
 			hs.gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
 		}
+	}
+
+	// Texts name0.. under the object that shows or hides them.
+	static Text[] Texts(string name, GameObject parent, int count)
+	{
+		return Enumerable.Range(0, count).Select(i => Add<Text>(name + i, parent)).ToArray();
 	}
 
 	// A cell whose button holds a Button, two Images and a label, as the plates read it.

@@ -151,7 +151,9 @@ public class EndTests
 		Play.Wait(5);
 		Assert.Contains("地下闘技場 / 新星のユウ戦", Play.Texts());
 		Play.Touch("Enemy", "ObjGrupe");
+		float rankerX = Play.Get<EnemyScript>().transform.position.x;
 		Play.Wait(13);
+		Assert.NotEqual(rankerX, Play.Get<EnemyScript>().transform.position.x);	// its own moves
 		Assert.Contains(EngineHost.SceneObjects, g => g.name == "PowerUpMark(Clone)");
 		Play.Tap("TyutorealControoler", "OKButton");
 		if (win)
@@ -212,6 +214,8 @@ public class EndTests
 		Die();
 		Play.Tap("ADController", "ShowAdMoviewButton");
 		Assert.True(PlayerPrefs.HasKey("ItemData2"));
+		Assert.False(Play.Get<GameOverWindow>().adMoviewButton.activeSelf);
+		Assert.Throws<ArgumentException>(() => Play.Tap("ADController", "ShowAdMoviewButton"));	// paid once
 		PlayerPrefs.SetString("GameOverAdButtonTime", DateTime.Now.AddMinutes(-minutesAgo).ToString());
 		Assert.Equal(shown, Play.Get<UnityAdsButton>().CheckGameOverAdButton());
 	}

@@ -32,6 +32,7 @@ public class PartsTests
 	public void SoundPlaysAtTheSEVolumeOnlyWhenSoundIsOn(bool soundOn)
 	{
 		Play.Start();
+		Assert.Equal(1f, Play.Get<SEControoler>().GetComponent<AudioSource>().volume, 3);	// the first save's SEVol
 		PlayerPrefs.SetFloat("SEVol", 40f);
 		Play.Load("Battle_goldSrvive_test");
 		AudioSource se = Play.Get<SEControoler>().GetComponent<AudioSource>();

@@ -23,14 +23,18 @@ public class HomeControoler : MonoBehaviour {
 	public Text logionBunasSoulText;
 	public Text loginBunasTicketText;
 
-	void Start()
+	void Awake()
 	{
-		//初回起動ならゲームデータを入れる
+		//初回起動ならゲームデータを入れる（ほかのStartが読む前に）
 		if (!PlayerPrefs.HasKey("GameDataInstance"))
 		{
 			GetState.GameDataInstance();
 		}
 		GetState.GetPlayerStatsu();
+	}
+
+	void Start()
+	{
 		//初回は街の説明から
 		ShowTyutorealFirst(0);
 	}
