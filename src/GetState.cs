@@ -72,6 +72,8 @@ public class GetState : MonoBehaviour {
 		GlobalParam.itemAddDEF = 0;
 		GlobalParam.itemAddHP = 0;
 		GlobalParam.WeaponItemID = -1;
+		GlobalParam.attackRage = 0;
+		GlobalParam.attackSpeed = 0;
 		for (int i = 0 ; i < GlobalParam.abirty.Length ; i++) {
 			GlobalParam.abirty [i] = 0;
 		}

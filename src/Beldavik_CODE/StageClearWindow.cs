@@ -24,7 +24,7 @@ public class StageClearWindow : MonoBehaviour
         gameControoler.setting.backSeet.SetActive(true);
 		this.gameObject.SetActive(true);
 
-        this.text[0].text = (Mathf.Floor(GlobalParam.totalGameTime / 60)).ToString("00") + ":" + (Mathf.Floor(GlobalParam.totalGameTime % 60)).ToString("F2")+" 秒";
+        this.text[0].text = (Mathf.Floor(GlobalParam.totalGameTime / 60)).ToString("00") + ":" + (GlobalParam.totalGameTime % 60).ToString("F2")+" 秒";
 
         for(int i = 0; i < plate.Length; i++)
         {

@@ -119,6 +119,8 @@ namespace UnityEngine
 
 		public static float Floor(float f) => (float)Math.Floor(f);
 
+		public static int CeilToInt(float f) => (int)Math.Ceiling(f);
+
 		public static float Pow(float f, float p) => (float)Math.Pow(f, p);
 
 		public static float Max(float a, float b) => Math.Max(a, b);

@@ -140,6 +140,22 @@ public class EquipTests
 		Assert.Contains("kyoukaItemNum0: x0", Play.Texts());
 	}
 
+	[Fact]
+	public void BlacksmithTakesASkillPastTheItemList()
+	{
+		Town(7);
+		Play.Tap("bugScpiot", "AreaPlus", 7);
+		for (int i = 0; i < 3; i++)
+		{
+			GetState.SetSkillData((int[])fireball.Clone(), -1);
+		}
+		PlayerPrefs.SetInt("KyoukaItem_0", 1);
+		Play.Tap("HomeControoler", "OpenKyoukaWindow", 1);
+		Play.Tap("MaterialPlate#2", "Button");
+		Play.NoErrors();
+		Assert.Contains("Lv.2 ファイアボール を強化しますか？", Play.Texts());
+	}
+
 	[Theory]
 	[InlineData(9, 2, "これ以上強化できません")]
 	[InlineData(3, 0, "強化石の欠片が必要です")]

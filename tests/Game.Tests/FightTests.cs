@@ -101,11 +101,16 @@ public class FightTests
 		EnemyScript e = Play.Near();
 		Play.Hit(e, true);
 		Assert.Contains(EngineHost.SceneObjects, g => g.GetComponent<SoulScript>() != null);
+		int gain = EngineHost.SceneObjects.Select(g => g.GetComponent<SoulScript>()).Where(s => s != null).Sum(s => s.soulNum);
 		Play.Wait(2f);
 		Assert.DoesNotContain(EngineHost.SceneObjects, g => g.GetComponent<SoulScript>() != null);
 		Assert.Equal(1, PlayerPrefs.GetInt("PlayerLevel"));
 		Assert.Equal(1, PlayerPrefs.GetInt("UnlockPoint"));
 		Assert.Contains("levelText: 2", Play.Texts());
+		// 次のレベルへ持ち越す分と、次のレベルの必要量のバー
+		BattleViwe v = Play.Get<BattleViwe>();
+		Assert.Equal(99 + gain - GetState.GetNextEXP(0), v.getSoulNum);
+		Assert.Equal(GetState.GetNextEXP(1), v.UIEXPBarSlider.maxValue);
 		Play.NoErrors();
 	}
 
@@ -116,18 +121,24 @@ public class FightTests
 	{
 		Start();
 		Play.Tap("bugScpiot", "BattleDebug", 2);
-		for (int i = 2; full && i < GlobalParam.haveMaxItemNum; i++)
+		for (int i = 2; i < GlobalParam.haveMaxItemNum - (full ? 0 : 1); i++)
 		{
 			GetState.SetItemData(GetState.ItemDatas(0), -1);
 		}
 		Run(1, 0, false);
+		if (!full)
+		{
+			// 空きは1つ、この冒険で拾った強化石はその枠を使わない
+			GetState.getMaterialDataList.Add(new MaterialDataList(0, -20000, 0, 0, 0, 0, -1, -1, -1, -1, -1, -1, 0, 0, 0, 0, 0));
+			GlobalParam.getItemCount++;
+		}
 		Play.Hit(Play.Near(), true);
 		Play.Touch("Player", "DropMaterial");
-		Assert.Equal(full ? 0 : 1, GlobalParam.getItemCount);
+		Assert.Equal(full ? 0 : 2, GlobalParam.getItemCount);
 		Assert.Equal(full, Play.Texts().Contains("これ以上装備品を持てません"));
 		if (!full)
 		{
-			MaterialDataList got = GetState.getMaterialDataList[0];
+			MaterialDataList got = GetState.getMaterialDataList[1];
 			Assert.Contains("Lv.1 " + ItemData.ItemNameJp[got.ID] + "</color>を手に入れた！", Play.Texts());
 			Assert.Equal(ItemData.ItemDatas[got.ID, 1], got.ATK);
 		}

@@ -91,6 +91,7 @@ public class GetStateTests
 		GetState.GetItemParam(1, 0);
 		Assert.Equal(60, GlobalParam.WeaponItemID);
 		Assert.Equal(2 * cloth[2], GlobalParam.itemAddDEF);
+		Assert.Equal(0f, GlobalParam.attackRage);	// 前の武器の範囲は残らない
 	}
 
 	[Theory]

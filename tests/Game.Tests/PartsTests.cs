@@ -115,7 +115,7 @@ public class PartsTests
 		Survive();
 		Transform wall = Play.Get<BlockBleaker>().transform;
 		float[] at = { 4f, 11f, 16f, 21f, 26f };
-		float[] speed = { 0.01f, 0.02f, 0.025f, 0.33f, 0.42f };
+		float[] speed = { 0.01f, 0.02f, 0.025f, 0.033f, 0.042f };
 		for (int i = 0; i < at.Length; i++)
 		{
 			Play.Wait(at[i] - Time.time);

@@ -155,8 +155,6 @@ public class EnemyScript : MonoBehaviour {
 			transform.localScale = new Vector3 (transform.localScale.x * enemyScal, transform.localScale.y * enemyScal, transform.localScale.z * enemyScal);
 		}
 		
-		HP = maxHP;
-
 		animator = GetComponent<Animator> ();
 		body2d = GetComponent<Rigidbody2D> ();
 
@@ -165,6 +163,7 @@ public class EnemyScript : MonoBehaviour {
 		hpBarSlider = hpBar.gameObject.GetComponent<Slider> ();
 		hpBar.position = HPBarPoint.position;
 		maxHP = (int)(maxHP * enemyScal);
+		HP = maxHP;
 		hpBarSlider.maxValue = maxHP;
 		hpBarSlider.value = HP;
 		
@@ -346,7 +345,7 @@ public class EnemyScript : MonoBehaviour {
 				//空中攻撃かどうかのフラグ
 				bool jumpFlg = false;
 				//武器攻撃かどうかのチェック
-				if (ItemData.ItemDatas [GlobalParam.WeaponItemID, 8] == 1) {
+				if (GlobalParam.WeaponItemID != -1 && ItemData.ItemDatas [GlobalParam.WeaponItemID, 8] == 1) {
 					//プレイヤーのチャージ攻撃フラグを代入
 					chageAttackFlg = col.GetComponent<ThrowWeapon> ().chageAttackFlg;
 					//空中攻撃かどうかのフラグ
@@ -502,7 +501,9 @@ public class EnemyScript : MonoBehaviour {
 			Invoke ("OffParyFlg", 1.5f);
 
 			//攻撃をキャンセル
-			attackCollider.SetActive (false);
+			if (attackCollider != null) {
+				attackCollider.SetActive (false);
+			}
 			animator.SetBool ("Pary", true);
 
 			//エフェクト表示
@@ -949,6 +950,7 @@ public class EnemyScript : MonoBehaviour {
 				hpBar.gameObject.SetActive (false);
 			}
 			setting.Pool.ObjDestroy3 (hpBar.gameObject);
+			hpBar = null;
 			//再生を開始
 			animator.speed = 1;
 
@@ -2002,7 +2004,7 @@ public class EnemyScript : MonoBehaviour {
 						}
 						break;
 					case 2:
-						moveTypeChangeTime += Time.deltaTime;
+						moveTypeChangeTime += 0.1f;
 						if (moveTypeChangeTime > EnemyData.RankerDatas [GlobalParam.battleRank, 4] / 100f) {
 							SPStart = true;
 							moveTypeChangeTime = 0;

@@ -114,9 +114,11 @@ public class MaterialPlate : EnhancedScrollerCellView
 		if (!GlobalParam.windowOpenFlg [2]) {
 
 			if (type == 3) {
-				int dataIndex = GetState.haveMaterialDataList [posIndex].dataIndex;
+				int dataIndex = -1;
 				if (skillFlg) {
 					dataIndex = GetState.haveSkillDataList [skillIndex].dataIndex;
+				} else {
+					dataIndex = GetState.haveMaterialDataList [posIndex].dataIndex;
 				}
 				setting.homeControoler.weaponLevelUpWindow.materialWindow.epuipeYesNoWindow.ShowKyoukaWindow (dataIndex, skillFlg);
 			} else if (!skillFlg && type == 0) {

@@ -459,7 +459,7 @@ public class TyutorealControoler : MonoBehaviour {
 			if (int.Parse (TyutorealTextJP [num, 1]) != nowID) {
 				CloseTyutorealList ();
 			} else {
-				if (GlobalParam.langage == 0) {
+				if (GlobalParam.langage == 0 || num >= TyutorealTextEN.GetLength (0)) {
 					TextLabel.text = TyutorealTextJP [num, 0];
 				} else {
 					TextLabel.text = TyutorealTextEN [num, 0];

@@ -120,7 +120,7 @@ public class UnityAdsButton : MonoBehaviour
 
 	public bool CheckGameOverAdButton(){
 		bool flg = false;
-		if (!PlayerPrefs.HasKey ("GameOverAdButtonTime")) {
+		if (!PlayerPrefs.HasKey ("GameOverAdButtonTime") && Advertisement.IsReady(placementId)) {
 			flg = true;
 		}
 		if (PlayerPrefs.HasKey ("GameOverAdButtonTime")) {

@@ -746,6 +746,7 @@ public class PlayerScript : MonoBehaviour {
 		CancelInvoke("CallInstanceSkillObj0");
 		CancelInvoke("CallInstanceSkillObj1");
 		CancelInvoke("CallInstanceSkillObj2");
+		CancelInvoke("CallInstanceSkillObj3");
 		CancelInvoke("AttackEndAnimation");
 	}
 
@@ -796,7 +797,7 @@ public class PlayerScript : MonoBehaviour {
 						setting.gameControoler.healItemIcon[0].Play();
 						setting.gameControoler.healItemText[0].text = "x"+PlayerPrefs.GetInt("HealItem_0");
 						setting.battleViwe.UseHealItem(0);
-						ShowHealEff(((int)((float)GlobalParam.playerMaxHP * 0.3f)));
+						ShowHealEff(GlobalParam.playerHP);
 					}else if(PlayerPrefs.GetInt("HealItem_1") > 0 && !GlobalParam.battleZoneFlg){
 						GlobalParam.playerHP = GlobalParam.playerMaxHP;
 						PlayerPrefs.SetInt("HealItem_1",PlayerPrefs.GetInt("HealItem_1")-1);

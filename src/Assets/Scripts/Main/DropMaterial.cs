@@ -45,7 +45,7 @@ public class DropMaterial : MonoBehaviour {
 					GlobalParam.getSkillCount++;
 				}
 			}
-			else if (itemData[1] == -20000 || GlobalParam.haveItemNum + GlobalParam.getItemCount < GlobalParam.haveMaxItemNum)
+			else if (itemData[1] == -20000 || GlobalParam.haveItemNum + GlobalParam.getItemCount - GetStoneCount() < GlobalParam.haveMaxItemNum)
 			{
 				dataIndex = GetState.getMaterialDataList.Count;
 				GetState.getMaterialDataList.Add(new MaterialDataList(itemData[0], itemData[1], itemData[2], itemData[3], itemData[4], itemData[5], itemData[6], itemData[7], itemData[8], itemData[9], itemData[10], itemData[11], itemData[12], itemData[13], itemData[14], dataIndex, itemData[16]));
@@ -55,5 +55,19 @@ public class DropMaterial : MonoBehaviour {
 			itemData = null;
 			Destroy(gameObject);
 		}
+	}
+
+	//今回拾った強化石の数（getItemCountに入っているが、装備品の枠は使わない）
+	int GetStoneCount()
+	{
+		int stoneCount = 0;
+		for (int i = 0; i < GetState.getMaterialDataList.Count; i++)
+		{
+			if (GetState.getMaterialDataList[i].ATK == -20000)
+			{
+				stoneCount++;
+			}
+		}
+		return stoneCount;
 	}
 }

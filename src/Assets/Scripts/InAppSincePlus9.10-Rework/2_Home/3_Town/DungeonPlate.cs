@@ -18,7 +18,7 @@ public class DungeonPlate : EnhancedScrollerCellView {
 		index = num;
 		text.text = (index + 1) + "階";
 
-		if (PlayerPrefs.GetInt ("LastClearArea") >= num) {
+		if (PlayerPrefs.HasKey ("LastClearArea") && PlayerPrefs.GetInt ("LastClearArea") >= num) {
 			plate.color = color [0];
 		} else {
 			plate.color = color [1];

@@ -333,8 +333,8 @@ public class BattleViwe : MonoBehaviour
 				if (dropParDownTime > 1f)
 				{
 					dropParDownTime = 0;
-					GlobalParam.dropAddPar -= (int)(GlobalParam.dropAddPar * 0.1f);
-					if (GlobalParam.dropAddPar < 0)
+					GlobalParam.dropAddPar -= Mathf.CeilToInt(GlobalParam.dropAddPar * 0.1f);
+					if (GlobalParam.dropAddPar <= 0)
 					{
 						GlobalParam.dropAddPar = 0;
 						DropParDownFlg = false;
@@ -506,15 +506,15 @@ public class BattleViwe : MonoBehaviour
 			ComboCount.text = tmpComboCount.ToString();
 			ComboTextTween.ResetToBeginning();
 			ComboTextTween.PlayForward();
-			if (tmpKOCount < 5)
+			if (tmpComboCount < 5)
 			{
 				ComboCount.fontSize = 100;
 			}
-			else if (tmpKOCount >= 5 && tmpKOCount < 10)
+			else if (tmpComboCount >= 5 && tmpComboCount < 10)
 			{
 				ComboCount.fontSize = 120;
 			}
-			else if (tmpKOCount >= 10 && tmpKOCount < 25)
+			else if (tmpComboCount >= 10 && tmpComboCount < 25)
 			{
 				ComboCount.fontSize = 140;
 			}
@@ -591,9 +591,10 @@ public class BattleViwe : MonoBehaviour
 	void DoLevelUp()
 	{
 		PlayerPrefs.SetInt("PlayerLevel", PlayerPrefs.GetInt("PlayerLevel") + 1);
-		PlayerPrefs.SetInt("NowEXP", 0);
+		PlayerPrefs.SetInt("NowEXP", getSoulNum - nextEXP);
 		PlayerPrefs.SetInt("UnlockPoint", PlayerPrefs.GetInt("UnlockPoint") + 1);
 		nextEXP = GetState.GetNextEXP(PlayerPrefs.GetInt("PlayerLevel"));
+		UIEXPBarSlider.maxValue = nextEXP;
 		getSoulNum = PlayerPrefs.GetInt("NowEXP");
 
 		levelText.text = (PlayerPrefs.GetInt("PlayerLevel") + 1).ToString();
@@ -605,7 +606,7 @@ public class BattleViwe : MonoBehaviour
 
 	public void ShowShawtWindow(int unitID, int shawtUnitID, int shawtID, bool MastShowFlg, string name)
 	{
-		if (EnemyData.EnemyDatas[unitID, 18] > 0)
+		if (unitID == -1 || EnemyData.EnemyDatas[unitID, 18] > 0)
 		{
 			int rand = 25;
 			if (GlobalParam.battleZoneFlg)
@@ -648,6 +649,7 @@ public class BattleViwe : MonoBehaviour
 							shawtWindow.GetComponent<Image>().color = shawtColor[1];
 						}
 						CancelInvoke("HideShawt");
+						CancelInvoke("CloseShawtWindow");
 						Invoke("HideShawt", 1.5f);
 					}
 				}

@@ -32,11 +32,11 @@ public class BlockBleaker : MonoBehaviour
 
 	void SpeedChange3()
 	{
-		speed = 0.33f;
+		speed = 0.033f;
 	}
 	void SpeedChange4()
 	{
-		speed = 0.42f;
+		speed = 0.042f;
 	}
 
 	// Update is called once per frame
