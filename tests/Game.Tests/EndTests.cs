@@ -29,7 +29,7 @@ public class EndTests
 	}
 
 	// A find of this run as DropMaterial lays it: stone -20000, skill -10000, else an item's ATK.
-	static void Find(int id, int atk)
+	internal static void Find(int id, int atk)
 	{
 		GetState.getMaterialDataList.Add(new MaterialDataList(id, atk, 3, 0, 0, 0, -1, -1, -1, -1, -1, -1, 1, 2, 0, -1, 0));
 		if (atk == -10000)

@@ -129,8 +129,7 @@ public class FightTests
 		if (!full)
 		{
 			// 空きは1つ、この冒険で拾った強化石はその枠を使わない
-			GetState.getMaterialDataList.Add(new MaterialDataList(0, -20000, 0, 0, 0, 0, -1, -1, -1, -1, -1, -1, 0, 0, 0, 0, 0));
-			GlobalParam.getItemCount++;
+			EndTests.Find(0, -20000);
 		}
 		Play.Hit(Play.Near(), true);
 		Play.Touch("Player", "DropMaterial");

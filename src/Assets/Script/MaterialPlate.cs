@@ -114,7 +114,7 @@ public class MaterialPlate : EnhancedScrollerCellView
 		if (!GlobalParam.windowOpenFlg [2]) {
 
 			if (type == 3) {
-				int dataIndex = -1;
+				int dataIndex;
 				if (skillFlg) {
 					dataIndex = GetState.haveSkillDataList [skillIndex].dataIndex;
 				} else {
