@@ -727,7 +727,7 @@ public class EnemyScript : MonoBehaviour {
 				} else if (ButtobasiFlg == true) {
 					body2d.velocity = new Vector2 (HitBackKeisuu * hitBackKeisuuX, HitBackKeisuu * hitBackKeisuuY);
 				} else {
-					body2d.velocity = new Vector2 (HitBackKeisuu * 0.4f, HitBackKeisuu * 1);
+					body2d.velocity = new Vector2 (HitBackKeisuu * 0.4f, HitBackKeisuu);
 				}
 			} else { 
 				if (paryFlg == true) {
@@ -907,7 +907,7 @@ public class EnemyScript : MonoBehaviour {
 		hpBarSlider.value = HP;
 		Vector2 damageStartPos = new Vector2 (gameObject.transform.position.x, gameObject.transform.position.y);
 
-		GameObject attackEff6 = setting.Pool.InstangeObj2(damageStartPos, gameObject.transform.rotation);
+		GameObject attackEff1 = setting.Pool.InstangeObj2(damageStartPos, gameObject.transform.rotation);
 
 		GameObject damageText=setting.Pool.InstangeObj1 (damageStartPos, gameObject.transform.rotation);
 		damageText.GetComponent<Text>().text=damage.ToString();
@@ -972,7 +972,7 @@ public class EnemyScript : MonoBehaviour {
 			//ドロップ率を計算してアイテムを発生させる
             if (!GlobalParam.battleZoneFlg) {
                 if (GetState.CheckMaterialDrop() || bossFlg == true) {
-                    GameObject dropMater = GameObject.Instantiate(setting.dropMaterial, GetComponent<SpriteRenderer>().bounds.center, setting.dropMaterial.transform.rotation) as GameObject;
+                    GameObject dropMater = GameObject.Instantiate(setting.dropMaterial, GetComponent<SpriteRenderer>().bounds.center, setting.dropMaterial.transform.rotation);
                     dropMater.GetComponent<DropMaterial>().setting = setting;
                     dropMater.GetComponent<DropMaterial>().InstanceDropITem(0);
                 }
@@ -2042,8 +2042,8 @@ public class EnemyScript : MonoBehaviour {
 						setting.battleViwe.ShowShawtWindow (enemyID, shawtID, 4, true, name);
 
 						Vector2 effStartPos = new Vector2 (gameObject.transform.position.x, gameObject.transform.position.y);
-						GameObject parryEff = Instantiate (SPAttackEff, effStartPos, SPAttackEff.transform.rotation);
-						Destroy (parryEff, 1f);
+						GameObject spAttackEffObj = Instantiate (SPAttackEff, effStartPos, SPAttackEff.transform.rotation);
+						Destroy (spAttackEffObj, 1f);
 
 						StartSPAttack ();
 					}
