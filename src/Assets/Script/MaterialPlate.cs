@@ -75,9 +75,8 @@ public class MaterialPlate : EnhancedScrollerCellView
     }
 	int BuyPoint()
 	{
-		int point = GetState.haveSkillDataList [skillIndex].rearty * 
+		return GetState.haveSkillDataList [skillIndex].rearty * 
 			GetState.haveSkillDataList [skillIndex].rearty * 10 + 5;
-		return point;
 	}
 
 	public void  InstanceEquipPlate()

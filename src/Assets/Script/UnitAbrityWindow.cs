@@ -50,9 +50,7 @@ public class UnitAbrityWindow : MonoBehaviour , IEnhancedScrollerDelegate
 	//共通のabirtyID
 	int GetUnitAbirtyID(int cellIndex)
 	{
-		int id = PlayerData.UnitDatas [unitID, 13] + cellIndex;
-
-		return id;
+		return PlayerData.UnitDatas [unitID, 13] + cellIndex;
 	}
 	//ウィンドウを閉じる
 	public void CloseWindow()

@@ -104,8 +104,8 @@ public class UnitChoicePlate : EnhancedScrollerCellView
 	int GetAbirtyNum()
 	{
 		int abirtyNum = 0;
-		for (int cv = 0; cv < PlayerData.UnitDatas [unitID, 14]; cv++) {
-			int abirtyIndex = PlayerData.UnitDatas [unitID, 13] + cv;
+		for (int i = 0; i < PlayerData.UnitDatas [unitID, 14]; i++) {
+			int abirtyIndex = PlayerData.UnitDatas [unitID, 13] + i;
 			if (PlayerPrefs.GetInt ("UnitAbirtyClear" + abirtyIndex) == 1) {
 				abirtyNum ++;
 			}

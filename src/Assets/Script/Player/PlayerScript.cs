@@ -220,7 +220,7 @@ public class PlayerScript : MonoBehaviour {
 					StartAttackAnimation();
 
 					GameObject _throwWeapon;
-					_throwWeapon = (GameObject)Instantiate(throwWeapon,gameObject.transform.position, throwWeapon.transform.rotation);
+					_throwWeapon = Instantiate(throwWeapon,gameObject.transform.position, throwWeapon.transform.rotation);
 					ThrowWeapon _throwWeaponScript = _throwWeapon.GetComponent<ThrowWeapon>();
 
 					_throwWeaponScript.setting = setting;
@@ -402,7 +402,7 @@ public class PlayerScript : MonoBehaviour {
 		if (GlobalParam.nowStep == GlobalParam.STEP.GAME){
 			body2d.velocity = new Vector2(0,0);
 			cameraControoler.DoCameraTween();
-			_transForm.position = new Vector3((float)setting.gameControoler.playerPastTimePos.x , setting.gameControoler.playerPastTimePos.y);
+			_transForm.position = new Vector3(setting.gameControoler.playerPastTimePos.x , setting.gameControoler.playerPastTimePos.y);
 			setting.playerScript.GetComponent<SpriteRenderer>().color = new Color(1,1,1,0.7f);
 			Invoke("StartRestart",1.0f);
 			cameraControoler.pointMoveFlg = true;
@@ -593,7 +593,7 @@ public class PlayerScript : MonoBehaviour {
 				Invoke("OffATKUP",skillData[buttonID,5] / 100f);
 				Invoke("OffSkillFlg",0.85f);
 
-				GameObject _powerUpEff = (GameObject)Instantiate(powerUPEff,_transForm.position,_transForm.rotation);
+				GameObject _powerUpEff = Instantiate(powerUPEff,_transForm.position,_transForm.rotation);
 				_powerUpEff.transform.parent = _transForm;
 				Destroy(_powerUpEff,skillData[buttonID,5] / 100f);
 				break;
@@ -615,7 +615,7 @@ public class PlayerScript : MonoBehaviour {
 				CancelInvoke("OffFlip");
 				Invoke("OffFlip",0.85f);
 
-				GameObject _soulUpEff = (GameObject)Instantiate(setting.soulUpEff,_transForm.position,setting.soulUpEff.transform.rotation);
+				GameObject _soulUpEff = Instantiate(setting.soulUpEff,_transForm.position,setting.soulUpEff.transform.rotation);
 				_soulUpEff.transform.parent = _transForm;
 				Destroy(_soulUpEff,skillData[buttonID,5] / 100f);
 				GlobalParam.SoulUP = skillData[buttonID,2] / 100f;
@@ -639,26 +639,26 @@ public class PlayerScript : MonoBehaviour {
 				CancelInvoke("MagicAnimation_Loop");
 				CancelInvoke("MagicAnimation_End");
 				Invoke("MagicAnimation_Loop",0.1f);
-				Invoke("MagicAnimation_End",(float)0.3f);
+				Invoke("MagicAnimation_End",0.3f);
 				CancelInvoke("OffFlip");
-				Invoke("OffFlip",(float)0.4f);
-				Invoke("OffSkillFlg",(float)0.4f);
+				Invoke("OffFlip",0.4f);
+				Invoke("OffSkillFlg",0.4f);
 				break;
 			case 10:
 				animator.PlayInFixedTime("MagicAnimation",-1);
 				CancelInvoke("OffFlip");
 				Invoke("OffFlip",0.85f);
 				Invoke("OffSkillFlg",0.85f);
-				int manaNum = skillData[buttonID,2];
-				manaNum += (int)(manaNum * GlobalParam.abirty[29] / 100f);
+				int healNum = skillData[buttonID,2];
+				healNum += (int)(healNum * GlobalParam.abirty[29] / 100f);
 				if(skillData[buttonID,0] == 33){
-					manaNum = (int)(GlobalParam.playerMaxHP * skillData[buttonID,2] / 100f);
+					healNum = (int)(GlobalParam.playerMaxHP * skillData[buttonID,2] / 100f);
 				}
-				GlobalParam.playerHP += manaNum;
+				GlobalParam.playerHP += healNum;
 				if(GlobalParam.playerHP > GlobalParam.playerMaxHP){
 					GlobalParam.playerHP = GlobalParam.playerMaxHP;
 				}
-				ShowHealEff(manaNum);
+				ShowHealEff(healNum);
 				break;
 			case 11:
 				animator.PlayInFixedTime("MagicAnimation",-1);
@@ -666,7 +666,7 @@ public class PlayerScript : MonoBehaviour {
 				Invoke("OffFlip",0.85f);
 
 				Invoke("OffSkillFlg",0.85f);
-				GameObject _skillRetyageEff = (GameObject)Instantiate(setting.skillRetyageEff,_transForm.position,setting.skillRetyageEff.transform.rotation);
+				GameObject _skillRetyageEff = Instantiate(setting.skillRetyageEff,_transForm.position,setting.skillRetyageEff.transform.rotation);
 				_skillRetyageEff.transform.parent = _transForm;
 				Destroy(_skillRetyageEff,skillData[buttonID,5] / 100f);
 				setting.skillControoler.SkillRetarge();
@@ -695,7 +695,7 @@ public class PlayerScript : MonoBehaviour {
 
 	//-----攻撃力アップ-----//
 	private void ATKUpEff(){
-		GameObject _atkUpEff = (GameObject)Instantiate(atkUpEff,_transForm.position,_transForm.rotation);
+		GameObject _atkUpEff = Instantiate(atkUpEff,_transForm.position,_transForm.rotation);
 		Destroy(_atkUpEff,1.0f);
 		setting.soundController.SoundPlay(29);
 	}
@@ -706,7 +706,7 @@ public class PlayerScript : MonoBehaviour {
 	}
 
 	private void CTRechage(){
-		GameObject _CTRechageEff = (GameObject)Instantiate(CTRechageEff,_transForm.position,_transForm.rotation);
+		GameObject _CTRechageEff = Instantiate(CTRechageEff,_transForm.position,_transForm.rotation);
 		_CTRechageEff.transform.parent = _transForm;
 		Destroy(_CTRechageEff,1.0f);
 		setting.soundController.SoundPlay(29);
@@ -759,7 +759,7 @@ public class PlayerScript : MonoBehaviour {
 
 			int enemyDamage = 0;
 			if(enemyATK == -1){
-				enemyDamage = (int)((float)GlobalParam.playerMaxHP * 0.1f);
+				enemyDamage = (int)(GlobalParam.playerMaxHP * 0.1f);
 			}else{
 				enemyDamage = GetState.GetEnemyDamage(enemyATK);
 			}
@@ -792,7 +792,7 @@ public class PlayerScript : MonoBehaviour {
 					GlobalParam.playerHP = 0;
 
 					if(PlayerPrefs.GetInt("HealItem_0") > 0 && !GlobalParam.battleZoneFlg){
-						GlobalParam.playerHP = (int)((float)GlobalParam.playerMaxHP * 0.3f * (1f + GlobalParam.abirty[29] / 100f));
+						GlobalParam.playerHP = (int)(GlobalParam.playerMaxHP * 0.3f * (1f + GlobalParam.abirty[29] / 100f));
 						PlayerPrefs.SetInt("HealItem_0",PlayerPrefs.GetInt("HealItem_0")-1);
 						setting.gameControoler.healItemIcon[0].Play();
 						setting.gameControoler.healItemText[0].text = "x"+PlayerPrefs.GetInt("HealItem_0");
@@ -836,10 +836,10 @@ public class PlayerScript : MonoBehaviour {
 		hpBarSlider.value = GlobalParam.playerHP;
 		setting.battleViwe.UIhpBarSlider.value = GlobalParam.playerHP;
 		setting.battleViwe.UIHPText.text = GlobalParam.playerHP + " / " + GlobalParam.playerMaxHP;
-		GameObject healEff = (GameObject)Instantiate(setting.healEff,_transForm.position,setting.healEff.transform.rotation);
+		GameObject healEff = Instantiate(setting.healEff,_transForm.position,setting.healEff.transform.rotation);
 		healEff.transform.parent = _transForm;
 		Destroy(healEff,2.0f);
-		GameObject recoverHPText = (GameObject)Instantiate(setting.battleViwe.recoverHPText,_transForm.position,_transForm.rotation);
+		GameObject recoverHPText = Instantiate(setting.battleViwe.recoverHPText,_transForm.position,_transForm.rotation);
 		recoverHPText.GetComponent<Text>().text = healNum.ToString();
 		recoverHPText.GetComponent<Rigidbody2D>().velocity = new Vector2(0 ,0.5f);
 		recoverHPText.transform.parent = setting.damageCanvas.transform;
@@ -848,8 +848,8 @@ public class PlayerScript : MonoBehaviour {
 
 	// ダメージテキストを表示する
 	private void ShowDamageText(int damage){
-		Vector2 damagePointRandom = new Vector2(gameObject.transform.position.x,gameObject.transform.position.y);
-		GameObject damageText = setting.Pool.InstangeObj1(damagePointRandom,gameObject.transform.rotation);
+		Vector2 damagePoint = new Vector2(gameObject.transform.position.x,gameObject.transform.position.y);
+		GameObject damageText = setting.Pool.InstangeObj1(damagePoint,gameObject.transform.rotation);
 		damageText.GetComponent<Text>().text = damage.ToString();
 		damageText.GetComponent<Rigidbody2D>().velocity = new Vector2(0 ,1.5f);
 		float activityRate = 1.0f;
@@ -879,7 +879,7 @@ public class PlayerScript : MonoBehaviour {
 			}
 		}
 		Vector3 instancePos = new Vector3(_x,_y,_transForm.position.z);
-		GameObject resouceSkillObj = (GameObject)Instantiate(skillObj[skillIndex],instancePos,skillObj[skillIndex].transform.rotation);
+		GameObject resouceSkillObj = Instantiate(skillObj[skillIndex],instancePos,skillObj[skillIndex].transform.rotation);
 		resouceSkillObj.GetComponent<SkillObj>().skillData = skillData;
 		resouceSkillObj.GetComponent<SkillObj>().skillIndex = skillIndex;
 		resouceSkillObj.GetComponent<SkillObj>().setting = setting;
@@ -904,7 +904,7 @@ public class PlayerScript : MonoBehaviour {
 		while(true){
 			
 			if (GlobalParam.nowStep == GlobalParam.STEP.GAME  && !deadFlg){
-				int damage = (int)((float)GlobalParam.playerMaxHP * (float)0.01f);
+				int damage = (int)(GlobalParam.playerMaxHP * 0.01f);
 				if(damage < 1){
 					damage = 1;
 				}

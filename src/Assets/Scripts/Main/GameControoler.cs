@@ -68,9 +68,9 @@ public class GameControoler : MonoBehaviour
 
     private void BuildPlayerUnit()
     {
-        GameObject Prefsb = (GameObject)Resources.Load("Player/Player" + GlobalParam.unitID) as GameObject;
+        GameObject Prefsb = (GameObject)Resources.Load("Player/Player" + GlobalParam.unitID);
 
-        GameObject player = Instantiate(Prefsb, Vector2.zero, Prefsb.transform.rotation) as GameObject;
+        GameObject player = Instantiate(Prefsb, Vector2.zero, Prefsb.transform.rotation);
         player.GetComponent<PlayerScript>().cameraControoler = cameraControoler;
         cameraControoler.Target = player.transform;
         setting.playerObj = player.transform;
@@ -124,11 +124,11 @@ public class GameControoler : MonoBehaviour
                 setting.battleViwe.UIhpBarSlider.value = GlobalParam.playerHP;
                 setting.battleViwe.UIHPText.text = GlobalParam.playerHP + " / " + GlobalParam.playerMaxHP;
                 GameObject eff = Instantiate(setting.healEff, setting.playerScript._transForm.position,
-                    setting.healEff.transform.rotation) as GameObject;
+                    setting.healEff.transform.rotation);
                 eff.transform.parent = setting.playerScript._transForm;
                 Destroy(eff, 2f);
                 GameObject recoverHP = Instantiate(setting.battleViwe.recoverHPText, setting.playerScript._transForm.position,
-                    setting.playerScript._transForm.rotation) as GameObject;
+                    setting.playerScript._transForm.rotation);
                 recoverHP.GetComponent<Text>().text = heelVol.ToString();
                 recoverHP.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 0.5f);
                 recoverHP.transform.parent = setting.damageCanvas.transform;

@@ -11,7 +11,6 @@ public class GetDoropItem : MonoBehaviour
 	public static void BuildList(int missionID)
 	{
 		dropItemDataList0.Clear();
-		int[,] ItemDorp = ItemData.ItemDropPar;
 		for (int j = 0; j < ItemData.ItemDropPar.GetLength(0); j++)
 		{
 			int missionCount = missionID;
@@ -33,7 +32,7 @@ public class GetDoropItem : MonoBehaviour
 				if (missionPar > 0)
 				{
 					int RarityOrder = (missionCount - ItemData.ItemDropPar[j, 1])/GlobalParam.itemLoopCount;
-					dropItemDataList0.Add(new DropItemDataList(ItemDorp[j, 0], missionPar, RarityOrder));
+					dropItemDataList0.Add(new DropItemDataList(ItemData.ItemDropPar[j, 0], missionPar, RarityOrder));
 				}
 			}
 		}
