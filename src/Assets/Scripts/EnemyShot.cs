@@ -43,24 +43,24 @@ public class EnemyShot : MonoBehaviour {
 			
 			
 			
-			Vector2 abc = startPos-transform.position;
+			Vector2 toPlayer = startPos-transform.position;
 			
-			abc = abc.normalized;
-			body2d.velocity = new Vector2(abc.x*moveSpeed,abc.y*moveSpeed);
+			toPlayer = toPlayer.normalized;
+			body2d.velocity = new Vector2(toPlayer.x*moveSpeed,toPlayer.y*moveSpeed);
 			
 			}else{
-				Vector2 abc = transform.position-setting.playerObj.transform.position;
-				abc = abc.normalized;
-				body2d.velocity = new Vector2(abc.x*moveSpeed*-1,abc.y*moveSpeed*1);
+				Vector2 fromPlayer = transform.position-setting.playerObj.transform.position;
+				fromPlayer = fromPlayer.normalized;
+				body2d.velocity = new Vector2(fromPlayer.x*moveSpeed*-1,fromPlayer.y*moveSpeed);
 			}
 		}else if(DakouFlg==true){
 			//蛇行
 			StartCoroutine("DoDakou");
 		}else{
 			if(houbutusenFlg==true){
-				float ddd=transform.position.x-setting.playerObj.transform.position.x;
-				moveSpeed=moveSpeed+(moveSpeed*ddd/4);
-				body2d.velocity=new Vector2(0,2*ddd);
+				float distanceX=transform.position.x-setting.playerObj.transform.position.x;
+				moveSpeed=moveSpeed+(moveSpeed*distanceX/4);
+				body2d.velocity=new Vector2(0,2*distanceX);
 			}
 		
 				
@@ -265,12 +265,11 @@ public class EnemyShot : MonoBehaviour {
 			
 			//蛇行
 			dakouMoveAddTime+=0.5f;
-			float cos = Mathf.Cos(dakouMoveAddTime);
-			float ddd=cos * dakouRange;
+			float velocityY=Mathf.Cos(dakouMoveAddTime) * dakouRange;
 			if(moveChangeFlg==false){
-				body2d.velocity=new Vector2(moveSpeed*-1,ddd);
+				body2d.velocity=new Vector2(moveSpeed*-1,velocityY);
 			}else{
-				body2d.velocity=new Vector2(moveSpeed,ddd);
+				body2d.velocity=new Vector2(moveSpeed,velocityY);
 			}
 			//動かして待つ
 			yield return new WaitForSeconds(0.1f);

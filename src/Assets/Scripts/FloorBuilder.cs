@@ -45,11 +45,11 @@ public class FloorBuilder : MonoBehaviour {
 			//ばとる
 			defaltFloor= Resources.Load("StageObj/BattleZone_DefaltFloor") as GameObject;
 			
-			GameObject dwas=  Resources.Load("StageObj/BackGround/BattleBackBround0") as GameObject;
-			GameObject childdwas=Instantiate(dwas);
-			BackgroundController[] cont=childdwas.GetComponentsInChildren<BackgroundController>();
+			GameObject back=  Resources.Load("StageObj/BackGround/BattleBackBround0") as GameObject;
+			GameObject child=Instantiate(back);
+			BackgroundController[] cont=child.GetComponentsInChildren<BackgroundController>();
 			cont[0].setting=setting;
-			childdwas.transform.parent=mainCamera;
+			child.transform.parent=mainCamera;
 			
 			
 			floor_Level0 =new GameObject[battleZoneObjNum];
@@ -126,63 +126,63 @@ public class FloorBuilder : MonoBehaviour {
 			}
 			
 			//ステージオブジェクト差
-			int iii=0;
-			iii=((GlobalParam.AreaID*3)+GlobalParam.AreaStageID)%GameData.FloorDatas.GetLength(0);
+			int floorDataIndex=0;
+			floorDataIndex=((GlobalParam.AreaID*3)+GlobalParam.AreaStageID)%GameData.FloorDatas.GetLength(0);
 			if((GlobalParam.AreaID*3+GlobalParam.AreaStageID) >= GameData.FloorDatas.GetLength(0)){
-				iii=(iii%60)+60;
+				floorDataIndex=(floorDataIndex%60)+60;
 			}
 			
 			
 			for(int i=0;i<GameData.FloorDatas.GetLength(1);i++){
 				
-				maxStageNum+=GameData.FloorDatas[iii,i];
+				maxStageNum+=GameData.FloorDatas[floorDataIndex,i];
 				
 				switch (i){
 				default:
 					floor_Level0 =new GameObject[GameData.StageDatas[stageID,i]];
 					for(int j = 0 ; j < floor_Level0.Length ; j++){
-						int ccc=((GlobalParam.AreaID+GlobalParam.AreaStageID)/2+j)%GlobalParam.floorObjNum;
-						floor_Level0 [j]= Resources.Load("StageObj/Level"+i+"/Stage"+stageID+"/Ground"+stageID+"_"+stageID+"_"+GameData.FloorID[ccc]) as GameObject;
+						int floorIDIndex=((GlobalParam.AreaID+GlobalParam.AreaStageID)/2+j)%GlobalParam.floorObjNum;
+						floor_Level0 [j]= Resources.Load("StageObj/Level"+i+"/Stage"+stageID+"/Ground"+stageID+"_"+stageID+"_"+GameData.FloorID[floorIDIndex]) as GameObject;
 					}
 					break;
 				case 1:
 					floor_Level1 =new GameObject[GameData.StageDatas[stageID,i]];
 					for(int j = 0 ; j < floor_Level1.Length ; j++){
-						int ccc=((GlobalParam.AreaID+GlobalParam.AreaStageID)/2+j)%GlobalParam.floorObjNum;
-						floor_Level1 [j]= Resources.Load("StageObj/Level"+i+"/Stage"+stageID+"/Ground"+stageID+"_"+stageID+"_"+GameData.FloorID[ccc]) as GameObject;
+						int floorIDIndex=((GlobalParam.AreaID+GlobalParam.AreaStageID)/2+j)%GlobalParam.floorObjNum;
+						floor_Level1 [j]= Resources.Load("StageObj/Level"+i+"/Stage"+stageID+"/Ground"+stageID+"_"+stageID+"_"+GameData.FloorID[floorIDIndex]) as GameObject;
 					}
 					break;
 				case 2:
 					floor_Level2 =new GameObject[GameData.StageDatas[stageID,i]];
 					for(int j = 0 ; j < floor_Level2.Length ; j++){
-						int ccc=((GlobalParam.AreaID+GlobalParam.AreaStageID)/2+j)%GlobalParam.floorObjNum;
-						floor_Level2 [j]= Resources.Load("StageObj/Level"+i+"/Stage"+stageID+"/Ground"+stageID+"_"+stageID+"_"+GameData.FloorID[ccc]) as GameObject;
+						int floorIDIndex=((GlobalParam.AreaID+GlobalParam.AreaStageID)/2+j)%GlobalParam.floorObjNum;
+						floor_Level2 [j]= Resources.Load("StageObj/Level"+i+"/Stage"+stageID+"/Ground"+stageID+"_"+stageID+"_"+GameData.FloorID[floorIDIndex]) as GameObject;
 					}
 					break;
 				case 3:
 					floor_Level3 =new GameObject[GameData.StageDatas[stageID,i]];
 					for(int j = 0 ; j < floor_Level3.Length ; j++){
-						int ccc=((GlobalParam.AreaID+GlobalParam.AreaStageID)/2+j)%GlobalParam.floorObjNum;
-						floor_Level3 [j]= Resources.Load("StageObj/Level"+i+"/Stage"+stageID+"/Ground"+stageID+"_"+stageID+"_"+GameData.FloorID[ccc]) as GameObject;
+						int floorIDIndex=((GlobalParam.AreaID+GlobalParam.AreaStageID)/2+j)%GlobalParam.floorObjNum;
+						floor_Level3 [j]= Resources.Load("StageObj/Level"+i+"/Stage"+stageID+"/Ground"+stageID+"_"+stageID+"_"+GameData.FloorID[floorIDIndex]) as GameObject;
 					}
 					break;
 				case 4:
 					floor_Level4 =new GameObject[GameData.StageDatas[stageID,i]];
 					for(int j = 0 ; j < floor_Level4.Length ; j++){
-						int ccc=((GlobalParam.AreaID+GlobalParam.AreaStageID)/2+j)%GlobalParam.floorObjNum;
-						floor_Level4 [j]= Resources.Load("StageObj/Level"+i+"/Stage"+stageID+"/Ground"+stageID+"_"+stageID+"_"+GameData.FloorID[ccc]) as GameObject;
+						int floorIDIndex=((GlobalParam.AreaID+GlobalParam.AreaStageID)/2+j)%GlobalParam.floorObjNum;
+						floor_Level4 [j]= Resources.Load("StageObj/Level"+i+"/Stage"+stageID+"/Ground"+stageID+"_"+stageID+"_"+GameData.FloorID[floorIDIndex]) as GameObject;
 					}
 					break;
 				case 5:
 					floor_Level5 =new GameObject[GameData.StageDatas[stageID,i]];
 					for(int j = 0 ; j < floor_Level5.Length ; j++){
-						int ccc=((GlobalParam.AreaID+GlobalParam.AreaStageID)/2+j)%GlobalParam.floorObjNum;
-						floor_Level5 [j]= Resources.Load("StageObj/Level"+i+"/Stage"+stageID+"/Ground"+stageID+"_"+stageID+"_"+GameData.FloorID[ccc]) as GameObject;
+						int floorIDIndex=((GlobalParam.AreaID+GlobalParam.AreaStageID)/2+j)%GlobalParam.floorObjNum;
+						floor_Level5 [j]= Resources.Load("StageObj/Level"+i+"/Stage"+stageID+"/Ground"+stageID+"_"+stageID+"_"+GameData.FloorID[floorIDIndex]) as GameObject;
 					}
 					break;
 				}
 				//Levelランダム
-				for(int j=0;j<GameData.FloorDatas[iii,i];j++){
+				for(int j=0;j<GameData.FloorDatas[floorDataIndex,i];j++){
 					
 					getFloorDataList.Add(new FloorDataList(i,UnityEngine.Random.Range(0,10000)));
 				}

@@ -77,17 +77,17 @@ public class EpuipeYesNoWindow : MonoBehaviour {
 
     void SetParam(int num)
     {
-        int tmp = (int)Mathf.Floor(beforeParam[num]);
+        int beforeValue = (int)Mathf.Floor(beforeParam[num]);
 
         if (num == 4)
         {
-            if (50 - tmp - afterParam[num] < 0)
+            if (50 - beforeValue - afterParam[num] < 0)
             {
-                paramText[num].text = afterParam[num] + " (<color=#00ee88>+" + ((50 - afterParam[num] - tmp) * -1) + "</color>)";
+                paramText[num].text = afterParam[num] + " (<color=#00ee88>+" + ((50 - afterParam[num] - beforeValue) * -1) + "</color>)";
             }
-            else if (50 - tmp - afterParam[num] > 0)
+            else if (50 - beforeValue - afterParam[num] > 0)
             {
-                paramText[num].text = afterParam[num] + " (<color=#ff0000>-" + (50 - afterParam[num] - tmp) + "</color>)";
+                paramText[num].text = afterParam[num] + " (<color=#ff0000>-" + (50 - afterParam[num] - beforeValue) + "</color>)";
             }
             else
             {
@@ -96,13 +96,13 @@ public class EpuipeYesNoWindow : MonoBehaviour {
         }
         else
         {
-            if (afterParam[num] - tmp > 0)
+            if (afterParam[num] - beforeValue > 0)
             {
-                paramText[num].text = afterParam[num] + " (<color=#00ee88>+" + (afterParam[num] - tmp) + "</color>)";
+                paramText[num].text = afterParam[num] + " (<color=#00ee88>+" + (afterParam[num] - beforeValue) + "</color>)";
             }
-            else if (afterParam[num] - tmp < 0)
+            else if (afterParam[num] - beforeValue < 0)
             {
-                paramText[num].text = afterParam[num] + " (<color=#ff0000>" + (afterParam[num] - tmp) + "</color>)";
+                paramText[num].text = afterParam[num] + " (<color=#ff0000>" + (afterParam[num] - beforeValue) + "</color>)";
             }
             else
             {
@@ -201,7 +201,7 @@ public class EpuipeYesNoWindow : MonoBehaviour {
 				beforeParam[0] =tmpData [1];
 				beforeParam[1] = tmpData [2];
 				beforeParam[2] = tmpData [3];
-				beforeParam[3] =(int)Mathf.Floor(tmpData [4]);
+				beforeParam[3] =tmpData [4];
 				beforeParam[4] = 50-tmpData [5];
 
 				paramTitileText [3].gameObject.SetActive (true);
@@ -216,7 +216,7 @@ public class EpuipeYesNoWindow : MonoBehaviour {
 				afterParam[0] =tmpData [1];
 				afterParam[1] = tmpData [2];
 				afterParam[2] = tmpData [3];
-				afterParam[3] =(int)Mathf.Floor(tmpData [4]);
+				afterParam[3] =tmpData [4];
 				afterParam[4] = tmpData [5];
 			}
 
@@ -231,13 +231,13 @@ public class EpuipeYesNoWindow : MonoBehaviour {
 
 	bool ChakeHaveKyoukaItem(int kyoukaKaisuu){
 
-		bool haveNum = false;
+		bool haveItemFlg = false;
 
 		if (kyoukaKaisuu < 4) {
 			kyoukaItemID = 0;
 
 			if (PlayerPrefs.GetInt ("KyoukaItem_0") > 0) {
-				haveNum = true;
+				haveItemFlg = true;
 			} else {
 				setting.ararrtControoler.ShowArrart (8);
 			}
@@ -245,7 +245,7 @@ public class EpuipeYesNoWindow : MonoBehaviour {
 			kyoukaItemID = 1;
 
 			if (PlayerPrefs.GetInt ("KyoukaItem_1") > 0) {
-				haveNum = true;
+				haveItemFlg = true;
 			} else {
 				setting.ararrtControoler.ShowArrart (9);
 			}
@@ -253,13 +253,13 @@ public class EpuipeYesNoWindow : MonoBehaviour {
 			kyoukaItemID = 2;
 
 			if (PlayerPrefs.GetInt ("KyoukaItem_2") > 0) {
-				haveNum = true;
+				haveItemFlg = true;
 			} else {
 				setting.ararrtControoler.ShowArrart (10);
 			}
 		}
 
-		return haveNum;
+		return haveItemFlg;
 	}
 
     

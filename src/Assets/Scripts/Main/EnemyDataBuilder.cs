@@ -18,8 +18,8 @@ public class EnemyDataBuilder : MonoBehaviour {
 		else
 		{
 			//フロアが上がるほど出てくるエネミーの種類が増える
-			int num = System.Math.Min(12, 4 + GlobalParam.AreaID * 2);
-			for (int i = 0; i < num; i++)
+			int enemyKindCount = System.Math.Min(12, 4 + GlobalParam.AreaID * 2);
+			for (int i = 0; i < enemyKindCount; i++)
 			{
 				enemyIDList.Add(i);
 			}

@@ -9,7 +9,7 @@ public class ObjPool : MonoBehaviour {
 
 	GameObject Take(int id, Vector3 pos, Quaternion rot)
 	{
-		GameObject obj = (GameObject)Instantiate(prefab[id], pos, rot);
+		GameObject obj = Instantiate(prefab[id], pos, rot);
 		if (lifeTime[id] > 0)
 		{
 			Destroy(obj, lifeTime[id]);

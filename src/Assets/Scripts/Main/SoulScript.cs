@@ -26,15 +26,15 @@ public class SoulScript : MonoBehaviour {
 	{
 		if (flyFlg)
 		{
-			Vector3 dell = setting.playerObj.position - transform.position;
-			if (dell.magnitude < 0.1f)
+			Vector3 toPlayer = setting.playerObj.position - transform.position;
+			if (toPlayer.magnitude < 0.1f)
 			{
 				flyFlg = false;
 				Destroy(gameObject);
 			}
 			else
 			{
-				GetComponent<Rigidbody2D>().velocity = dell.normalized * 5f;
+				GetComponent<Rigidbody2D>().velocity = toPlayer.normalized * 5f;
 			}
 		}
 	}

@@ -149,7 +149,7 @@ public class WeaponLevelUpWindow : MonoBehaviour
 	{
 		setting.soundController.SoundPlay (7);
 	
-		GameObject _instance = (GameObject)Instantiate (levelUpNumObj);
+		GameObject _instance = Instantiate (levelUpNumObj);
 		_instance.transform.parent = canvas.transform;
 		_instance.transform.localPosition = levelUpObjPos[type];
 

@@ -483,7 +483,7 @@ public class YesNoButtonControoler : MonoBehaviour
 
 	private void GetTorejyarBox()
 	{
-		GameObject _torejyarInstance = (GameObject)Instantiate (torejyarObj,
+		GameObject _torejyarInstance = Instantiate (torejyarObj,
 			torejarBoxPos.transform.position, torejyarObj.transform.rotation);
 
 		_torejyarInstance.GetComponent<DestroyObj> ().setting = setting;
