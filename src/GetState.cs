@@ -548,13 +548,11 @@ public class GetState : MonoBehaviour {
 	}
 	//プレイヤーの装備してる素材の最大装備数
 	public static int GetMaterialEpuipeNum(){
-		int Num = GlobalParam.abirty [17] + 3;
-		return Num;
+		return GlobalParam.abirty [17] + 3;
 	}
 	//プレイヤーのスキル装備最大数
 	public static int GetSkillEpuipeNum(){
-		int Num = GlobalParam.abirty [16] + 2;
-		return Num;
+		return GlobalParam.abirty [16] + 2;
 	}
 
 
@@ -631,7 +629,7 @@ public class GetState : MonoBehaviour {
 		//クリアエリアに応じたデモンパワー補正
 		float clearAreaKeisuu = 10f;
 		clearAreaKeisuu = GameData.StageDatas [GlobalParam.AreaID, 7];
-		int getDemonPowerNum = (int)((60f / (clearTime / (float)clearArea)) * clearAreaKeisuu * (float)clearArea);
+		int getDemonPowerNum = (int)((60f / (clearTime / clearArea)) * clearAreaKeisuu * clearArea);
 		if (getDemonPowerNum < 5) {
 			getDemonPowerNum = 5;
 		}
@@ -669,8 +667,7 @@ public class GetState : MonoBehaviour {
 
 	//レベルの補正を計算して返す
 	public static int GetLevelKeisuu(int areaID){
-		int getNum = (int)Mathf.Max (areaID,Mathf.Pow (areaID, 1.01f + (areaID*0.002f)) - 160);
-		return getNum;
+		return (int)Mathf.Max (areaID,Mathf.Pow (areaID, 1.01f + (areaID*0.002f)) - 160);
 	}
 
 }

@@ -15,7 +15,7 @@ public class CameraRect : MonoBehaviour
 		float maxScale = width / hight;
 
 		// スクリーン幅から求まる比率
-		float scaleWidth = ((float)Screen.width) / Screen.height * 1;
+		float scaleWidth = ((float)Screen.width) / Screen.height;
 
 		float rate = maxScale / scaleWidth;
 

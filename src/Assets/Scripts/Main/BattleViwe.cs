@@ -599,7 +599,7 @@ public class BattleViwe : MonoBehaviour
 
 		levelText.text = (PlayerPrefs.GetInt("PlayerLevel") + 1).ToString();
 		GameObject leveel = Instantiate(
-            levelUpEff, setting.playerScript._transForm.position, levelUpText.transform.rotation) as GameObject;
+            levelUpEff, setting.playerScript._transForm.position, levelUpText.transform.rotation);
 		leveel.transform.parent = setting.playerObj.transform;
 		Destroy(leveel, 2f);
 	}
@@ -608,10 +608,10 @@ public class BattleViwe : MonoBehaviour
 	{
 		if (unitID == -1 || EnemyData.EnemyDatas[unitID, 18] > 0)
 		{
-			int rand = 25;
+			int showPar = 25;
 			if (GlobalParam.battleZoneFlg)
 			{
-				rand = 50;//戦闘場限定のパーセント
+				showPar = 50;//戦闘場限定のパーセント
 				if (shawtID == 1)
 				{
 					MastShowFlg = true;
@@ -619,7 +619,7 @@ public class BattleViwe : MonoBehaviour
 			}
 
 
-			if (Random.Range(0, 100) < rand || MastShowFlg)
+			if (Random.Range(0, 100) < showPar || MastShowFlg)
 			{
 				if (!ShowShawtFlg || MastShowFlg)
 				{
