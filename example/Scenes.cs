@@ -139,7 +139,7 @@ public static class Scenes
 		}
 		altar.SetActive(false);
 		int[] prices = { 100, 300, 1000, 50, 150 };
-		for (int i = 0; i < 5; i++)
+		for (int i = 0; i < prices.Length; i++)
 		{
 			SpecialItemPlate p = Add<SpecialItemPlate>("SpecialItemPlate" + i, canvas);
 			p.itemID = i;

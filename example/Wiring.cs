@@ -58,10 +58,10 @@ public static class Wiring
 				}
 				else if (!t.IsArray && (v == null || v.Equals(null)))
 				{
-					object x = Leaf(c, f.Name, t, all);
-					if (x != null)
+					object leaf = Leaf(c, f.Name, t, all);
+					if (leaf != null)
 					{
-						f.SetValue(c, x);
+						f.SetValue(c, leaf);
 					}
 				}
 			}
@@ -118,12 +118,12 @@ public static class Wiring
 		Array r = Array.CreateInstance(e, n);
 		for (int i = 0; i < n; i++)
 		{
-			object x = e == typeof(Color) ? Color.white : e == typeof(Vector3) ? Vector3.zero : e == typeof(Vector2) ? (object)Vector2.zero : Leaf(owner, name + i, e, all);
-			if (x == null)
+			object element = e == typeof(Color) ? Color.white : e == typeof(Vector3) ? Vector3.zero : e == typeof(Vector2) ? (object)Vector2.zero : Leaf(owner, name + i, e, all);
+			if (element == null)
 			{
 				return null;
 			}
-			r.SetValue(x, i);
+			r.SetValue(element, i);
 		}
 		return r;
 	}

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 6-11: equipment screen, items, skills, blacksmith, job change, abilities.
+// The equipment screen, items, skills, blacksmith, job change and abilities.
 public class EquipTests
 {
 	static readonly int[] longSword = { 4, 12, 0, 0, 100, 24, -1, -1, -1, -1, -1, -1, 1, 2, 0, 0, 0 };
@@ -28,12 +28,12 @@ public class EquipTests
 	{
 		Town(10);
 		Play.Tap("HomeControoler", "OpenWeaponLevelWindow", 1);
-		string t = Play.Texts();
+		string texts = Play.Texts();
 		Play.NoErrors();
-		Assert.Contains("paramText0: 剣士", t);
-		Assert.Contains("materialNameText0: Lv.1 / ショートソード", t);
-		Assert.Contains("skillNameText1: 未装備", t);
-		Assert.Contains("UniqSkillText1: HPを15%回復", t);
+		Assert.Contains("paramText0: 剣士", texts);
+		Assert.Contains("materialNameText0: Lv.1 / ショートソード", texts);
+		Assert.Contains("skillNameText1: 未装備", texts);
+		Assert.Contains("UniqSkillText1: HPを15%回復", texts);
 	}
 
 	[Fact]

@@ -46,9 +46,9 @@ public class FightTests
 		Assert.Contains("UIHPText: " + hp + " / " + hp, Play.Texts());
 		Assert.True(EngineHost.SceneObjects.Count(g => g.GetComponent<ObjGrupe>() != null) >= 3);
 		Transform player = Play.Get<PlayerScript>().transform, cam = Play.Get<Camera>().transform;
-		float x = player.position.x, gap = cam.position.x - x;
+		float playerX = player.position.x, gap = cam.position.x - playerX;
 		Play.Wait(1.5f);
-		Assert.True(player.position.x > x + 1f);
+		Assert.True(player.position.x > playerX + 1f);
 		Assert.Equal(gap, cam.position.x - player.position.x, 3);
 		Assert.True(PlayerPrefs.GetFloat("TotalGameTime") > 0f);
 		Play.NoErrors();

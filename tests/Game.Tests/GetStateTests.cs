@@ -54,14 +54,14 @@ public class GetStateTests
 		Fresh();
 		GlobalParam.AreaID = area;
 		GlobalParam.AreaStageID = stage;
-		int k = GetState.GetLevelKeisuu(area);
-		int level = (int)(k * (3 + (Math.Min(area, 300) * (0.002f + (k * 0.0000007f))))) + stage;
-		float f = Math.Max(0.62f, 1.5f - k * 0.00001f);
+		int keisuu = GetState.GetLevelKeisuu(area);
+		int level = (int)(keisuu * (3 + (Math.Min(area, 300) * (0.002f + (keisuu * 0.0000007f))))) + stage;
+		float bairitsu = Math.Max(0.62f, 1.5f - keisuu * 0.00001f);
 		Func<int, int, int, int> stat = (b, up, col) => {
-			int v = (int)((int)(b + (int)(up * Mathf.Pow(level, 1.35f) / 100f) * f) * EnemyData.EnemyDatas[id, col] / 100f);
+			int v = (int)((int)(b + (int)(up * Mathf.Pow(level, 1.35f) / 100f) * bairitsu) * EnemyData.EnemyDatas[id, col] / 100f);
 			return v < 0 ? int.MaxValue : v;	// 桁あふれはMaxValue
 		};
-		Assert.Equal(area > 300, f == 0.62f);
+		Assert.Equal(area > 300, bairitsu == 0.62f);
 		Assert.Equal(stat(10, 35, 13), GetState.GetEnemyATK(id));
 		Assert.Equal(stat(10, 42, 14), GetState.GetEnemyDEF(id));
 		Assert.Equal(stat(15, 73, 1), GetState.GetEnemyHP(id));
@@ -99,8 +99,8 @@ public class GetStateTests
 	[InlineData(true, 9)]	// スキル: [2]だけ
 	public void GradeUpRaisesThePositiveValues(bool skill, int count)
 	{
-		float k = 1.06f + count * 0.002f;
-		int[] want = skill ? new[] { 0, 10, (int)(15 * k), 0 } : new[] { 0, (int)(10 * k + 1), (int)(15 * k + 1), 0 };
+		float bairitsu = 1.06f + count * 0.002f;
+		int[] want = skill ? new[] { 0, 10, (int)(15 * bairitsu), 0 } : new[] { 0, (int)(10 * bairitsu + 1), (int)(15 * bairitsu + 1), 0 };
 		Assert.Equal(want, GetState.GetItemGreadNum(new[] { 0, 10, 15, 0 }, count, skill));
 	}
 

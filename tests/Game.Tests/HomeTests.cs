@@ -1,4 +1,5 @@
-// Town jobs 1-5 and 12-16, played through the Home scene as the start builds it.
+// The town (save install, floor select, treasure box, shop, blood altar, tutorial, help, ads, debug menu),
+// played through the Home scene as the start builds it.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Jobs 25-29: parts that work wherever they are placed, and the gold-survive prototype.
+// Parts that work wherever they are placed, and the gold-survive prototype.
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -67,11 +67,11 @@ public class PartsTests
 	[Theory]
 	[InlineData(750, 1334, 60f)]
 	[InlineData(600, 1334, 67.5f)]
-	public void CameraRectWidensTheViewOnlyForANarrowerScreen(int w, int h, float fov)
+	public void CameraRectWidensTheViewOnlyForANarrowerScreen(int width, int height, float fov)
 	{
 		Play.Start();
-		Screen.width = w;
-		Screen.height = h;
+		Screen.width = width;
+		Screen.height = height;
 		Play.Load("Battle_goldSrvive_test");
 		Assert.Equal(fov, Play.Get<Camera>().fieldOfView, 3);
 	}
@@ -119,9 +119,9 @@ public class PartsTests
 		for (int i = 0; i < at.Length; i++)
 		{
 			Play.Wait(at[i] - Time.time);
-			float x = wall.position.x;
+			float wallX = wall.position.x;
 			Play.Wait(1f);
-			Assert.Equal(speed[i], wall.position.x - x, 2);
+			Assert.Equal(speed[i], wall.position.x - wallX, 2);
 		}
 		Play.NoErrors();
 	}
@@ -248,9 +248,9 @@ public class PartsTests
 	{
 		Survive(2.5f, true);
 		ThrowWeapon weapon = Thrown(false);
-		float x = weapon.transform.position.x;
+		float weaponX = weapon.transform.position.x;
 		Play.Wait(0.5f);
-		Assert.Equal(x + 1.5f, weapon.transform.position.x, 1);
+		Assert.Equal(weaponX + 1.5f, weapon.transform.position.x, 1);
 		EngineHost.Touch(weapon.gameObject, Play.Get<EnemyShot>().gameObject);
 		EngineHost.Frame();
 		Assert.True(weapon == null);
