@@ -18,18 +18,18 @@ public static class Program
 		string line;
 		while ((line = Console.ReadLine()) != null)
 		{
-			string[] w = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
-			if (w.Length == 0 || w[0].StartsWith("#"))
+			string[] words = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length == 0 || words[0].StartsWith("#"))
 			{
 				continue;
 			}
-			if (w[0] == "quit")
+			if (words[0] == "quit")
 			{
 				break;
 			}
 			try
 			{
-				Console.Write(Command(w));
+				Console.Write(Command(words));
 			}
 			catch (Exception e)
 			{
@@ -39,27 +39,27 @@ public static class Program
 	}
 
 	// Runs one typed command and returns what it prints.
-	public static string Command(string[] w)
+	public static string Command(string[] words)
 	{
-		switch (w[0])
+		switch (words[0])
 		{
 		case "tap":
-			Tap(w[1], w[2], w.Skip(3).Select(int.Parse).ToArray());
+			Tap(words[1], words[2], words.Skip(3).Select(int.Parse).ToArray());
 			EngineHost.Frame();
 			return "";
 		case "wait":
-			EngineHost.Run(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture));
+			EngineHost.Run(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture));
 			return "";
 		case "load":
-			EngineHost.LoadScene(w[1]);
+			EngineHost.LoadScene(words[1]);
 			EngineHost.Frame();
 			return "";
 		case "key":
-			EngineHost.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1]));
+			EngineHost.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
 			EngineHost.Frame();
 			return "";
 		case "touch":
-			EngineHost.Touch(Find(w[1]), Find(w[2]));
+			EngineHost.Touch(Find(words[1]), Find(words[2]));
 			EngineHost.Frame();
 			return "";
 		case "texts":
@@ -67,48 +67,48 @@ public static class Program
 		case "prefs":
 			return string.Concat(EngineHost.Prefs.Select(p => p.Key + " = " + p.Value + "\n"));
 		}
-		throw new ArgumentException("unknown command " + w[0]);
+		throw new ArgumentException("unknown command " + words[0]);
 	}
 
 	// A tap on a button wired to a public method of the n-th active component of that name: refused
 	// when the buttons that call that method (Callers) are all hidden or disabled.
 	public static void Tap(string target, string method, int[] args)
 	{
-		Component c = FindComponent(target);
-		GameObject[] callers = Callers(c, method);
+		Component component = FindComponent(target);
+		GameObject[] callers = Callers(component, method);
 		if (callers.Length > 0 && !callers.Any(b => b.activeInHierarchy && (b.GetComponent<Button>() == null || b.GetComponent<Button>().enabled)))
 		{
 			throw new ArgumentException(target + ": its button is hidden or disabled");
 		}
-		MethodInfo m = c.GetType().GetMethods().FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length);
-		if (m == null)
+		MethodInfo methodInfo = component.GetType().GetMethods().FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length);
+		if (methodInfo == null)
 		{
-			throw new ArgumentException(c.GetType().Name + " has no " + method + "/" + args.Length);
+			throw new ArgumentException(component.GetType().Name + " has no " + method + "/" + args.Length);
 		}
-		object[] p = m.GetParameters().Select((x, i) => x.ParameterType == typeof(bool) ? (object)(args[i] != 0) : Convert.ChangeType(args[i], x.ParameterType)).ToArray();
-		m.Invoke(c, p);
+		object[] parameters = methodInfo.GetParameters().Select((x, i) => x.ParameterType == typeof(bool) ? (object)(args[i] != 0) : Convert.ChangeType(args[i], x.ParameterType)).ToArray();
+		methodInfo.Invoke(component, parameters);
 	}
 
 	// The scene's onClick wiring, for the buttons that the code hides or disables: the objects that call
 	// that method (none: a button always shown). A plate's button is its field; the ad's is the town's
 	// pair, or on the tower the game-over window's.
-	static GameObject[] Callers(Component c, string method)
+	static GameObject[] Callers(Component component, string method)
 	{
-		switch (c.GetType().Name + "." + method)
+		switch (component.GetType().Name + "." + method)
 		{
 		case "UnitChoicePlate.Button":
-			return new[] { ((UnitChoicePlate)c).button.gameObject };
+			return new[] { ((UnitChoicePlate)component).button.gameObject };
 		case "UnitAbrityPlate.Button":
-			return new[] { ((UnitAbrityPlate)c).button };
+			return new[] { ((UnitAbrityPlate)component).button };
 		case "DemonsBonusPlate.Button":
-			return new[] { ((DemonsBonusPlate)c).button.gameObject };
+			return new[] { ((DemonsBonusPlate)component).button.gameObject };
 		case "ADController.ShowAdMoviewButton":
-			GameControoler gameControoler = ((ADController)c).setting.gameControoler;
+			GameControoler gameControoler = ((ADController)component).setting.gameControoler;
 			if (gameControoler != null)
 			{
 				return new[] { gameControoler.AdButtonObj };
 			}
-			return ((ADController)c).adMovieButton;
+			return ((ADController)component).adMovieButton;
 		}
 		return new GameObject[0];
 	}
@@ -117,23 +117,23 @@ public static class Program
 	// the active ones first: a button may call a method of a hidden window, as OpenDungeonWindow does.
 	public static Component FindComponent(string target)
 	{
-		string[] t = target.Split('#');
-		int n = t.Length > 1 ? int.Parse(t[1]) : 0;
-		Component c = EngineHost.SceneObjects.OrderBy(g => g.activeInHierarchy ? 0 : 1).SelectMany(g => g.GetComponents<Component>())
-			.Where(x => x.GetType().Name == t[0]).Skip(n).FirstOrDefault();
-		if (c == null)
+		string[] parts = target.Split('#');
+		int index = parts.Length > 1 ? int.Parse(parts[1]) : 0;
+		Component component = EngineHost.SceneObjects.OrderBy(g => g.activeInHierarchy ? 0 : 1).SelectMany(g => g.GetComponents<Component>())
+			.Where(x => x.GetType().Name == parts[0]).Skip(index).FirstOrDefault();
+		if (component == null)
 		{
 			throw new ArgumentException("no " + target);
 		}
-		return c;
+		return component;
 	}
 
 	// A component type name, else a tag.
 	public static GameObject Find(string target)
 	{
-		string[] t = target.Split('#');
-		int n = t.Length > 1 ? int.Parse(t[1]) : 0;
-		GameObject tagged = EngineHost.SceneObjects.Where(g => g.activeInHierarchy && g.tag == t[0]).Skip(n).FirstOrDefault();
+		string[] parts = target.Split('#');
+		int index = parts.Length > 1 ? int.Parse(parts[1]) : 0;
+		GameObject tagged = EngineHost.SceneObjects.Where(g => g.activeInHierarchy && g.tag == parts[0]).Skip(index).FirstOrDefault();
 		return tagged ?? FindComponent(target).gameObject;
 	}
 

@@ -15,116 +15,116 @@ public static class Wiring
 	// A new object named `name` under `parent` holding T.
 	public static T Add<T>(string name, GameObject parent = null) where T : Component
 	{
-		GameObject g = new GameObject(name);
+		GameObject obj = new GameObject(name);
 		if (parent != null)
 		{
-			g.transform.parent = parent.transform;
+			obj.transform.parent = parent.transform;
 		}
-		return g.AddComponent<T>();
+		return obj.AddComponent<T>();
 	}
 
 	public static GameObject Obj(string name, GameObject parent = null, bool active = true)
 	{
-		GameObject g = new GameObject(name);
+		GameObject obj = new GameObject(name);
 		if (parent != null)
 		{
-			g.transform.parent = parent.transform;
+			obj.transform.parent = parent.transform;
 		}
-		g.SetActive(active);
-		return g;
+		obj.SetActive(active);
+		return obj;
 	}
 
 	// Fills the empty fields of every game component under the given roots.
 	public static void Fill(params GameObject[] roots)
 	{
 		List<Component> all = roots.SelectMany(r => r.GetComponentsInChildren<Component>(true)).ToList();
-		foreach (Component c in all.ToList())
+		foreach (Component component in all.ToList())
 		{
-			if (c.GetType().Assembly != game)
+			if (component.GetType().Assembly != game)
 			{
 				continue;
 			}
-			foreach (FieldInfo f in Fields(c.GetType()))
+			foreach (FieldInfo field in Fields(component.GetType()))
 			{
-				object v = f.GetValue(c);
-				Type t = f.FieldType;
-				if (t.IsArray && (v == null || ((Array)v).Length == 0))
+				object value = field.GetValue(component);
+				Type type = field.FieldType;
+				if (type.IsArray && (value == null || ((Array)value).Length == 0))
 				{
-					Array a = FillArray(c, f.Name, t.GetElementType(), all);
-					if (a != null)
+					Array array = FillArray(component, field.Name, type.GetElementType(), all);
+					if (array != null)
 					{
-						f.SetValue(c, a);
+						field.SetValue(component, array);
 					}
 				}
-				else if (!t.IsArray && (v == null || v.Equals(null)))
+				else if (!type.IsArray && (value == null || value.Equals(null)))
 				{
-					object leaf = Leaf(c, f.Name, t, all);
+					object leaf = Leaf(component, field.Name, type, all);
 					if (leaf != null)
 					{
-						f.SetValue(c, leaf);
+						field.SetValue(component, leaf);
 					}
 				}
 			}
 		}
 	}
 
-	static IEnumerable<FieldInfo> Fields(Type t)
+	static IEnumerable<FieldInfo> Fields(Type type)
 	{
-		return t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+		return type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
 			.Where(f => f.IsPublic || f.IsDefined(typeof(SerializeField), false));
 	}
 
-	static object Leaf(Component owner, string name, Type t, List<Component> all)
+	static object Leaf(Component owner, string name, Type type, List<Component> all)
 	{
-		if (t == typeof(GameObject))
+		if (type == typeof(GameObject))
 		{
 			return Obj(name, owner.gameObject);
 		}
-		if (t == typeof(Sprite))
+		if (type == typeof(Sprite))
 		{
 			return new Sprite();
 		}
-		if (!typeof(Component).IsAssignableFrom(t) || t.IsAbstract)
+		if (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract)
 		{
 			return null;
 		}
-		if (t == typeof(Atlas))
+		if (type == typeof(Atlas))
 		{
 			Atlas atlas = Obj(name, owner.gameObject).AddComponent<Atlas>();
 			atlas.sprite = Enumerable.Range(0, 100).Select(i => new Sprite()).ToArray();
 			return atlas;
 		}
-		if (t.Assembly == game)
+		if (type.Assembly == game)
 		{
-			return all.FirstOrDefault(x => t.IsInstanceOfType(x));
+			return all.FirstOrDefault(x => type.IsInstanceOfType(x));
 		}
-		if (t == typeof(Transform))
+		if (type == typeof(Transform))
 		{
 			return Obj(name, owner.gameObject).transform;
 		}
-		return Obj(name, owner.gameObject).AddComponent(t);
+		return Obj(name, owner.gameObject).AddComponent(type);
 	}
 
-	static Array FillArray(Component owner, string name, Type e, List<Component> all)
+	static Array FillArray(Component owner, string name, Type elementType, List<Component> all)
 	{
-		if (e.Assembly == game)
+		if (elementType.Assembly == game)
 		{
-			Component[] found = all.Where(x => e.IsInstanceOfType(x)).ToArray();
-			Array a = Array.CreateInstance(e, found.Length);
-			Array.Copy(found, a, found.Length);
-			return a;
+			Component[] found = all.Where(x => elementType.IsInstanceOfType(x)).ToArray();
+			Array copy = Array.CreateInstance(elementType, found.Length);
+			Array.Copy(found, copy, found.Length);
+			return copy;
 		}
-		int n = e == typeof(AudioSource) ? 100 : 10;
-		Array r = Array.CreateInstance(e, n);
-		for (int i = 0; i < n; i++)
+		int length = elementType == typeof(AudioSource) ? 100 : 10;
+		Array array = Array.CreateInstance(elementType, length);
+		for (int i = 0; i < length; i++)
 		{
-			object element = e == typeof(Color) ? Color.white : e == typeof(Vector3) ? Vector3.zero : e == typeof(Vector2) ? (object)Vector2.zero : Leaf(owner, name + i, e, all);
+			object element = elementType == typeof(Color) ? Color.white : elementType == typeof(Vector3) ? Vector3.zero : elementType == typeof(Vector2) ? (object)Vector2.zero : Leaf(owner, name + i, elementType, all);
 			if (element == null)
 			{
 				return null;
 			}
-			r.SetValue(element, i);
+			array.SetValue(element, i);
 		}
-		return r;
+		return array;
 	}
 }
