@@ -92,11 +92,21 @@ public class FightTests
 		Play.NoErrors();
 	}
 
-	[Fact]
-	public void AKillGivesSoulsAndALevelUp()
+	// x100: the souls x100 switch, 200 EXP at a maximum of 100 leaves a surplus equal to the count shown
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void AKillGivesSoulsAndALevelUp(bool x100)
 	{
 		Start();
-		PlayerPrefs.SetInt("NowEXP", 99);
+		if (x100)
+		{
+			Play.Tap("bugScpiot", "BattleDebug", 3);
+		}
+		else
+		{
+			PlayerPrefs.SetInt("NowEXP", 99);
+		}
 		Run(1, 0, false);
 		EnemyScript e = Play.Near();
 		Play.Hit(e, true);
@@ -109,8 +119,11 @@ public class FightTests
 		Assert.Contains("levelText: 2", Play.Texts());
 		// 次のレベルへ持ち越す分と、次のレベルの必要量のバー
 		BattleViwe v = Play.Get<BattleViwe>();
-		Assert.Equal(99 + gain - GetState.GetNextEXP(0), v.getSoulNum);
+		int surplus = PlayerPrefs.GetInt("NowEXP");
+		Assert.Equal((x100 ? 0 : 99) + gain - GetState.GetNextEXP(0), surplus);
+		Assert.Equal(surplus, v.getSoulNum);
 		Assert.Equal(GetState.GetNextEXP(1), v.UIEXPBarSlider.maxValue);
+		Assert.Contains("UIEXPText: " + surplus + " / " + GetState.GetNextEXP(1), Play.Texts());
 		Play.NoErrors();
 	}
 

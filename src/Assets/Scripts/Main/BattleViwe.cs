@@ -596,6 +596,9 @@ public class BattleViwe : MonoBehaviour
 		nextEXP = GetState.GetNextEXP(PlayerPrefs.GetInt("PlayerLevel"));
 		UIEXPBarSlider.maxValue = nextEXP;
 		getSoulNum = PlayerPrefs.GetInt("NowEXP");
+		tmpExp = 0;
+		UIEXPBarSlider.value = tmpExp;
+		UIEXPText.text = tmpExp + " / " + nextEXP;
 
 		levelText.text = (PlayerPrefs.GetInt("PlayerLevel") + 1).ToString();
 		GameObject leveel = Instantiate(
